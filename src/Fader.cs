@@ -1,0 +1,56 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Fades its tk2d sprite from clear to black on start, and can later fade it back out and destroy
+/// itself.
+/// </summary>
+public class Fader : MonoBehaviour {
+
+	tk2dSprite sprite;
+	float   m_fFadeInBackgroundTime = 0f;
+	float   m_fFadeInTitleTime = 0f;
+
+	void Start () {
+		sprite = gameObject.GetComponent<tk2dSprite>();
+		sprite.color = Color.clear;
+		CallFadeIn();
+	}
+
+	public void CallFadeIn()
+	{
+		StartCoroutine("FadeIn");
+	}
+
+	public void CallFadeOut()
+	{
+		StartCoroutine("FadeOut");
+	}
+	
+	IEnumerator FadeIn()
+	{
+
+		yield return new WaitForSeconds(.0000005f);
+		sprite.color  = Color.Lerp(Color.clear, Color.black, m_fFadeInBackgroundTime);
+		
+		// Each step adds 0.03, so about 34 steps reach 1; each step waits at least one frame.
+		m_fFadeInBackgroundTime += 0.03f;
+		if(m_fFadeInBackgroundTime <= 1.0f)
+			StartCoroutine("FadeIn");
+
+	}
+	
+	IEnumerator FadeOut()
+	{
+		yield return new WaitForSeconds(.00005f);
+		sprite.color  = Color.Lerp(Color.black, Color.clear, m_fFadeInTitleTime);
+		
+		m_fFadeInTitleTime += 0.04f;
+		// Relies on the lerp landing exactly on clear; the factor is clamped at 1, so once the sum
+		// passes 1 the color equals clear and the object is destroyed.
+		if(sprite.color != Color.clear)
+			StartCoroutine("FadeOut");
+		else 
+			Destroy(gameObject);
+	}
+}

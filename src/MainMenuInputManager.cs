@@ -1,0 +1,93 @@
+using UnityEngine;
+
+public class MainMenuInputManager : MonoBehaviour
+{
+	public MainMenuInputEventHandler IEH;
+	
+	private bool m_bMouseButtonPressed = false;
+	private GameObject w;
+	
+	void Start()
+	{
+		
+	}
+
+	/// <summary>
+	/// Handheld devices read every touch and other devices read the left mouse button. While a
+	/// press is held, SetData is called with true every frame the ray hits something.
+	/// </summary>
+	void Update()
+	{
+		if (SystemInfo.deviceType == DeviceType.Handheld) 
+		{
+			int count = Input.touchCount;
+			for(int i = 0; i< count; i++) 
+			{
+				Touch touch = Input.GetTouch(i);
+				if (touch.phase != TouchPhase.Ended && touch.phase != TouchPhase.Canceled)
+				{
+					RaycastHit hit;
+					hit = new RaycastHit();
+					Ray ray = Camera.main.ScreenPointToRay(touch.position);
+					if ( Physics.Raycast(ray, out hit) )
+					{
+						m_bMouseButtonPressed = true;
+						float fX =  hit.point.x;
+						float fY =  hit.point.y;
+						float fZ =  hit.point.z;
+						w = hit.collider.gameObject;
+						IEH.SetData(w, fX, fY, fZ, m_bMouseButtonPressed);
+					}
+				}
+				// A touch release only counts if its ray still hits a collider at the end point.
+				if (touch.phase == TouchPhase.Ended)
+				{
+					RaycastHit hit;
+					hit = new RaycastHit();
+					Ray ray = Camera.main.ScreenPointToRay(touch.position);
+					if ( Physics.Raycast(ray, out hit) )
+					{
+						m_bMouseButtonPressed = false;
+						float fX =  hit.point.x;
+						float fY =  hit.point.y;
+						float fZ =  hit.point.z;
+						w = hit.collider.gameObject;
+						IEH.SetData(w, fX, fY, fZ, m_bMouseButtonPressed);
+					}
+				}
+			}
+		}
+		else
+		{
+			if (Input.GetMouseButton(0)) 
+			{
+				// Left mouse button pressed
+				m_bMouseButtonPressed = true;
+				
+				if (m_bMouseButtonPressed)
+				{
+					RaycastHit hit;
+					hit = new RaycastHit();
+					Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+					if ( Physics.Raycast(ray, out hit) )
+					{		
+						float fX =  hit.point.x;
+						float fY =  hit.point.y;
+						float fZ =  hit.point.z;
+						w = hit.collider.gameObject;
+						IEH.SetData(w, fX, fY, fZ, m_bMouseButtonPressed);
+					}
+				}
+			} 
+			else if(m_bMouseButtonPressed)
+			{
+				// There is no left button pressed
+				m_bMouseButtonPressed = false;
+				// On mouse release, the last object hit is sent with zero coordinates. The action
+				// runs for the last button the pointer was over while held, even if it has since
+				// moved away.
+				IEH.SetData(w,0f,0f,0f, m_bMouseButtonPressed);
+			}
+		}
+	}
+}
