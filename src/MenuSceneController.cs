@@ -75,6 +75,8 @@ public class MenuSceneController : MonoBehaviour
 			PlayerPrefs.SetInt("IncompleteGameOver", 0);
 			PlayerPrefs.Save();
 		}
+		
+		CheckMusic();
 	}
 	
 	void Update() 
@@ -157,11 +159,10 @@ public class MenuSceneController : MonoBehaviour
 	***************************************************/
 	void ClickSound()
 	{
-		if (PlayerPrefs.GetString("SFX") == "on") 
+		if (PlayerPrefs.GetString("SFX") == "On") 
 		{
 			Instantiate(m_aClick);
 		}
-		Instantiate(m_aClick);
 	}
 	
 	/// <summary>

@@ -3,21 +3,12 @@ using Xunit;
 
 public class MenuTests : GameTest
 {
-	static void StartMenu()
-	{
-		MenuSceneController menu = new GameObject("SceneController").AddComponent<MenuSceneController>();
-		menu.m_aGameMusic = Resources.Load<GameObject>("Audio_MusicIntro");
-		menu.m_aClick = Resources.Load<GameObject>("Audio_ClickSelect");
-		menu.m_goAScream = Resources.Load<GameObject>("Audio_Scream");
-		menu.m_goFader = Resources.Load<GameObject>("Fader");
-		menu.m_goEquipPanel = Resources.Load<GameObject>("EquipPanel");
-		Engine.Step();
-	}
+	static bool Active(string name) { return GameObject.Find(name) != null; }
 
 	[Fact]
 	public void FirstStartSeedsTheSavedGameOnce()
 	{
-		StartMenu();
+		Host.Start();
 		Assert.Equal(42, PlayerPrefs.GetInt("Money"));
 		Assert.Equal(40, PlayerPrefs.GetInt("Lives"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Level"));
@@ -30,7 +21,7 @@ public class MenuTests : GameTest
 
 		PlayerPrefs.SetInt("Money", 7);
 		Engine.Reset();
-		StartMenu();
+		Host.Start();
 		Assert.Equal(7, PlayerPrefs.GetInt("Money"));
 	}
 
@@ -43,11 +34,106 @@ public class MenuTests : GameTest
 		PlayerPrefs.SetInt("Lives", 3);
 		PlayerPrefs.SetInt("News4", 1);
 		PlayerPrefs.SetInt("IncompleteGameOver", 1);
-		StartMenu();
+		Host.Start();
 		Assert.Equal(0, PlayerPrefs.GetInt("Score"));
 		Assert.Equal(40, PlayerPrefs.GetInt("Lives"));
 		Assert.Equal(0, PlayerPrefs.GetInt("News4"));
 		Assert.Equal(500, PlayerPrefs.GetInt("Money"));
 		Assert.Equal(0, PlayerPrefs.GetInt("IncompleteGameOver"));
+	}
+
+	[Fact]
+	public void MenuStartPlaysMusicShowsTheAdThenScreamsAndFadesIn()
+	{
+		Host.Start();
+		Assert.Equal(0.5f, GameObject.Find("Audio_MusicIntro(Clone)").audio.volume);
+		Assert.Equal(0f, GameObject.Find("Play").GetComponent<tk2dSprite>().color.a);
+		Assert.False(Active("Block"));
+		Engine.Step();
+		Assert.True(Active("Block"));
+		Engine.Step();
+		Assert.False(Active("Block"));
+		Assert.False(Active("Audio_Scream(Clone)"));
+		Host.Wait(1f);
+		Assert.True(Active("Audio_Scream(Clone)"));
+		Host.Wait(1.2f);
+		Assert.True(GameObject.Find("Play").GetComponent<tk2dSprite>().color.a >= 0.9f);
+		Assert.True(GameObject.Find("Title").GetComponent<tk2dSprite>().color.a > 0.3f);
+	}
+
+	[Fact]
+	public void MusicOffMutesTheMenuMusic()
+	{
+		PlayerPrefs.SetInt("FirstPlay", 1);
+		PlayerPrefs.SetString("Music", "Off");
+		Host.Start();
+		Assert.Equal(0f, GameObject.Find("Audio_MusicIntro(Clone)").audio.volume);
+	}
+
+	[Fact]
+	public void NoStartUpAdOnceAdsAreBoughtOff()
+	{
+		PlayerPrefs.SetInt("Ads", 1);
+		Host.Start();
+		Engine.Step();
+		Assert.False(Active("Block"));
+	}
+
+	[Fact]
+	public void PlayFadesOutThenLoadsTheGame()
+	{
+		Host.Start();
+		Host.Run("click Play");
+		Assert.True(Active("Fader(Clone)"));
+		Host.Wait(0.6f);
+		Assert.Equal("MainMenu", Application.loadedLevelName);
+		Host.Wait(0.1f);
+		Assert.Equal("GameScene", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void MoreGamesShowsTheMoreAppsAdBehindTheBlocker()
+	{
+		Host.Start();
+		Host.Wait(0.1f);
+		Host.Press("MoreGames");
+		Host.Release();
+		Assert.True(Active("Block"));
+		Engine.Step();
+		Assert.False(Active("Block"));
+	}
+
+	[Fact]
+	public void FreeGamesShowsAnInterstitialBehindTheBlocker()
+	{
+		PlayerPrefs.SetInt("Ads", 1);
+		Host.Start();
+		Host.Run("click FreeGames");
+		Assert.True(Active("Block"));
+		Engine.Step();
+		Assert.False(Active("Block"));
+	}
+
+	[Fact]
+	public void PressGrowsAButtonAndReleaseRunsItsAction()
+	{
+		Host.Start();
+		Host.Press("Equip");
+		Assert.Equal(1.1f, GameObject.Find("Equip").transform.localScale.x);
+		Assert.False(Active("EquipPanel(Clone)"));
+		Host.Release();
+		Assert.Equal(1f, GameObject.Find("Equip").transform.localScale.x);
+		Assert.True(Active("EquipPanel(Clone)"));
+	}
+
+	[Fact]
+	public void ClickSoundPlaysOnceAndOnlyWithSoundEffectsOn()
+	{
+		Host.Start();
+		Host.Run("click Equip");
+		Assert.Single(GameObject.FindGameObjectsWithTag("Untagged"), go => go.name == "Audio_ClickSelect(Clone)");
+		PlayerPrefs.SetString("SFX", "Off");
+		Host.Run("click Equip");
+		Assert.Single(GameObject.FindGameObjectsWithTag("Untagged"), go => go.name == "Audio_ClickSelect(Clone)");
 	}
 }

@@ -114,6 +114,8 @@ namespace UnityEngine
 			}
 		}
 
+		public static IEnumerable<KeyValuePair<string, object>> All { get { return Values; } }
+
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { object v; return Values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue; }
 		public static string GetString(string key) { object v; return Values.TryGetValue(key, out v) && v is string ? (string)v : ""; }
@@ -163,6 +165,7 @@ namespace UnityEngine
 		public static GameObject Add(string name, GameObject prefab)
 		{
 			prefab.m_asset = true;
+			Engine.s_objects.RemoveAll(go => go.transform.root == prefab.transform);
 			s_prefabs[name] = prefab;
 			return prefab;
 		}
