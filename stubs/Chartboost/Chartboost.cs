@@ -30,8 +30,11 @@ public static class ChartboostAndroidManager
 
 	internal static void Cached(string location)
 	{
-		if (didCacheRewardedVideoEvent != null)
-			didCacheRewardedVideoEvent(location);
+		Engine.NextFrame(() =>
+		{
+			if (didCacheRewardedVideoEvent != null)
+				didCacheRewardedVideoEvent(location);
+		});
 	}
 }
 

@@ -21,7 +21,6 @@ namespace UnityEngine
 		public static implicit operator bool(Object o) { return o != null; }
 		public override bool Equals(object o) { return ReferenceEquals(this, o); }
 		public override int GetHashCode() { return base.GetHashCode(); }
-		public override string ToString() { return name; }
 
 		public static Object Instantiate(Object original) { return Engine.Clone(original); }
 
@@ -60,7 +59,6 @@ namespace UnityEngine
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
-		public bool activeSelf { get { return m_active; } }
 		public bool activeInHierarchy { get { return m_active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		internal bool InScene { get { return !m_destroyed && !transform.root.gameObject.m_asset; } }
 		internal bool Live { get { return InScene && activeInHierarchy; } }
@@ -69,7 +67,7 @@ namespace UnityEngine
 		{
 			bool was = Live;
 			m_active = value;
-			if (was != Live)
+			if (was != Live && !Engine.s_loading)
 				Engine.Activate(this, !was);
 		}
 
@@ -137,8 +135,8 @@ namespace UnityEngine
 		public Transform transform { get { return m_gameObject.transform; } }
 		public Camera camera { get { return gameObject.camera; } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
-		public override string name { get { return m_gameObject.name; } set { m_gameObject.name = value; } }
-		public string tag { get { return m_gameObject.tag; } set { m_gameObject.tag = value; } }
+		public override string name { get { return m_gameObject.name; } }
+		public string tag { get { return m_gameObject.tag; } }
 		public T GetComponent<T>() where T : Component { return m_gameObject.GetComponent<T>(); }
 	}
 
