@@ -124,9 +124,9 @@ public class BgGenerator : MonoBehaviour
                 m_goAlleyDoor = Resources.Load<GameObject>("AlleyDoor");
                 boxes = 15;
 
-                // Int overload, so alleyNum is 0, 1 or 2; GetAlley compares it with 1, 2 and 3 to
-                // choose a layout.
-                alleyNum = Random.Range(0, 3);
+                // Int overload, so alleyNum is 0 to 3; GetAlley compares it with 1, 2 and 3 to
+                // choose one of four layouts.
+                alleyNum = Random.Range(0, 4);
             }
             else if (PlayerPrefs.GetString("Environment") == "RoofTop")
             {
@@ -1875,8 +1875,7 @@ public class BgGenerator : MonoBehaviour
         }
         else if (num == 2)
         {
-            // alleyNum is 0 to 2 from Generate, so this test is always true there; the else
-            // branches only apply to larger values.
+            // alleyNum is 0 to 3 from Generate; the else branches build the fourth layout.
             if (alleyNum < 3)
             {
                 float fRan = Random.Range(0, 4);
