@@ -79,8 +79,193 @@ public static class Scenes
 		title.AddComponent<MenuTitle>();
 	}
 
-	// Until the game scene is built, it is an empty scene.
+	// The world lies at z 15 (player, borders, zombies) before the tiles at z 19, seen by "Main Camera"
+	// from z 0; the HUD lies at z 5 (buttons) and 12 (labels and icons), seen by the UI "Camera".
 	public static void GameScene()
 	{
+		GameObject mainCam = Obj("Main Camera", 0f, 0f, 0f);
+		mainCam.tag = "MainCamera";
+		mainCam.AddComponent<Camera>().orthographicSize = 1f;
+		MainCameraScript follow = mainCam.AddComponent<MainCameraScript>();
+		Box(mainCam, 1f, 1f).center = new Vector3(0f, 0f, 15f);
+		GameObject uiCam = Obj("Camera", 0f, 0f, -10f);
+		Camera ui = uiCam.AddComponent<Camera>();
+
+		GameObject click = Resources.Load<GameObject>("Audio_ClickSelect");
+		GameObject pickUp = Sound("Audio_ItemPickUp"), coins = Sound("Audio_CoinsPickUp"), keys = Sound("Audio_KeysPickUp");
+		GameObject medi = Sound("Audio_MediUse"), manhole = Sound("Audio_ManholeOpen"), gate = Sound("Audio_GateClose");
+		GameObject fadeOut = Prefab("FadeOut");
+		fadeOut.AddComponent<tk2dSprite>();
+		fadeOut.AddComponent<FaderOut>();
+
+		GameObject step = Obj("Audio_Step", 0f, 0f, 0f);
+		step.AddComponent<AudioSource>().volume = 0f;
+		Obj("Audio_TunnelWind", 0f, 0f, 0f).AddComponent<AudioSource>();
+		Obj("Audio_WildernessAmbient", 0f, 0f, 0f).AddComponent<AudioSource>();
+
+		GameObject controller = Obj("SceneController", 0f, 0f, 0f);
+		SceneController scene = controller.AddComponent<SceneController>();
+		scene.m_goZombie = Resources.Load<GameObject>("Zombie");
+		scene.m_goFader = Resources.Load<GameObject>("Fader");
+		scene.m_goFadeOut = fadeOut;
+		scene.m_goAMusic = Sound("Audio_GameMusic");
+		scene.m_goAItemPickUp = pickUp;
+		scene.m_goADoorClosed = Sound("Audio_DoorClose");
+		scene.m_goAGateClosed = gate;
+		scene.m_goAManholeOpen = manhole;
+		scene.m_goALockPickBroken = Sound("Audio_LockPickBroken");
+		scene.m_goEquipPanel = Resources.Load<GameObject>("EquipPanel");
+		scene.m_goRestCamp = Resources.Load<GameObject>("RestCamp");
+		scene.m_goNPC = Resources.Load<GameObject>("NPC");
+		scene.m_goContinue = Resources.Load<GameObject>("Continue");
+		scene.m_tkmMoney = Label("Money", -4f, 4.3f);
+		scene.m_tkmKey = Label("Keys", -2.8f, 4.3f);
+		scene.m_tkmLockPick = Label("LockPicks", -1.6f, 4.3f);
+		scene.m_tkmMediKits = Label("MediKits", 8.2f, 1.7f);
+		scene.m_tkmPistolBullets = Label("PistolBullets", 3f, 3.4f);
+		scene.m_tkmRifleBullets = Label("RifleBullets", 4f, 3.4f);
+		scene.m_tkmShotgunBullets = Label("ShotgunBullets", 5f, 3.4f);
+		scene.m_goHealthBar = Icon("HealthBar", -6.5f, 4.3f);
+		scene.m_goHearthRate = Icon("HeartRate", -8.2f, 4.3f);
+		scene.m_goHearthRate.AddComponent<tk2dSpriteAnimator>();
+		scene.m_goPistolHealth = Icon("PistolHealth", 3f, 3.8f);
+		scene.m_goRifleHealth = Icon("RifleHealth", 4f, 3.8f);
+		scene.m_goShotgunHealth = Icon("ShotgunHealth", 5f, 3.8f);
+		scene.m_goCrowBarIcon = Icon("CrowBarIcon", -0.4f, 4.3f);
+		scene.m_goBoltCutterIcon = Icon("BoltCutterIcon", 0.6f, 4.3f);
+
+		GameObject msg = Prefab("Message");
+		msg.AddComponent<tk2dSprite>();
+		msg.AddComponent<Message>();
+		scene.m_goMessage = msg;
+
+		GameObject joy = Button("Joy", -7f, -3.5f, 0.26f, 0.26f);
+		Button("JoySafeZone", -7f, -3.5f, 3f, 2.8f).transform.position = new Vector3(-7f, -3.5f, 6f);
+		Button("Shoot", 7.5f, -3.5f, 1.2f, 1.2f);
+		Button("Reload", 5.8f, -4f, 0.8f, 0.8f);
+		Button("Knife", 2f, 4.3f, 0.8f, 0.6f);
+		scene.m_goPistol = Button("Pistol", 3f, 4.3f, 0.8f, 0.6f);
+		scene.m_goRifle = Button("Rifle", 4f, 4.3f, 0.8f, 0.6f);
+		scene.m_goShotgun = Button("Shotgun", 5f, 4.3f, 0.8f, 0.6f);
+		Button("Pack", 8.2f, 4.3f, 0.8f, 0.8f);
+		scene.m_goTent = Button("Rest", 8.2f, 3.2f, 0.8f, 0.8f);
+		Button("MedKit", 8.2f, 2.2f, 0.8f, 0.8f);
+		scene.m_goBomb = Button("Bomb", 4.5f, -4.2f, 0.8f, 0.8f);
+		scene.m_goRepair = Button("Repair", 3.2f, -4.2f, 0.8f, 0.8f);
+
+		GameObject body = Obj("Player", 0f, -0.03136481f, 15f);
+		BoxCollider box = Box(body, 0.3f, 1f);
+		box.center = new Vector3(0f, 0.3f, 0f);
+		box.isTrigger = true;
+		body.AddComponent<tk2dSprite>();
+		body.AddComponent<tk2dSpriteAnimator>();
+		Player player = body.AddComponent<Player>();
+		GameObject feet = Obj("PlayerFeet", 0f, -0.28f, 15f);
+		feet.transform.parent = body.transform;
+		Box(feet, 0.2f, 0.2f).isTrigger = true;
+		PlayerFeet pf = feet.AddComponent<PlayerFeet>();
+		pf.m_goItemPickUp = pickUp;
+		pf.m_goCoinsPickUp = coins;
+		pf.m_goKeysPickUp = keys;
+		pf.m_goAMediUse = medi;
+		GameObject camp = Obj("CampCollider", 0f, 0f, 15f);
+		camp.transform.parent = body.transform;
+		Box(camp, 0.3f, 0.6f).isTrigger = true;
+		camp.AddComponent<CampCollider>();
+		player.m_goCampCollider = camp;
+		player.m_goAStep = step;
+		player.m_goFadeOut = fadeOut;
+		player.m_goItemPickUp = pickUp;
+		player.m_goCoinsPickUp = coins;
+		player.m_goKeysPickUp = keys;
+		player.m_goAMediUse = medi;
+		player.m_goAManholeOpen = manhole;
+		player.m_goAGateClosed = gate;
+		player.m_goAClick = click;
+		player.m_goAPistol = Sound("Audio_Pistol");
+		player.m_goARifle = Sound("Audio_Rifle");
+		player.m_goAShotgun = Sound("Audio_Shotgun");
+		player.m_goAKnife = Sound("Audio_Knife");
+		player.m_goAHit = Sound("Audio_Hit");
+		player.m_goDead = Sound("Audio_Dead");
+		player.m_goAWpnSwitch = Sound("Audio_WpnSwitch");
+		player.m_goAPistolReload = Sound("Audio_PistolReload");
+		player.m_goARifleReload = Sound("Audio_RifleReload");
+		player.m_goAShotgunReload = Sound("Audio_ShotgunReload");
+		player.m_goADoorOpen = Sound("Audio_DoorOpen");
+		player.m_goADoorLocked = Sound("Audio_DoorLocked");
+		player.m_goAGateOpen = Sound("Audio_GateOpen");
+		player.m_goACamp = Sound("Audio_Camp");
+		player.m_goAManholeClose = Sound("Audio_ManholeClose");
+		follow.m_goPlayer = body;
+
+		GameObject handler = Obj("Handler", 0f, 0f, 0f);
+		InputEventHandler ieh = handler.AddComponent<InputEventHandler>();
+		ieh.m_csplayer = player;
+		ieh.m_goJoystick = joy;
+		InputEventManager iem = handler.AddComponent<InputEventManager>();
+		iem.IEH = ieh;
+		iem.UI_Camera = ui;
+
+		GameObject generator = Obj("BgGenerator", 0f, 0f, 0f);
+		BgGenerator bg = generator.AddComponent<BgGenerator>();
+		bg.m_goBorderLeft = scene.m_goBorderL = Border("BorderLeft", -2.734375f, generator);
+		bg.m_BorderRight = scene.m_goBorderR = Border("BorderRight", 2.734375f, generator);
+
+		GameObject start = Prefab("TheStart");
+		StartGenerator sg = start.AddComponent<StartGenerator>();
+		sg.m_goLeft = StartTile(start, -1.822917f);
+		sg.m_goDoor = StartTile(start, 0f);
+		sg.m_goRight = StartTile(start, 1.822917f);
+		sg.m_goDoor.GetComponent<BgImage>().m_bTheStart = true;
+
+		GameObject text = Prefab("Text");
+		GameObject scroll = Obj("ScrollingText", 0f, -3f, 6f);
+		scroll.AddComponent<tk2dSprite>();
+		scroll.AddComponent<ScrollingText>().m_goAClick = click;
+		GameObject skip = Button("Skip", 0f, -4.4f, 1.6f, 0.5f);
+		GameObject textBG = Obj("TextBG", 0f, 0f, 8f);
+		textBG.AddComponent<tk2dSprite>();
+		scroll.transform.parent = skip.transform.parent = textBG.transform.parent = text.transform;
+	}
+
+	static tk2dTextMesh Label(string name, float x, float y)
+	{
+		return Obj(name, x, y, 12f).AddComponent<tk2dTextMesh>();
+	}
+
+	static GameObject Icon(string name, float x, float y)
+	{
+		GameObject go = Obj(name, x, y, 12f);
+		go.AddComponent<tk2dSprite>();
+		return go;
+	}
+
+	static GameObject Button(string name, float x, float y, float width, float height)
+	{
+		GameObject go = Obj(name, x, y, 5f);
+		go.AddComponent<tk2dSprite>().SetSprite(name);
+		Box(go, width, height);
+		return go;
+	}
+
+	static GameObject Border(string name, float x, GameObject generator)
+	{
+		GameObject go = Obj(name, x, 0.1f, 15f);
+		go.transform.parent = generator.transform;
+		Box(go, 0.1f, 2f).isTrigger = true;
+		return go;
+	}
+
+	// A tile of the start room, tagged "BG" like the level tiles.
+	static GameObject StartTile(GameObject start, float x)
+	{
+		GameObject go = Obj("StartTile", x, 0.1f, 19f);
+		go.tag = "BG";
+		go.transform.parent = start.transform;
+		go.AddComponent<tk2dSprite>();
+		go.AddComponent<BgImage>();
+		go.AddComponent<SetRat>().m_goRat = Resources.Load<GameObject>("Rat");
+		return go;
 	}
 }
