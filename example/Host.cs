@@ -109,7 +109,7 @@ public static class Host
 	static void Show(string text)
 	{
 		foreach (GameObject go in FindAll())
-			if (go.name.Contains(text))
+			if (go.name.Contains(text) || go.tag == text)
 			{
 				tk2dSprite sprite = go.GetComponent<tk2dSprite>();
 				tk2dTextMesh mesh = go.GetComponent<tk2dTextMesh>();

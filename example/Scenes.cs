@@ -227,6 +227,7 @@ public static class Scenes
 		GameObject textBG = Obj("TextBG", 0f, 0f, 8f);
 		textBG.AddComponent<tk2dSprite>();
 		scroll.transform.parent = skip.transform.parent = textBG.transform.parent = text.transform;
+		Tiles(sg);
 	}
 
 	static tk2dTextMesh Label(string name, float x, float y)
@@ -267,5 +268,82 @@ public static class Scenes
 		go.AddComponent<BgImage>();
 		go.AddComponent<SetRat>().m_goRat = Resources.Load<GameObject>("Rat");
 		return go;
+	}
+
+	// The items that BgImage drops, named as PlayerFeet and Player.PickItem match their copies;
+	// "Field=Name" where BgImage's field is named otherwise.
+	static readonly string[] s_items = { "AmmoBox", "Bottle", "CanGoods", "Medicine", "MedicineKit=MediKit",
+		"Paper", "Pistol", "Rifle", "Shotgun", "Wallet", "Coins", "Cash", "CashRoll", "Key",
+		"RifleBullets=RifleClip", "PistolBullets=PistolClip", "ShotgunBullets=ShotgunClip", "LockPick", "Rope",
+		"Wood", "Lighter", "Needle", "Apple", "Soda", "Pizza", "Bomb", "Chemicals", "Electronics", "Tools",
+		"CrowBar", "BoltCutter", "SnackBar", "News1", "News2", "News3", "News4", "News5", "News6", "News7",
+		"News8", "News9" };
+
+	// Issue 7, job 3: the items, crows, rats, the leaf and the level tiles that BgGenerator loads.
+	static void Tiles(StartGenerator sg)
+	{
+		foreach (string item in s_items)
+		{
+			string name = item.Substring(item.IndexOf('=') + 1);
+			GameObject go = Prefab(name);
+			go.tag = "Item";
+			go.AddComponent<tk2dSprite>().SetSprite(name);
+			Box(go, 0.2f, 0.2f).isTrigger = true;
+		}
+
+		GameObject crow = Prefab("Crow");
+		crow.tag = "Crow";
+		crow.AddComponent<tk2dSpriteAnimator>();
+		Box(crow, 0.6f, 2f).size = new Vector3(0.6f, 2f, 10f);
+		crow.AddComponent<Crows>().m_goACrow = Sound("Audio_Crows");
+
+		GameObject rat = Prefab("Rat");
+		rat.tag = "Rat";
+		rat.AddComponent<tk2dSpriteAnimator>();
+		Box(rat, 0.3f, 0.6f).size = new Vector3(0.3f, 0.6f, 2f);
+		rat.AddComponent<Rats>().m_goARat = Sound("Audio_Rats");
+
+		GameObject leaf = Prefab("Leaf");
+		leaf.transform.position = new Vector3(0f, 1.1f, 14f);
+		leaf.AddComponent<tk2dSpriteAnimator>();
+		leaf.AddComponent<Leaf>();
+
+		string[] tiles = { "Alley", "AlleyDoor", "RoofTop", "CityA", "CityADoor", "RoadA", "PathA", "RailRoadA",
+			"TramsRoadA", "Hall", "HallB", "HallC" };
+		foreach (string name in tiles)
+		{
+			// The first tile of a row stays where the prefab is: the player's start points sit
+			// 1.2 inside it on either side (and on the rooftop's door tile at index 5).
+			GameObject go = Prefab(name);
+			go.transform.position = new Vector3(-3.86f, 0.1f, 19f);
+			go.tag = "BG";
+			go.AddComponent<tk2dSprite>();
+			BgImage bg = go.AddComponent<BgImage>();
+			Loot(bg);
+			bg.m_bIsRoad = name.Contains("Road") || name == "PathA";
+			go.AddComponent<SetCrow>().m_goCrow = crow;
+			go.AddComponent<SetRat>().m_goRat = rat;
+		}
+
+		foreach (GameObject go in new[] { sg.m_goLeft, sg.m_goDoor, sg.m_goRight })
+		{
+			Loot(go.GetComponent<BgImage>());
+			go.GetComponent<SetRat>().m_goRat = rat;
+		}
+	}
+
+	/// <summary>Gives a tile's BgImage the items, manhole and door number that it drops.
+	/// "Manhole" and "Number" are taken as registered, blank unless built.</summary>
+	static void Loot(BgImage bg)
+	{
+		foreach (string item in s_items)
+		{
+			string[] w = item.Split('=');
+			typeof(BgImage).GetField("m_go" + w[0]).SetValue(bg, Resources.Load<GameObject>(w[w.Length - 1]));
+		}
+		bg.m_goManhole = Resources.Load<GameObject>("Manhole");
+		bg.m_goManhole.tag = "Manhole";
+		bg.m_goNumber = Resources.Load<GameObject>("Number");
+		bg.m_goNumber.tag = "Number";
 	}
 }
