@@ -315,7 +315,7 @@ public static class Scenes
 			// The first tile of a row stays where the prefab is: the player's start points sit
 			// 1.2 inside it on either side (and on the rooftop's door tile at index 5).
 			GameObject go = Prefab(name);
-			go.transform.position = new Vector3(-3.86f, 0.1f, 19f);
+			go.transform.position = new Vector3(-3.865f, 0.1f, 19f);
 			go.tag = "BG";
 			go.AddComponent<tk2dSprite>();
 			BgImage bg = go.AddComponent<BgImage>();
