@@ -41,7 +41,7 @@ public static class Host
 		switch (w[0])
 		{
 			case "click": Press(w[1]); Release(); break;
-			case "press": Press(w[1]); break;
+			case "press": Press(w[1], w.Length > 3 ? float.Parse(w[2]) : 0f, w.Length > 3 ? float.Parse(w[3]) : 0f); break;
 			case "release": Release(); break;
 			case "key":
 				Input.SetKey(w[1], true);
@@ -71,8 +71,8 @@ public static class Host
 			Engine.Step();
 	}
 
-	/// <summary>Holds the mouse over the object, through the camera that shows it, for one frame.</summary>
-	public static void Press(string name)
+	/// <summary>Holds the mouse over the object (moved by dx, dy), through the camera that shows it, for one frame.</summary>
+	public static void Press(string name, float dx = 0f, float dy = 0f)
 	{
 		GameObject go = GameObject.Find(name);
 		if (go == null)
@@ -83,7 +83,7 @@ public static class Host
 		foreach (GameObject cam in FindAll())
 			if (cam.camera != null && cam.camera.enabled)
 			{
-				Vector3 p = cam.camera.WorldToScreenPoint(go.transform.position);
+				Vector3 p = cam.camera.WorldToScreenPoint(go.transform.position + new Vector3(dx, dy, 0f));
 				if (p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height && p.z > 0)
 					s_pointer = p;
 			}
