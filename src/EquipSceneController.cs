@@ -1281,7 +1281,7 @@ public class EquipSceneController : MonoBehaviour
 		
 		if(PlayerPrefs.GetInt("Camps") < 1)
 		{
-			m_tkmCamps.transform.position = new Vector3(m_tkmCamps.transform.position.x, m_tkmCamps.transform.position.y, 8.0f);
+			m_tkmCamps.transform.position = new Vector3(m_tkmCamps.transform.position.x, m_tkmCamps.transform.position.y, 30.0f);
 		}
 		else
 		{
