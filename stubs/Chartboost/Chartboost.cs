@@ -1,5 +1,6 @@
 // Stand-in for the Chartboost ad plug-in (ChartboostAndroid, ChartboostAndroidManager). No ads are fetched:
 // caching a location makes it cached, and showing it raises the finish event on the next frame.
+// A rewarded video fails to load only after a test's own FailNextVideo.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -28,6 +29,15 @@ public static class ChartboostAndroidManager
 		});
 	}
 
+	internal static void FailedToLoad(string location)
+	{
+		Engine.NextFrame(() =>
+		{
+			if (didFailToLoadRewardedVideoEvent != null)
+				didFailToLoadRewardedVideoEvent(location, "no video");
+		});
+	}
+
 	internal static void Cached(string location)
 	{
 		Engine.NextFrame(() =>
@@ -46,8 +56,20 @@ public static class ChartboostAndroid
 
 	public static void cacheInterstitial(string location) { s_cached.Add("interstitial/" + location); }
 	public static void cacheMoreApps(string location) { s_cached.Add("moreApps/" + location); }
+	static bool s_noVideo;
+
+	/// <summary>Only a test calls this: the next rewarded video fails to load, so none is cached.</summary>
+	public static void FailNextVideo() { s_noVideo = true; }
+
 	public static void cacheRewardedVideo(string location)
 	{
+		if (s_noVideo)
+		{
+			s_noVideo = false;
+			s_cached.Remove("video/" + location);
+			ChartboostAndroidManager.FailedToLoad(location);
+			return;
+		}
 		if (s_cached.Add("video/" + location))
 			ChartboostAndroidManager.Cached(location);
 	}

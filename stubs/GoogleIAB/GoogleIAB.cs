@@ -1,6 +1,6 @@
 // Stand-in for Google Play in-app billing through the Prime31 plug-in (GoogleIAB, GoogleIABManager,
-// Prime31.Utils). No store is reached and nothing is ever paid for: billing is supported, the
-// inventory holds no purchases, a purchase never succeeds and so nothing can be consumed.
+// Prime31.Utils). No store is reached and nothing is paid for: billing is supported, the inventory
+// holds no purchases and nothing can be consumed; a purchase succeeds only after a test's own PayNext.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -35,6 +35,12 @@ public static class GoogleIABManager
 			queryInventorySucceededEvent(new List<GooglePurchase>(), new List<GoogleSkuInfo>());
 	}
 
+	internal static void Purchased(string sku)
+	{
+		if (purchaseSucceededEvent != null)
+			purchaseSucceededEvent(new GooglePurchase { productId = sku });
+	}
+
 	internal static void ConsumeFailed(string sku)
 	{
 		if (consumePurchaseFailedEvent != null)
@@ -49,7 +55,21 @@ public static class GoogleIAB
 	public static void enableLogging(bool shouldEnable) { }
 	public static void unbindService() { }
 	public static void queryInventory(string[] skus) { Engine.NextFrame(GoogleIABManager.Inventory); }
-	public static void purchaseProduct(string sku) { Debug.Log("Purchase not made: " + sku); }
+	static bool s_paid;
+
+	/// <summary>Only a test calls this: the next purchase is paid for.</summary>
+	public static void PayNext() { s_paid = true; }
+
+	public static void purchaseProduct(string sku)
+	{
+		if (!s_paid)
+		{
+			Debug.Log("Purchase not made: " + sku);
+			return;
+		}
+		s_paid = false;
+		Engine.NextFrame(() => GoogleIABManager.Purchased(sku));
+	}
 	public static void consumeProduct(string sku) { Engine.NextFrame(() => GoogleIABManager.ConsumeFailed(sku)); }
 }
 
