@@ -58,7 +58,7 @@ public static class Scenes
 		menu.m_aClick = Sound("Audio_ClickSelect");
 		menu.m_goAScream = Sound("Audio_Scream");
 		menu.m_goFader = fader;
-		menu.m_goEquipPanel = Resources.Load<GameObject>("EquipPanel");
+		menu.m_goEquipPanel = EquipPanel();
 
 		GameObject input = Obj("InputManager", 0f, 0f, 0f);
 		MainMenuInputEventHandler handler = input.AddComponent<MainMenuInputEventHandler>();
@@ -82,5 +82,159 @@ public static class Scenes
 	// Until the game scene is built, it is an empty scene.
 	public static void GameScene()
 	{
+	}
+
+	// ---- The equip panel (shop, crafting, options, stats, bundles) and its sub-panels ----
+
+	// Button slots left and right of the menu's buttons, which stand in the middle column.
+	static Vector3 Slot(int i)
+	{
+		float[] xs = { -1.6f, -1.25f, -0.9f, -0.55f, 0.55f, 0.9f, 1.25f, 1.6f };
+		return new Vector3(xs[i % 8], 0.8f - 0.35f * (i / 8), 0f);
+	}
+
+	static GameObject Part(GameObject parent, string name, Vector3 at)
+	{
+		GameObject go = Obj(name, at.x, at.y, parent.transform.position.z + at.z);
+		go.transform.parent = parent.transform;
+		go.AddComponent<tk2dSprite>().SetSprite(name);
+		return go;
+	}
+
+	static GameObject Button(GameObject parent, string name, Vector3 at)
+	{
+		GameObject go = Part(parent, name, at);
+		Box(go, 0.3f, 0.3f);
+		return go;
+	}
+
+	static tk2dTextMesh Label(GameObject parent, string name, Vector3 at)
+	{
+		GameObject go = Obj(name, at.x, at.y, parent.transform.position.z);
+		go.transform.parent = parent.transform;
+		return go.AddComponent<tk2dTextMesh>();
+	}
+
+	// A sub-panel at depth z (6 for panels, 4 for pop-ups over them) with its buttons in the slots
+	// from the first on; pop-ups take slots that no other pop-up or panel button takes.
+	static GameObject Panel(string name, float z, int first, params string[] buttons)
+	{
+		GameObject panel = Prefab(name);
+		panel.transform.position = new Vector3(0f, 0f, z);
+		for (int i = 0; i < buttons.Length; i++)
+			Button(panel, buttons[i], Slot(first + i));
+		return panel;
+	}
+
+	static void Set(object target, string field, object value)
+	{
+		target.GetType().GetField(field).SetValue(target, value);
+	}
+
+	// The stats panel: StatsFiller with its labels, stars, clippings News1..9 and the clipping "News".
+	static GameObject StatsPanel()
+	{
+		GameObject panel = Panel("StatsPanel", 6f, 0, "Exit");
+		StatsFiller stats = panel.AddComponent<StatsFiller>();
+		string[] labels = { "Encounters", "Kills", "MoneyCollected", "Towns", "MostKills" };
+		for (int i = 0; i < labels.Length; i++)
+			Set(stats, "m_tkm" + labels[i], Label(panel, "Stats_" + labels[i], new Vector3(-0.4f * i, -0.9f, 0f)));
+		for (int i = 1; i <= 4; i++)
+			Set(stats, "m_goStar" + i, Part(panel, "Star" + i, new Vector3(0.2f * i, -0.9f, 0f)));
+		for (int i = 1; i <= 9; i++)
+		{
+			GameObject clip = Button(panel, "News" + i, Slot(i));
+			clip.SetActive(false);
+			Set(stats, "m_goNews" + i, clip);
+		}
+		stats.m_goNews = Button(panel, "News", new Vector3(1.2f, 0f, -0.5f));
+		stats.m_goNews.SetActive(false);
+		return panel;
+	}
+
+	// Each shop item: its button, count label, price tag (or "-") and lock (or "-").
+	static readonly string[] s_items =
+	{
+		"Keys m_goKeys m_tkmKeys m_tkmPriceKeys -",
+		"MediKit m_goMediKits m_tkmMedKits m_tkmPriceMedikits -",
+		"Medicine m_goMedicine m_tkmMedicine m_tkmPriceMedicine m_goLockedMeds",
+		"Bottle m_goBottles m_tkmBottles - -",
+		"Pistol_Bullets m_goPistolBullets m_tkmPistolBullets m_tkmPricePistolB -",
+		"Rifle_Bullets m_goRifleBullets m_tkmRifleBullets m_tkmPriceRifleB -",
+		"Shotgun_Bullets m_goShotgunBullets m_tkmShotgunBullets m_tkmPriceShotgunB -",
+		"PistolBuy m_goPistol m_tkmPistols m_tkmPricePistol m_goLockedPistol",
+		"RifleBuy m_goRifle m_tkmRifles m_tkmPriceRifle m_goLockedRifle",
+		"ShotgunBuy m_goShotgun m_tkmShotguns m_tkmPriceShotgun m_goLockedShotgun",
+		"Lighter m_goLighter m_tkmLighters m_tkmPriceLighters m_goLockedLighter",
+		"Camp m_goCamp m_tkmCamps - -",
+		"Cans m_goCans m_tkmCans m_tkmPriceCans -",
+		"Rope m_goRope m_tkmRopes m_tkmPriceRopes m_goLockedRope",
+		"Paper m_goPaper m_tkmPaper - -",
+		"Wood m_goWood m_tkmWood - -",
+		"Needle m_goNeedle m_tkmNeedle m_tkmPriceNeedles m_goLockedNeedle",
+		"BombItem m_goBomb m_tkmBomb m_tkmPriceBomb m_goLockedBomb",
+		"Electronics m_goElectronics m_tkmElectronics - -",
+		"Chemicals m_goChemical m_tkmChemical m_tkmPriceChemicals m_goLockedChemicals",
+		"Tools m_goTools m_tkmTools m_tkmPriceTools m_goLockedRepair",
+	};
+
+	// The equip panel, registered as "EquipPanel"; spawned at z 8 over the menu.
+	static GameObject EquipPanel()
+	{
+		GameObject panel = Prefab("EquipPanel");
+		panel.transform.position = new Vector3(0f, 0f, 8f);
+		GameObject controller = Obj("EquipSceneController", 0f, 0f, 8f);
+		controller.transform.parent = panel.transform;
+		EquipSceneController equip = controller.AddComponent<EquipSceneController>();
+
+		for (int i = 0; i < s_items.Length; i++)
+		{
+			string[] w = s_items[i].Split(' ');
+			Set(equip, w[1], Button(panel, w[0], Slot(i)));
+			Set(equip, w[2], Label(panel, w[0] + "_Qty", Slot(i)));
+			if (w[3] != "-")
+				Set(equip, w[3], Part(panel, w[0] + "_Price", Slot(i)));
+			if (w[4] != "-")
+			{
+				// A lock lies over its item and takes its clicks while it shows.
+				GameObject padlock = Button(panel, w[4].Substring(4), Slot(i) + new Vector3(0f, 0f, -0.5f));
+				padlock.SetActive(false);
+				Set(equip, w[4], padlock);
+			}
+		}
+		equip.m_tkmMoney = Label(panel, "Money_Qty", Slot(21));
+		equip.m_goPistolHealth = Part(panel, "PistolHealth", Slot(7));
+		equip.m_goRifleHealth = Part(panel, "RifleHealth", Slot(8));
+		equip.m_goShotgunHealth = Part(panel, "ShotgunHealth", Slot(9));
+		equip.m_goNotes = Part(panel, "Notes", Slot(22));
+		string[] buttons = { "Stats", "Options", "Buy_Coins", "Free_Coins", "Quit", "ExitPanel" };
+		for (int i = 0; i < buttons.Length; i++)
+			Button(panel, buttons[i], Slot(26 + i));
+
+		GameObject blocker = Part(panel, "VideoBlocker", new Vector3(0f, 0f, -7f));
+		Box(blocker, 4f, 2f);
+		blocker.SetActive(false);
+		equip.m_goVideoBlocker = blocker;
+		ChartBoostScript ads = controller.AddComponent<ChartBoostScript>();
+		ads.m_bCacheVideo = true;
+		ads.m_goBlock = blocker;
+		equip.m_csChartboost = ads;
+
+		EquipEventHandler handler = panel.AddComponent<EquipEventHandler>();
+		handler.m_scScene = equip;
+		panel.AddComponent<EquipEventManager>().IEH = handler;
+
+		equip.m_goAClick = Resources.Load<GameObject>("Audio_ClickSelect");
+		equip.m_goAItemDrop = Sound("Audio_ItemDrop");
+		equip.m_goOptionsPanel = Panel("OptionsPanel", 6f, 0, "Music", "SFX", "Hints", "RateUs", "LikeUs", "Reset", "Help", "ShareGame", "Exit");
+		equip.m_goStatsPanel = StatsPanel();
+		equip.m_goBundlesPanel = Panel("BundlesPanel", 6f, 0, "Bundle1", "Bundle2", "Bundle3", "Bundle4", "Exit");
+		equip.m_goBundleConfirm = Panel("BundleConfirm", 4f, 32, "YesBundle", "NoBundle");
+		equip.m_goResetConfirm = Panel("ResetConfirm", 4f, 34, "YesReset", "NoReset");
+		equip.m_goQuitConfirm = Panel("QuitConfirm", 4f, 36, "YesQuit", "NoQuit");
+		equip.m_goHelp = Panel("Help", 4f, 24, "Exit");
+		equip.m_goMoreCoins = Panel("MoreCoins", 4f, 38, "YesMore", "NoMore");
+		equip.m_goNoVideos = Panel("NoVideos", 4f, 25, "Exit");
+		return panel;
 	}
 }

@@ -176,6 +176,12 @@ public class EquipSceneController : MonoBehaviour
 	{
 	}
 	
+	// A level load also removes the panel, without ExitPanel, so the purchase handler goes here too.
+	void OnDisable()
+	{
+		GoogleIABManager.purchaseSucceededEvent -= purchaseSucceededEvent;
+	}
+	
 	private void LockItems()
 	{
 		int iSolved = PlayerPrefs.GetInt("HighScore");
