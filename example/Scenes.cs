@@ -87,13 +87,13 @@ public static class Scenes
 	// ---- The equip panel (shop, crafting, options, stats, bundles) and its sub-panels ----
 
 	// Button slots left and right of the menu's buttons, which stand in the middle column.
-	static Vector3 Slot(int i)
+	static Vector3 ShopSlot(int i)
 	{
 		float[] xs = { -1.6f, -1.25f, -0.9f, -0.55f, 0.55f, 0.9f, 1.25f, 1.6f };
 		return new Vector3(xs[i % 8], 0.8f - 0.35f * (i / 8), 0f);
 	}
 
-	static GameObject Part(GameObject parent, string name, Vector3 at)
+	static GameObject ShopPart(GameObject parent, string name, Vector3 at)
 	{
 		GameObject go = Obj(name, at.x, at.y, parent.transform.position.z + at.z);
 		go.transform.parent = parent.transform;
@@ -101,14 +101,14 @@ public static class Scenes
 		return go;
 	}
 
-	static GameObject Button(GameObject parent, string name, Vector3 at)
+	static GameObject ShopButton(GameObject parent, string name, Vector3 at)
 	{
-		GameObject go = Part(parent, name, at);
+		GameObject go = ShopPart(parent, name, at);
 		Box(go, 0.3f, 0.3f);
 		return go;
 	}
 
-	static tk2dTextMesh Label(GameObject parent, string name, Vector3 at)
+	static tk2dTextMesh ShopLabel(GameObject parent, string name, Vector3 at)
 	{
 		GameObject go = Obj(name, at.x, at.y, parent.transform.position.z);
 		go.transform.parent = parent.transform;
@@ -117,16 +117,16 @@ public static class Scenes
 
 	// A sub-panel at depth z (6 for panels, 4 for pop-ups over them) with its buttons in the slots
 	// from the first on; pop-ups take slots that no other pop-up or panel button takes.
-	static GameObject Panel(string name, float z, int first, params string[] buttons)
+	static GameObject SubPanel(string name, float z, int first, params string[] buttons)
 	{
 		GameObject panel = Prefab(name);
 		panel.transform.position = new Vector3(0f, 0f, z);
 		for (int i = 0; i < buttons.Length; i++)
-			Button(panel, buttons[i], Slot(first + i));
+			ShopButton(panel, buttons[i], ShopSlot(first + i));
 		return panel;
 	}
 
-	static void Set(object target, string field, object value)
+	static void SetField(object target, string field, object value)
 	{
 		target.GetType().GetField(field).SetValue(target, value);
 	}
@@ -134,26 +134,26 @@ public static class Scenes
 	// The stats panel: StatsFiller with its labels, stars, clippings News1..9 and the clipping "News".
 	static GameObject StatsPanel()
 	{
-		GameObject panel = Panel("StatsPanel", 6f, 0, "Exit");
+		GameObject panel = SubPanel("StatsPanel", 6f, 0, "Exit");
 		StatsFiller stats = panel.AddComponent<StatsFiller>();
 		string[] labels = { "Encounters", "Kills", "MoneyCollected", "Towns", "MostKills" };
 		for (int i = 0; i < labels.Length; i++)
-			Set(stats, "m_tkm" + labels[i], Label(panel, "Stats_" + labels[i], new Vector3(-0.4f * i, -0.9f, 0f)));
+			SetField(stats, "m_tkm" + labels[i], ShopLabel(panel, "Stats_" + labels[i], new Vector3(-0.4f * i, -0.9f, 0f)));
 		for (int i = 1; i <= 4; i++)
-			Set(stats, "m_goStar" + i, Part(panel, "Star" + i, new Vector3(0.2f * i, -0.9f, 0f)));
+			SetField(stats, "m_goStar" + i, ShopPart(panel, "Star" + i, new Vector3(0.2f * i, -0.9f, 0f)));
 		for (int i = 1; i <= 9; i++)
 		{
-			GameObject clip = Button(panel, "News" + i, Slot(i));
+			GameObject clip = ShopButton(panel, "News" + i, ShopSlot(i));
 			clip.SetActive(false);
-			Set(stats, "m_goNews" + i, clip);
+			SetField(stats, "m_goNews" + i, clip);
 		}
-		stats.m_goNews = Button(panel, "News", new Vector3(1.2f, 0f, -0.5f));
+		stats.m_goNews = ShopButton(panel, "News", new Vector3(1.2f, 0f, -0.5f));
 		stats.m_goNews.SetActive(false);
 		return panel;
 	}
 
 	// Each shop item: its button, count label, price tag (or "-") and lock (or "-").
-	static readonly string[] s_items =
+	static readonly string[] s_shopItems =
 	{
 		"Keys m_goKeys m_tkmKeys m_tkmPriceKeys -",
 		"MediKit m_goMediKits m_tkmMedKits m_tkmPriceMedikits -",
@@ -187,31 +187,31 @@ public static class Scenes
 		controller.transform.parent = panel.transform;
 		EquipSceneController equip = controller.AddComponent<EquipSceneController>();
 
-		for (int i = 0; i < s_items.Length; i++)
+		for (int i = 0; i < s_shopItems.Length; i++)
 		{
-			string[] w = s_items[i].Split(' ');
-			Set(equip, w[1], Button(panel, w[0], Slot(i)));
-			Set(equip, w[2], Label(panel, w[0] + "_Qty", Slot(i)));
+			string[] w = s_shopItems[i].Split(' ');
+			SetField(equip, w[1], ShopButton(panel, w[0], ShopSlot(i)));
+			SetField(equip, w[2], ShopLabel(panel, w[0] + "_Qty", ShopSlot(i)));
 			if (w[3] != "-")
-				Set(equip, w[3], Part(panel, w[0] + "_Price", Slot(i)));
+				SetField(equip, w[3], ShopPart(panel, w[0] + "_Price", ShopSlot(i)));
 			if (w[4] != "-")
 			{
 				// A lock lies over its item and takes its clicks while it shows.
-				GameObject padlock = Button(panel, w[4].Substring(4), Slot(i) + new Vector3(0f, 0f, -0.5f));
+				GameObject padlock = ShopButton(panel, w[4].Substring(4), ShopSlot(i) + new Vector3(0f, 0f, -0.5f));
 				padlock.SetActive(false);
-				Set(equip, w[4], padlock);
+				SetField(equip, w[4], padlock);
 			}
 		}
-		equip.m_tkmMoney = Label(panel, "Money_Qty", Slot(21));
-		equip.m_goPistolHealth = Part(panel, "PistolHealth", Slot(7));
-		equip.m_goRifleHealth = Part(panel, "RifleHealth", Slot(8));
-		equip.m_goShotgunHealth = Part(panel, "ShotgunHealth", Slot(9));
-		equip.m_goNotes = Part(panel, "Notes", Slot(22));
+		equip.m_tkmMoney = ShopLabel(panel, "Money_Qty", ShopSlot(21));
+		equip.m_goPistolHealth = ShopPart(panel, "PistolHealth", ShopSlot(7));
+		equip.m_goRifleHealth = ShopPart(panel, "RifleHealth", ShopSlot(8));
+		equip.m_goShotgunHealth = ShopPart(panel, "ShotgunHealth", ShopSlot(9));
+		equip.m_goNotes = ShopPart(panel, "Notes", ShopSlot(22));
 		string[] buttons = { "Stats", "Options", "Buy_Coins", "Free_Coins", "Quit", "ExitPanel" };
 		for (int i = 0; i < buttons.Length; i++)
-			Button(panel, buttons[i], Slot(26 + i));
+			ShopButton(panel, buttons[i], ShopSlot(26 + i));
 
-		GameObject blocker = Part(panel, "VideoBlocker", new Vector3(0f, 0f, -7f));
+		GameObject blocker = ShopPart(panel, "VideoBlocker", new Vector3(0f, 0f, -7f));
 		Box(blocker, 4f, 2f);
 		blocker.SetActive(false);
 		equip.m_goVideoBlocker = blocker;
@@ -226,15 +226,15 @@ public static class Scenes
 
 		equip.m_goAClick = Resources.Load<GameObject>("Audio_ClickSelect");
 		equip.m_goAItemDrop = Sound("Audio_ItemDrop");
-		equip.m_goOptionsPanel = Panel("OptionsPanel", 6f, 0, "Music", "SFX", "Hints", "RateUs", "LikeUs", "Reset", "Help", "ShareGame", "Exit");
+		equip.m_goOptionsPanel = SubPanel("OptionsPanel", 6f, 0, "Music", "SFX", "Hints", "RateUs", "LikeUs", "Reset", "Help", "ShareGame", "Exit");
 		equip.m_goStatsPanel = StatsPanel();
-		equip.m_goBundlesPanel = Panel("BundlesPanel", 6f, 0, "Bundle1", "Bundle2", "Bundle3", "Bundle4", "Exit");
-		equip.m_goBundleConfirm = Panel("BundleConfirm", 4f, 32, "YesBundle", "NoBundle");
-		equip.m_goResetConfirm = Panel("ResetConfirm", 4f, 34, "YesReset", "NoReset");
-		equip.m_goQuitConfirm = Panel("QuitConfirm", 4f, 36, "YesQuit", "NoQuit");
-		equip.m_goHelp = Panel("Help", 4f, 24, "Exit");
-		equip.m_goMoreCoins = Panel("MoreCoins", 4f, 38, "YesMore", "NoMore");
-		equip.m_goNoVideos = Panel("NoVideos", 4f, 25, "Exit");
+		equip.m_goBundlesPanel = SubPanel("BundlesPanel", 6f, 0, "Bundle1", "Bundle2", "Bundle3", "Bundle4", "Exit");
+		equip.m_goBundleConfirm = SubPanel("BundleConfirm", 4f, 32, "YesBundle", "NoBundle");
+		equip.m_goResetConfirm = SubPanel("ResetConfirm", 4f, 34, "YesReset", "NoReset");
+		equip.m_goQuitConfirm = SubPanel("QuitConfirm", 4f, 36, "YesQuit", "NoQuit");
+		equip.m_goHelp = SubPanel("Help", 4f, 24, "Exit");
+		equip.m_goMoreCoins = SubPanel("MoreCoins", 4f, 38, "YesMore", "NoMore");
+		equip.m_goNoVideos = SubPanel("NoVideos", 4f, 25, "Exit");
 		return panel;
 	}
 }
