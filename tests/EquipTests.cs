@@ -195,6 +195,23 @@ public class EquipTests : GameTest
 	}
 
 	[Fact]
+	public void QuitInTheGameAsksFirstThenGoesBackToTheMenu()
+	{
+		Host.Start();
+		Host.Run("click Play");
+		Host.Wait(2.5f);
+		Host.Run("axis Pause 1 0.1");
+		Host.Wait(1f);
+		Host.Run("click Quit");
+		Host.Run("click NoQuit");
+		Assert.False(Active("QuitConfirm(Clone)"));
+		Assert.Equal("GameScene", Application.loadedLevelName);
+		Host.Run("click Quit");
+		Host.Run("click YesQuit");
+		Assert.Equal("MainMenu", Application.loadedLevelName);
+	}
+
+	[Fact]
 	public void BundlesGoUnpaidUnlessATestPaysThenTheCoinsAreCredited()
 	{
 		Host.Start();
