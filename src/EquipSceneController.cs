@@ -176,6 +176,12 @@ public class EquipSceneController : MonoBehaviour
 	{
 	}
 	
+	// A level load also removes the panel, without ExitPanel, so the purchase handler goes here too.
+	void OnDisable()
+	{
+		GoogleIABManager.purchaseSucceededEvent -= purchaseSucceededEvent;
+	}
+	
 	private void LockItems()
 	{
 		int iSolved = PlayerPrefs.GetInt("HighScore");
@@ -1281,7 +1287,7 @@ public class EquipSceneController : MonoBehaviour
 		
 		if(PlayerPrefs.GetInt("Camps") < 1)
 		{
-			m_tkmCamps.transform.position = new Vector3(m_tkmCamps.transform.position.x, m_tkmCamps.transform.position.y, 8.0f);
+			m_tkmCamps.transform.position = new Vector3(m_tkmCamps.transform.position.x, m_tkmCamps.transform.position.y, 30.0f);
 		}
 		else
 		{
