@@ -46,9 +46,7 @@ public class KeyPanelSceneController : MonoBehaviour {
 
 	void Click()
 	{
-		// With SFX on, two click objects are created; otherwise one.
 		if(PlayerPrefs.GetString("SFX") == "On")
 			Instantiate(m_goAClick);
-		Instantiate(m_goAClick);
 	}
 }

@@ -881,11 +881,13 @@ public class SceneController : MonoBehaviour
         StartCoroutine("MakeSewerIE");
     }//MakeSewer
 
-    /// <summary>
-    /// The sewer entry does not update the high score, unlike the other entries.
-    /// </summary>
     private IEnumerator MakeSewerIE()
     {
+        if (m_iScore > PlayerPrefs.GetInt("HighScore"))
+        {
+            PlayerPrefs.SetInt("HighScore", m_iScore);
+        }
+
         GameObject fade = Instantiate(m_goFader) as GameObject;
         GameObject.Find("Handler").GetComponent<InputEventHandler>().SetData(GameObject.Find("Joy"), 0, 0, 0, false);
         yield return new WaitForSeconds(0.5f);
