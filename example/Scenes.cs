@@ -227,6 +227,7 @@ public static class Scenes
 		GameObject textBG = Obj("TextBG", 0f, 0f, 8f);
 		textBG.AddComponent<tk2dSprite>();
 		scroll.transform.parent = skip.transform.parent = textBG.transform.parent = text.transform;
+		Doors(scene, player);
 	}
 
 	static tk2dTextMesh Label(string name, float x, float y)
@@ -269,21 +270,17 @@ public static class Scenes
 		return go;
 	}
 
-	// Issue 9: the key and lock-pick panels, the interiors, manholes, door numbers and the door sounds.
+	// Issue 9: the key and lock-pick panels, the interiors, manholes and door numbers.
 	static void Doors(SceneController scene, Player player)
 	{
-		GameObject click = Sound("Audio_ClickSelect"), doorClosed = Sound("Audio_DoorClose");
-		GameObject gateClosed = Sound("Audio_GateClose"), manholeOpen = Sound("Audio_ManholeOpen");
-		player.m_goADoorOpen = Sound("Audio_DoorOpen");
-		player.m_goADoorLocked = Sound("Audio_DoorLocked");
-		player.m_goAGateOpen = Sound("Audio_GateOpen");
-		player.m_goAGateClosed = scene.m_goAGateClosed = gateClosed;
-		player.m_goAManholeOpen = scene.m_goAManholeOpen = manholeOpen;
-		player.m_goAManholeClose = Sound("Audio_ManholeClose");
-		scene.m_goADoorClosed = doorClosed;
+		// The door, gate and manhole sounds stand in GameScene already.
+		GameObject click = player.m_goAClick, doorClosed = scene.m_goADoorClosed, gateClosed = scene.m_goAGateClosed;
+		// The door triggers lie at y 0.48: the player reaches them by walking up (from y 0.025), not
+		// where he stands, so an interior's exit door is not taken as he comes in on it.
+		player.GetComponent<BoxCollider>().center = new Vector3(0f, -0.05f, 0f);
 
 		GameObject keyPanel = Prefab("KeyPanel");
-		keyPanel.transform.position = new Vector3(0f, 0f, 5f);
+		keyPanel.transform.position = new Vector3(0f, 0f, 4f);
 		Child("KeyPanelSceneController", keyPanel, 0f, 0f).AddComponent<KeyPanelSceneController>().m_goAClick = click;
 		string[] keyButtons = { "UseKey", "UseLockPick", "ExitKeyPanel" };
 		for (int i = 0; i < keyButtons.Length; i++)
@@ -291,10 +288,10 @@ public static class Scenes
 		player.m_goKeyPanel = keyPanel;
 
 		GameObject lockPanel = Prefab("LockPickPanel");
-		lockPanel.transform.position = new Vector3(0f, 0f, 5f);
+		lockPanel.transform.position = new Vector3(0f, 0f, 4f);
 		LockSceneController lockScene = Child("LockPickController", lockPanel, 0f, 0f).AddComponent<LockSceneController>();
 		lockScene.m_goAClick = click;
-		lockScene.m_goAItemPickUp = Sound("Audio_ItemPickUp");
+		lockScene.m_goAItemPickUp = scene.m_goAItemPickUp;
 		GameObject[] tumblers = new GameObject[5];
 		float[] xs = { 0.453f, 0.283f, 0.118f, -0.051f, -0.22f };
 		for (int i = 0; i < 5; i++)
@@ -312,7 +309,7 @@ public static class Scenes
 		lockScene.m_goTumbler5 = tumblers[4];
 		GameObject pick = Child("Pick", lockPanel, 0.453f, -0.29f);
 		pick.AddComponent<tk2dSprite>().SetSprite("Lock_Pick");
-		pick.AddComponent<Pick>().m_goABroken = scene.m_goALockPickBroken = Sound("Audio_KeysDrop");
+		pick.AddComponent<Pick>().m_goABroken = Sound("Audio_KeysDrop");
 		lockScene.m_goPick = pick;
 		Button("SafeSpriteLockPick", lockPanel, 0f, -0.5f);
 		Button("ExitLockPanel", lockPanel, 0.8f, 0.5f);
