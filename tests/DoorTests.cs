@@ -1,0 +1,84 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+public class DoorTests : GameTest
+{
+	static bool Active(string name) { return GameObject.Find(name) != null; }
+
+	static string Sprite(GameObject go) { return go.GetComponent<tk2dSprite>().CurrentSprite.name; }
+
+	static int Count(string name) { return Engine.Objects.Count(go => go.name == name); }
+
+	// A saved game in the given place, played from the menu until its level stands.
+	static void Play(string environment)
+	{
+		PlayerPrefs.SetInt("FirstPlay", 1);
+		PlayerPrefs.SetInt("Hints", 1);
+		PlayerPrefs.SetInt("Lives", 40);
+		PlayerPrefs.SetInt("HotelSize", 5);
+		PlayerPrefs.SetString("Environment", environment);
+		Host.Start();
+		Host.Run("click Play");
+		Host.Wait(1.5f);
+	}
+
+	static GameObject Tile(params string[] sprites)
+	{
+		return GameObject.FindGameObjectsWithTag("BG").First(go => sprites.Contains(Sprite(go)));
+	}
+
+	// The n-th plain tile of the level (no door, no junction), made into the given door.
+	static GameObject Door(string image, int n = 0)
+	{
+		GameObject tile = GameObject.FindGameObjectsWithTag("BG").Where(go => go.GetComponent<BoxCollider>() == null).ElementAt(n);
+		tile.GetComponent<BgImage>().ImageChange(image);
+		return tile;
+	}
+
+	// The player stands below the door and walks up into it.
+	static void Enter(GameObject door)
+	{
+		Transform player = GameObject.Find("Player").transform;
+		player.position = new Vector3(door.transform.position.x, -0.03136481f, player.position.z);
+		Host.Run("key up 0.4");
+	}
+
+	// Holds the lock pick until the tumbler has risen to the given height.
+	static void Lift(string tumbler, float to)
+	{
+		Transform t = GameObject.Find(tumbler).transform;
+		Host.Press("SafeSpriteLockPick");
+		for (int i = 0; i < 100 && t.localPosition.y < to; i++)
+			Host.Wait(1f / 60f);
+		Host.Release();
+	}
+
+	[Fact]
+	public void OpenDoorsAndJunctionsTakeThePlayerOn()
+	{
+		Play("Hotel");
+		GameObject junction = Tile("Hall_HallJunctionA", "Hall_HallJunctionB");
+		GameObject scene = GameObject.Find("SceneController");
+		Enter(junction);
+		Assert.Equal(1, PlayerPrefs.GetInt("LastDoor"));
+		Host.Wait(1f);
+		Assert.True(junction == null);
+		Assert.True(GameObject.Find("SceneController") == scene);
+		Assert.True(Active("Hall(Clone)"));
+
+		Engine.Reset();
+		PlayerPrefs.SetInt("Level", 3);
+		Play("RoofTop");
+		scene = GameObject.Find("SceneController");
+		Enter(Tile("RoofA_WallExit"));
+		Assert.Equal("Alley", PlayerPrefs.GetString("Environment"));
+		Assert.Equal(5, PlayerPrefs.GetInt("LastDoor"));
+		Assert.Equal(4, PlayerPrefs.GetInt("Level"));
+		Host.Wait(1f);
+		Assert.True(scene == null);
+		Assert.True(Active("SceneController"));
+		Assert.True(Active("Alley(Clone)"));
+	}
+}
