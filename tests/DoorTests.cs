@@ -32,7 +32,8 @@ public class DoorTests : GameTest
 	// The n-th plain tile of the level (no door, no junction), made into the given door.
 	static GameObject Door(string image, int n = 0)
 	{
-		GameObject tile = GameObject.FindGameObjectsWithTag("BG").Where(go => go.GetComponent<BoxCollider>() == null).ElementAt(n);
+		GameObject tile = GameObject.FindGameObjectsWithTag("BG")
+			.Where(go => go.GetComponent<BoxCollider>() == null && !go.GetComponent<BgImage>().m_bFirstDoor).ElementAt(n);
 		tile.GetComponent<BgImage>().ImageChange(image);
 		return tile;
 	}
@@ -80,5 +81,46 @@ public class DoorTests : GameTest
 		Assert.True(scene == null);
 		Assert.True(Active("SceneController"));
 		Assert.True(Active("Alley(Clone)"));
+	}
+
+	[Fact]
+	public void LockedDoorsOpenWithKeysPicksOrBoltCutters()
+	{
+		Play("Hotel");
+		GameObject exit = Door("Hall_doorExit"), storage = Door("Hall_doorStorage", 1);
+		Enter(exit);
+		Assert.True(Active("Audio_DoorLocked(Clone)"));
+		Assert.Equal("Msg_LockedDoors", Sprite(GameObject.Find("Message(Clone)")));
+
+		PlayerPrefs.SetInt("Key", 1);
+		Enter(storage);
+		Assert.Equal(2, Count("Audio_DoorLocked(Clone)"));
+
+		PlayerPrefs.SetInt("LockPicks", 1);
+		Enter(exit);
+		Assert.True(Active("KeyPanel(Clone)"));
+		Assert.True(Time.timeScale < 0.001f);
+		Host.Run("click ExitKeyPanel");
+		Assert.False(Active("KeyPanel(Clone)"));
+		Assert.Equal(1f, Time.timeScale);
+		Enter(exit);
+		Host.Run("click UseLockPick");
+		Assert.True(Active("LockPickPanel(Clone)"));
+		Host.Run("click ExitLockPanel");
+		Enter(exit);
+		Host.Run("click UseKey");
+		Assert.Equal(0, PlayerPrefs.GetInt("Key"));
+		Assert.Equal(1, PlayerPrefs.GetInt("LockPicks"));
+		Assert.Equal(1, PlayerPrefs.GetInt("HotelKeyCount"));
+		Assert.Equal(2, PlayerPrefs.GetInt("LastDoor"));
+		Assert.Equal("Hall_doorExitOpen", Sprite(exit));
+
+		Host.Wait(1.5f);
+		PlayerPrefs.SetInt("BoltCutters", 1);
+		Enter(Door("AlleyA_GateAClosed"));
+		Assert.True(Active("Audio_GateOpen(Clone)"));
+		Assert.Equal(0, PlayerPrefs.GetInt("BoltCutters"));
+		Assert.Equal(0, PlayerPrefs.GetInt("Key"));
+		Assert.Equal(1, PlayerPrefs.GetInt("AlleyKeyCount"));
 	}
 }
