@@ -123,4 +123,39 @@ public class DoorTests : GameTest
 		Assert.Equal(0, PlayerPrefs.GetInt("Key"));
 		Assert.Equal(1, PlayerPrefs.GetInt("AlleyKeyCount"));
 	}
+
+	[Fact]
+	public void TheLockPickGameSetsTumblersBreaksPicksAndOpensTheDoor()
+	{
+		PlayerPrefs.SetInt("Score", 2400);
+		PlayerPrefs.SetInt("LockPicks", 3);
+		Play("Hotel");
+		GameObject door = Door("Hall_doorExit");
+		Enter(door);
+		Host.Run("click ExitLockPanel");
+		Assert.False(Active("LockPickPanel(Clone)"));
+		Assert.Equal(1f, Time.timeScale);
+
+		Enter(door);
+		Assert.True(Time.timeScale < 0.001f);
+		// From 2400 points tumblers 1 to 3 stand open; the first tap only lets the game start.
+		Host.Run("click SafeSpriteLockPick");
+		Transform tumbler = GameObject.Find("Tumbler4").transform;
+		float low = tumbler.localPosition.y;
+		Host.Run("click SafeSpriteLockPick");
+		Assert.Equal(low, tumbler.localPosition.y);
+		Lift("Tumbler4", -0.05f);
+		Assert.Equal("Lock_PickBroken", Sprite(GameObject.Find("Pick")));
+		Assert.Equal(2, PlayerPrefs.GetInt("LockPicks"));
+		Host.Wait(1.2f);
+		Assert.Equal("Lock_Pick", Sprite(GameObject.Find("Pick")));
+		Lift("Tumbler4", -0.066f);
+		Assert.Equal(-0.22f, GameObject.Find("Pick").transform.localPosition.x);
+		Lift("Tumbler5", -0.066f);
+		Assert.Equal(1, PlayerPrefs.GetInt("LockPicks"));
+		Assert.Equal(1, PlayerPrefs.GetInt("HotelKeyCount"));
+		Assert.Equal("Hall_doorExitOpen", Sprite(door));
+		Assert.False(Active("LockPickPanel(Clone)"));
+		Assert.Equal(1f, Time.timeScale);
+	}
 }
