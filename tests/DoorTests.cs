@@ -38,11 +38,11 @@ public class DoorTests : GameTest
 		return tile;
 	}
 
-	// The player stands below the door and walks up into it.
-	static void Enter(GameObject door)
+	// The player stands below the door (or its trigger, dx aside) and walks up into it.
+	static void Enter(GameObject door, float dx = 0f)
 	{
 		Transform player = GameObject.Find("Player").transform;
-		player.position = new Vector3(door.transform.position.x, -0.03136481f, player.position.z);
+		player.position = new Vector3(door.transform.position.x + dx, -0.03136481f, player.position.z);
 		Host.Run("key up 0.4");
 	}
 
@@ -157,5 +157,28 @@ public class DoorTests : GameTest
 		Assert.Equal("Hall_doorExitOpen", Sprite(door));
 		Assert.False(Active("LockPickPanel(Clone)"));
 		Assert.Equal(1f, Time.timeScale);
+	}
+
+	[Theory]
+	[InlineData("Hotel", "Hall_doorStorage", 2, 0f, "Storage", "StorageB_DoorExitClosed")]
+	[InlineData("Hotel", "Hall_door", 1, 0f, "HotelRoomASet", "HotelRoomA_Door")]
+	[InlineData("CityA", "CityA_HotelDoor", 1, 0f, "LobbySet", "LobbyA_Door|LobbyB_Door")]
+	[InlineData("CityA", "CityA_StoreDoor", 2, 0f, "MarketASet", "CityMarketA_Door|CityMarketB_Door")]
+	[InlineData("Roads", "PathA_CaveLeft", 0, 0.4f, "CaveSet", "PathACave_Enter")]
+	public void InteriorsAreEnteredAndLeftThroughTheirDoors(string environment, string image, int keys, float dx, string set, string exit)
+	{
+		PlayerPrefs.SetString("CurrentRoad", "Path");
+		PlayerPrefs.SetInt("Key", keys);
+		Play(environment);
+		GameObject door = Door(image);
+		Enter(door, dx);
+		Host.Wait(1f);
+		Assert.True(Active(set + "(Clone)"));
+		Assert.Equal(0, PlayerPrefs.GetInt("Key"));
+		Host.Wait(1.3f);
+		Enter(Tile(exit.Split('|')));
+		Host.Wait(2f);
+		Assert.False(Active(set + "(Clone)"));
+		Assert.Equal(image, Sprite(door));
 	}
 }
