@@ -46,6 +46,13 @@ public class DoorTests : GameTest
 		Host.Run("key up 0.4");
 	}
 
+	// A manhole under the player's feet, where an alley tile puts one.
+	static GameObject Manhole()
+	{
+		Vector3 feet = GameObject.Find("Player").transform.position;
+		return (GameObject)Object.Instantiate(Resources.Load<GameObject>("Manhole"), new Vector3(feet.x, -0.55f, 18.99f), Quaternion.identity);
+	}
+
 	// Holds the lock pick until the tumbler has risen to the given height.
 	static void Lift(string tumbler, float to)
 	{
@@ -180,5 +187,59 @@ public class DoorTests : GameTest
 		Host.Wait(2f);
 		Assert.False(Active(set + "(Clone)"));
 		Assert.Equal(image, Sprite(door));
+	}
+
+	[Fact]
+	public void AManholeOpensWithACrowbarIntoTheSewerAndClosesBehindThePlayer()
+	{
+		Play("Alley");
+		GameObject hole = Manhole();
+		Host.Run("key down 0.5");
+		Assert.True(Active("Audio_ManholeClose(Clone)"));
+		Assert.Equal("Msg_Manhole", Sprite(GameObject.Find("Message(Clone)")));
+
+		PlayerPrefs.SetInt("CrowBars", 1);
+		Host.Run("key up 0.5");
+		Host.Run("key down 0.5");
+		Assert.Equal("Manhole_Open", Sprite(hole));
+		Assert.Equal(0, PlayerPrefs.GetInt("CrowBars"));
+		Host.Wait(1f);
+		Assert.True(Active("Sewer(Clone)"));
+		Enter(Tile("Sewer_Entry"));
+		Host.Wait(2f);
+		Assert.False(Active("Sewer(Clone)"));
+		Assert.Equal("Manhole_Closed", Sprite(hole));
+	}
+
+	[Fact]
+	public void EnteringTheSewerSavesAHigherScore()
+	{
+		PlayerPrefs.SetInt("Score", 500);
+		PlayerPrefs.SetInt("HighScore", 100);
+		PlayerPrefs.SetInt("CrowBars", 1);
+		Play("Alley");
+		Manhole();
+		Host.Run("key down 0.5");
+		Assert.Equal(500, PlayerPrefs.GetInt("HighScore"));
+	}
+
+	[Fact]
+	public void TheKeyPanelClicksOnceAndOnlyWithSoundEffectsOn()
+	{
+		PlayerPrefs.SetInt("Key", 1);
+		PlayerPrefs.SetInt("LockPicks", 1);
+		PlayerPrefs.SetString("SFX", "Off");
+		Play("Hotel");
+		GameObject door = Door("Hall_doorExit");
+		Enter(door);
+		int clicks = Count("Audio_ClickSelect(Clone)");
+		Host.Run("click ExitKeyPanel");
+		Assert.Equal(clicks, Count("Audio_ClickSelect(Clone)"));
+
+		PlayerPrefs.SetString("SFX", "On");
+		Enter(door);
+		clicks = Count("Audio_ClickSelect(Clone)");
+		Host.Run("click ExitKeyPanel");
+		Assert.Equal(clicks + 1, Count("Audio_ClickSelect(Clone)"));
 	}
 }
