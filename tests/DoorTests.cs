@@ -96,6 +96,7 @@ public class DoorTests : GameTest
 		Play("Hotel");
 		GameObject exit = Door("Hall_doorExit"), storage = Door("Hall_doorStorage", 1);
 		Enter(exit);
+		Assert.Equal("Floor1", Sprite(GameObject.Find("Number(Clone)")));
 		Assert.True(Active("Audio_DoorLocked(Clone)"));
 		Assert.Equal("Msg_LockedDoors", Sprite(GameObject.Find("Message(Clone)")));
 
