@@ -404,10 +404,17 @@ public static class Scenes
 		Box(button, 0.4f, 0.2f);
 	}
 
-	// An interior: a row of tiles one tile width apart around the set, which the scene spawns at the player.
+	// An interior: a row of tiles one tile width apart around the set, which the scene spawns at the
+	// player (z 18), and its own borders half a tile beyond them, as the street's borders are off.
 	static GameObject[] Interior(string name, int count)
 	{
 		GameObject set = Prefab(name);
+		foreach (string border in new[] { "BorderLeft", "BorderRight" })
+		{
+			GameObject go = Child(border, set, (border == "BorderLeft" ? -0.9114585f : 0.9114585f) * count, 0f);
+			go.transform.localPosition += new Vector3(0f, 0f, -3f);
+			Box(go, 0.1f, 2f).isTrigger = true;
+		}
 		GameObject[] tiles = new GameObject[count];
 		for (int i = 0; i < count; i++)
 		{

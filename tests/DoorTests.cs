@@ -183,8 +183,10 @@ public class DoorTests : GameTest
 		Host.Wait(1f);
 		Assert.True(Active(set + "(Clone)"));
 		Assert.Equal(0, PlayerPrefs.GetInt("Key"));
-		Host.Wait(1.3f);
-		Enter(Tile(exit.Split('|')));
+		Host.Run("key right 5");
+		GameObject inside = Tile(exit.Split('|'));
+		Assert.InRange(GameObject.Find("Player").transform.position.x, inside.transform.position.x + 1f, inside.transform.position.x + 2.734f);
+		Enter(inside);
 		Host.Wait(2f);
 		Assert.False(Active(set + "(Clone)"));
 		Assert.Equal(image, Sprite(door));
