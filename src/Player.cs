@@ -1913,9 +1913,9 @@ public class Player : MonoBehaviour
 					
 					// 2.2 Max timer
 					int bulletsToReload = 6 - m_iLoadedShotgun;
-					if (m_iShotgunBullets < bulletsToReload)
+					if ((m_iShotgunBullets - m_iLoadedShotgun) < bulletsToReload)
 					{
-						bulletsToReload = m_iShotgunBullets;
+						bulletsToReload = m_iShotgunBullets - m_iLoadedShotgun;
 					}
 					float time = 2.2f/(float)bulletsToReload;
 					

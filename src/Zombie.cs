@@ -244,7 +244,7 @@ public class Zombie : MonoBehaviour
 			// Target y is clamped to 0.085, the highest walkable line.
 			if(m_goPlayer.transform.position.y + m_fGrouping <= 0.085f)
 			{
-				m_vFinalPosition = new Vector3(m_goPlayer.transform.position.x, transform.position.y + m_fGrouping, transform.position.z);
+				m_vFinalPosition = new Vector3(m_goPlayer.transform.position.x, m_goPlayer.transform.position.y + m_fGrouping, transform.position.z);
 			}
 			else
 			{
