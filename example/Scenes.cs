@@ -228,6 +228,7 @@ public static class Scenes
 		textBG.AddComponent<tk2dSprite>();
 		scroll.transform.parent = skip.transform.parent = textBG.transform.parent = text.transform;
 		Tiles(sg);
+		Combat(scene, player);
 	}
 
 	static tk2dTextMesh Label(string name, float x, float y)
@@ -359,16 +360,6 @@ public static class Scenes
 		shell.AddComponent<Rigidbody>();
 		shell.AddComponent<Shell>();
 		player.m_goPistolShell = player.m_goRifleShell = player.m_goShotgunShell = shell;
-		player.m_goAPistol = Sound("Audio_Pistol");
-		player.m_goARifle = Sound("Audio_Rifle");
-		player.m_goAShotgun = Sound("Audio_Shotgun");
-		player.m_goAPistolReload = Sound("Audio_PistolReload");
-		player.m_goARifleReload = Sound("Audio_RifleReload");
-		player.m_goAShotgunReload = Sound("Audio_ShotgunReload");
-		player.m_goAClick = Sound("Audio_Click");
-		player.m_goAKnife = Sound("Audio_Knife");
-		player.m_goAWpnSwitch = Sound("Audio_WpnSwitch");
-		player.m_goAHit = Sound("Audio_PlayerHit");
 
 		GameObject vomit = Prefab("Vomit");
 		vomit.AddComponent<tk2dSprite>();
