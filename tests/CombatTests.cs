@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -188,5 +189,113 @@ public class CombatTests : GameTest
 		Assert.Equal(0, Pref("Tools"));
 		Assert.Equal(0.004f * Pref("PistolDamage"), Find("PistolHealth").transform.localScale.x, 4);
 		Assert.Null(Find("Repair"));
+	}
+
+	[Fact]
+	public void TheKnifeHitsAZombieOnlyAheadOfThePlayerInHisLane()
+	{
+		Player player = Play("Roads", "Knife");
+		GameObject zombie = Zombie(player, -0.2f, 0f);
+		Shoot();
+		Host.Wait(0.35f);
+		Place(zombie, player, 0.2f, -0.2f);
+		Shoot();
+		Host.Wait(0.35f);
+		Assert.Null(Find("Audio_HitSplat(Clone)"));
+		Place(zombie, player, 0.2f, 0f);
+		for (int i = 0; i < 20 && Find("Audio_HitSplat(Clone)") == null; i++)
+		{
+			Shoot();
+			Host.Wait(0.4f);
+		}
+		Assert.NotNull(Find("Audio_HitSplat(Clone)"));
+	}
+
+	[Fact]
+	public void PistolBulletsKillAZombieIntoACorpseForAPointAndTheRankHint()
+	{
+		Gun(30, 0, 0);
+		PlayerPrefs.SetInt("Score", 99);
+		Player player = Play("Roads", "Pistol");
+		GameObject zombie = Zombie(player, 1f, 0f);
+		Shoot();
+		Host.Wait(0.5f);
+		Assert.NotNull(Find("Audio_HitSplat(Clone)"));
+		Assert.True(zombie != null);
+		for (int i = 0; i < 600 && zombie != null; i++)
+			if (i % 24 == 0)
+				Shoot();
+			else
+				Engine.Step();
+		Assert.True(zombie == null);
+		Assert.NotNull(Find("ZombieDeath(Clone)"));
+		// Two a bullet: the toughest zombie has 8 hit points; a bullet that meets vomit is spent on it.
+		int vomits = GameObject.FindGameObjectsWithTag("Untagged").Count(go => go.name == "Audio_ZombieVomit(Clone)");
+		Assert.InRange(30 - Pref("PistolBullets"), 2, 4 + vomits);
+		Assert.Equal(100, Pref("Score"));
+		Assert.Equal("Msg_RankIncrease", Sprite("Message(Clone)"));
+	}
+
+	[Fact]
+	public void AZombieWalksToThePlayerAndAttacksHim()
+	{
+		Player player = Play("Roads", "Pistol");
+		GameObject zombie = Zombie(player, 0.8f, -0.2f);
+		for (int i = 0; i < 600 && (Pref("Lives") == 40 || Find("Audio_ZombieAttack(Clone)") == null); i++)
+			Engine.Step();
+		Assert.True(Pref("Lives") < 40);
+		Assert.NotNull(Find("Audio_ZombieAttack(Clone)"));
+		Assert.InRange(zombie.transform.position.y - player.transform.position.y, -0.1f, 0.1f);
+	}
+
+	// Slip: the walk along x aimed at the zombie's own height plus its offset, so a zombie at the
+	// player's x drifted off his lane.
+	[Fact]
+	public void AZombieAtThePlayersXHoldsHisLane()
+	{
+		PlayerPrefs.SetInt("Score", 150);
+		Player player = Play("Roads", "Pistol");
+		// At another depth, so that they do not touch.
+		GameObject zombie = Zombie(player, 0f, 0f, 14f);
+		Host.Wait(3f);
+		Assert.InRange(zombie.transform.position.y - player.transform.position.y, -0.1f, 0.1f);
+	}
+
+	[Fact]
+	public void SomeZombiesVomitAndTheVomitHurtsAPlayerInItsLane()
+	{
+		Player player = Play("Roads", "Pistol");
+		GameObject zombie = null;
+		for (int i = 0; i < 100 && Find("VomitCollider") == null; i++)
+		{
+			if (zombie != null)
+				UnityEngine.Object.Destroy(zombie);
+			zombie = (GameObject)UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Zombie"));
+			Engine.Step();
+		}
+		Host.Wait(0.2f);
+		Place(zombie, player, 1.2f, 0f);
+		Host.Wait(1.3f);
+		Assert.NotNull(Find("Audio_ZombieVomit(Clone)"));
+		Assert.Equal(39, Pref("Lives"));
+	}
+
+	[Fact]
+	public void WaveOneEndsAfterItsZombiesAndTheNextComesAfterAPause()
+	{
+		PlayerPrefs.SetInt("Lives", 100000);
+		PlayerPrefs.SetInt("Score", 7);
+		Play("Roads", "Pistol");
+		for (int i = 0; i < 60 * 40 && Pref("Wave") == 1; i++)
+			Engine.Step();
+		Assert.Equal(2, Pref("Wave"));
+		Assert.Equal(7, Pref("HighScore"));
+		// 4 or 5 to come, spawned while the count is not past it, and maybe one extra.
+		int zombies = GameObject.FindGameObjectsWithTag("Zombie").Length;
+		Assert.InRange(zombies, 5, 7);
+		Host.Wait(5.8f);
+		Assert.Equal(zombies, GameObject.FindGameObjectsWithTag("Zombie").Length);
+		Host.Wait(0.4f);
+		Assert.Equal(zombies + 1, GameObject.FindGameObjectsWithTag("Zombie").Length);
 	}
 }
