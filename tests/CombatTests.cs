@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -54,14 +53,15 @@ public class CombatTests : GameTest
 		zombie.transform.position = new Vector3(p.x + (player.getRotateLeft() ? -dx : dx), p.y + dy, z);
 	}
 
-	static void Gun(int pistols, int rifles, int shotguns)
+	// Owns the three guns, unworn, with these rounds.
+	static void Gun(int pistol, int rifle, int shotgun)
 	{
 		PlayerPrefs.SetInt("Pistols", 1);
 		PlayerPrefs.SetInt("Rifles", 1);
 		PlayerPrefs.SetInt("Shotguns", 1);
-		PlayerPrefs.SetInt("PistolBullets", pistols);
-		PlayerPrefs.SetInt("RifleBullets", rifles);
-		PlayerPrefs.SetInt("ShotgunBullets", shotguns);
+		PlayerPrefs.SetInt("PistolBullets", pistol);
+		PlayerPrefs.SetInt("RifleBullets", rifle);
+		PlayerPrefs.SetInt("ShotgunBullets", shotgun);
 		PlayerPrefs.SetInt("PistolDamage", 250);
 		PlayerPrefs.SetInt("RifleDamage", 500);
 		PlayerPrefs.SetInt("ShotgunDamage", 125);
