@@ -227,6 +227,7 @@ public static class Scenes
 		GameObject textBG = Obj("TextBG", 0f, 0f, 8f);
 		textBG.AddComponent<tk2dSprite>();
 		scroll.transform.parent = skip.transform.parent = textBG.transform.parent = text.transform;
+		Survival(scene, player);
 	}
 
 	static tk2dTextMesh Label(string name, float x, float y)
@@ -267,5 +268,91 @@ public static class Scenes
 		go.AddComponent<BgImage>();
 		go.AddComponent<SetRat>().m_goRat = Resources.Load<GameObject>("Rat");
 		return go;
+	}
+
+	// Survival: the camp fire, the bomb and its blast, the player's death, the visitor with his dialog
+	// and farewell, and the continue panel; its coin-bundle offer is the equip panel's "BundlesPanel".
+	// Dialog and panel lie before the HUD buttons (z 4 and 3) for the UI "Camera".
+	static void Survival(SceneController scene, Player player)
+	{
+		GameObject click = Resources.Load<GameObject>("Audio_ClickSelect");
+
+		GameObject camp = Prefab("RestCamp");
+		camp.transform.position = new Vector3(0f, -0.2f, 15f);
+		camp.AddComponent<tk2dSprite>().SetSprite("RestCamp");
+		Box(camp, 0.4f, 0.3f).isTrigger = true;
+		scene.m_goRestCamp = camp;
+
+		GameObject bomb = Prefab("ArmedBomb");
+		bomb.AddComponent<tk2dSprite>().SetSprite("ArmedBomb");
+		Box(bomb, 0.2f, 0.2f).isTrigger = true;
+		player.m_goArmedBomb = bomb;
+
+		// Zombie feet set it off: the blast hits zombies, its "ExploPlayer" the player.
+		GameObject blast = Shared("Explosion");
+		blast.AddComponent<tk2dSprite>();
+		blast.AddComponent<tk2dSpriteAnimator>();
+		blast.AddComponent<SimpleAnimation>();
+		Box(blast, 1.2f, 1f).isTrigger = true;
+		GameObject exploPlayer = Obj("ExploPlayer", 0f, 0f, 0f);
+		exploPlayer.transform.parent = blast.transform;
+		Box(exploPlayer, 0.6f, 0.6f).isTrigger = true;
+
+		GameObject death = Prefab("PlayerDeath");
+		death.AddComponent<tk2dSprite>();
+		death.AddComponent<tk2dSpriteAnimator>();
+		death.AddComponent<PlayerDeath>();
+		player.m_goPlayerDeath = death;
+
+		GameObject farewell = Prefab("Farewell");
+		farewell.transform.position = new Vector3(0f, 0f, 4f);
+		farewell.AddComponent<tk2dSprite>().SetSprite("Farewell");
+		farewell.AddComponent<Farewell>();
+
+		GameObject dialog = Prefab("NPCDialog");
+		dialog.transform.position = new Vector3(0f, 0f, 4f);
+		NPCDialog talk = dialog.AddComponent<NPCDialog>();
+		talk.m_goAClick = click;
+		talk.m_goFarewell = farewell;
+		Part(dialog, "DialogBG", 0f, 0.5f, 4f).AddComponent<tk2dSprite>();
+		GameObject close = Part(dialog, "CloseDialog", 0f, -1.8f, 4f);
+		close.AddComponent<tk2dSprite>().SetSprite("Button_Next");
+		Box(close, 1.2f, 0.5f);
+
+		GameObject npc = Shared("NPC");
+		npc.tag = "NPC";
+		npc.transform.position = new Vector3(0f, -0.1f, 15f);
+		npc.AddComponent<tk2dSprite>();
+		npc.AddComponent<tk2dSpriteAnimator>();
+		Box(npc, 0.3f, 1f).isTrigger = true;
+		npc.AddComponent<NPC>().m_goNPCDialog = dialog;
+		scene.m_goNPC = npc;
+
+		GameObject panel = Prefab("Continue");
+		ContinueSceneController cont = Part(panel, "ContinueSceneController", 0f, 0f, 3f).AddComponent<ContinueSceneController>();
+		cont.m_goBuyBundle = Resources.Load<GameObject>("BundlesPanel");
+		cont.m_goAClick = click;
+		foreach (string name in new[] { "YesContinue", "NoContinue" })
+		{
+			GameObject button = Part(panel, name, name == "YesContinue" ? -1.5f : 1.5f, -1f, 3f);
+			button.AddComponent<tk2dSprite>().SetSprite(name);
+			Box(button, 1.6f, 0.6f);
+		}
+		scene.m_goContinue = panel;
+	}
+
+	static GameObject Part(GameObject parent, string name, float x, float y, float z)
+	{
+		GameObject go = Obj(name, x, y, z);
+		go.transform.parent = parent.transform;
+		return go;
+	}
+
+	// A prefab that other parts may have fetched by name before it was built: a blank placeholder
+	// is built up in place, so they hold the real one.
+	static GameObject Shared(string name)
+	{
+		GameObject go = Resources.Load<GameObject>(name);
+		return go.GetComponent<BoxCollider>() == null ? go : Prefab(name);
 	}
 }
