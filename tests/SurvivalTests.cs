@@ -7,14 +7,50 @@ public class SurvivalTests : GameTest
 	static GameObject Find(string name) { return GameObject.Find(name); }
 	static string Sprite(string name) { return Find(name).GetComponent<tk2dSprite>().CurrentSprite.name; }
 
-	// Plays from the menu into the GameScene of the given environment.
+	// Plays from the menu (Host.Start first) into the GameScene of the given environment.
 	static SceneController Play(string environment)
 	{
-		Host.Start();
 		PlayerPrefs.SetString("Environment", environment);
 		Host.Run("click Play");
 		Host.Wait(0.8f);
 		return Find("SceneController").GetComponent<SceneController>();
+	}
+
+	// The first run starts seated in the start room, which has no zombies; the fire button stands
+	// the player up once he may leave the camp.
+	static Transform StandUp()
+	{
+		Play("TheStart");
+		Host.Wait(1.6f);
+		Host.Run("click Shoot");
+		Host.Wait(1f);
+		return Find("Player").transform;
+	}
+
+	[Fact]
+	public void WalkingOverItemsTakesThemWithTheHudAndTheHint()
+	{
+		Host.Start();
+		PlayerPrefs.SetInt("Lives", 20);
+		Transform player = StandUp();
+		int lives = PlayerPrefs.GetInt("Lives");
+		// Toward the middle of the room, short of the door tile's floor item.
+		float dir = player.position.x > 0f ? -1f : 1f;
+		string[] items = { "Key", "Coins", "MediKit", "Apple", "News1" };
+		int floor = GameObject.FindGameObjectsWithTag("Item").Length;
+		for (int i = 0; i < items.Length; i++)
+			Object.Instantiate(Resources.Load<GameObject>(items[i]), new Vector3(player.position.x + dir * (0.2f + 0.05f * i), -0.3f, 15f), Quaternion.identity);
+		Host.Run((dir < 0f ? "key left " : "key right ") + "0.8");
+		Assert.Equal(1, PlayerPrefs.GetInt("Key"));
+		Assert.Equal(43, PlayerPrefs.GetInt("Money"));
+		Assert.Equal(2, PlayerPrefs.GetInt("MediKits"));
+		Assert.Equal(lives + 3, PlayerPrefs.GetInt("Lives"));
+		Assert.Equal(1, PlayerPrefs.GetInt("News1"));
+		Assert.Equal("1", Find("Keys").GetComponent<tk2dTextMesh>().text);
+		Assert.Equal("43", Find("Money").GetComponent<tk2dTextMesh>().text);
+		Assert.Equal("2", Find("MediKits").GetComponent<tk2dTextMesh>().text);
+		Assert.Equal("Msg_Info", Sprite("Message(Clone)"));
+		Assert.Equal(floor, GameObject.FindGameObjectsWithTag("Item").Length);
 	}
 
 	[Fact]
@@ -22,6 +58,7 @@ public class SurvivalTests : GameTest
 	{
 		// The visitor comes on a roll of 3 in 100 per level; here the scene's own call for him is made
 		// at once. The start room has no zombies to hold him back.
+		Host.Start();
 		Play("TheStart").Invoke("PrepareForNPC", 0f);
 		Host.Wait(0.5f);
 		Assert.NotNull(Find("NPC(Clone)"));
