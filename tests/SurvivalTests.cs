@@ -53,6 +53,57 @@ public class SurvivalTests : GameTest
 		Assert.Equal(floor, GameObject.FindGameObjectsWithTag("Item").Length);
 	}
 
+	static string Clip(string name) { return Find(name).GetComponent<tk2dSpriteAnimator>().CurrentClip.name; }
+
+	[Fact]
+	public void RestSitsThePlayerDownHealsHimAndHeStandsUpAndSitsAgainAtTheFire()
+	{
+		Host.Start();
+		PlayerPrefs.SetInt("Camps", 1);
+		PlayerPrefs.SetInt("Lives", 20);
+		Play("Alley");
+		Host.Wait(0.5f);
+		Host.Run("click Rest");
+		Assert.Equal(0, PlayerPrefs.GetInt("Camps"));
+		Assert.Equal(1, PlayerPrefs.GetInt("Notes"));
+		Assert.Equal("Msg_JournalUpdated", Sprite("Message(Clone)"));
+		Assert.Null(Find("Rest"));
+		Assert.NotNull(Find("RestCamp(Clone)"));
+		Host.Wait(2.5f);
+		Assert.Equal("PlayerCamp", Clip("Player"));
+		Assert.True(PlayerPrefs.GetInt("Lives") >= 24);
+
+		Host.Run("key space 0.1");
+		Host.Wait(1f);
+		Assert.NotEqual("PlayerCamp", Clip("Player"));
+		int lives = PlayerPrefs.GetInt("Lives");
+		Host.Wait(1.5f);
+		Assert.True(PlayerPrefs.GetInt("Lives") <= lives);
+
+		// Away from the fire toward the farther border and back onto it.
+		float x = Find("Player").transform.position.x;
+		bool right = Find("BorderRight").transform.position.x - x > x - Find("BorderLeft").transform.position.x;
+		Host.Run(right ? "key right 0.8" : "key left 0.8");
+		Host.Run(right ? "key left 0.8" : "key right 0.8");
+		Host.Wait(1f);
+		Assert.Equal("PlayerCamp", Clip("Player"));
+	}
+
+	[Fact]
+	public void TheCampEndsAfterFiftySecondsAndItsFireGoes()
+	{
+		Host.Start();
+		Play("TheStart");
+		Player player = Find("Player").GetComponent<Player>();
+		Host.Wait(49f);
+		Assert.True(player.m_bIsCamping);
+		Assert.Equal("PlayerCamp", Clip("Player"));
+		Host.Wait(2f);
+		Assert.False(player.m_bIsCamping);
+		Assert.NotEqual("PlayerCamp", Clip("Player"));
+		Assert.DoesNotContain(Engine.Objects, go => go.name == "RestCamp(Clone)");
+	}
+
 	[Fact]
 	public void AVisitorWalksInCountsAsASurvivorGreetsOffersAnItemAndFades()
 	{
