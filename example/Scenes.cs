@@ -361,9 +361,12 @@ public static class Scenes
 		Box(camp, 0.4f, 0.3f).isTrigger = true;
 		scene.m_goRestCamp = camp;
 
+		// Planted 0.4 below the player: its box reaches up to the feet of the player and of zombies.
 		GameObject bomb = Prefab("ArmedBomb");
 		bomb.AddComponent<tk2dSprite>().SetSprite("ArmedBomb");
-		Box(bomb, 0.2f, 0.2f).isTrigger = true;
+		BoxCollider fuse = Box(bomb, 0.2f, 0.3f);
+		fuse.center = new Vector3(0f, 0.35f, 0f);
+		fuse.isTrigger = true;
 		player.m_goArmedBomb = bomb;
 
 		// Zombie feet set it off: the blast hits zombies, its "ExploPlayer" the player.

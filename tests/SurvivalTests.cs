@@ -105,6 +105,39 @@ public class SurvivalTests : GameTest
 	}
 
 	[Fact]
+	public void MedKitUsesAMedikitForTenLivesUpToForty()
+	{
+		Host.Start();
+		PlayerPrefs.SetInt("MediKits", 2);
+		PlayerPrefs.SetInt("Lives", 25);
+		Play("Alley");
+		Host.Run("click MedKit");
+		Assert.Equal(35, PlayerPrefs.GetInt("Lives"));
+		Assert.Equal(0.875f, Find("HealthBar").transform.localScale.x, 3);
+		Host.Run("click MedKit");
+		Assert.Equal(40, PlayerPrefs.GetInt("Lives"));
+		Assert.Equal(0, PlayerPrefs.GetInt("MediKits"));
+		Assert.Equal("0", Find("MediKits").GetComponent<tk2dTextMesh>().text);
+	}
+
+	[Fact]
+	public void BombPlantsABombThatCanBePickedUpAgain()
+	{
+		Host.Start();
+		PlayerPrefs.SetInt("Bombs", 2);
+		Transform player = StandUp();
+		Host.Run("click Bomb");
+		Assert.Equal(1, PlayerPrefs.GetInt("Bombs"));
+		Host.Wait(0.5f);
+		GameObject bomb = Find("ArmedBomb(Clone)");
+		Assert.Equal(player.position.x + 0.3f, bomb.transform.position.x, 3);
+		Host.Run("key right 0.6");
+		Host.Wait(0.5f);
+		Assert.Null(Find("ArmedBomb(Clone)"));
+		Assert.Equal(2, PlayerPrefs.GetInt("Bombs"));
+	}
+
+	[Fact]
 	public void AVisitorWalksInCountsAsASurvivorGreetsOffersAnItemAndFades()
 	{
 		// The visitor comes on a roll of 3 in 100 per level; here the scene's own call for him is made
