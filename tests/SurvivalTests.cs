@@ -34,8 +34,8 @@ public class SurvivalTests : GameTest
 		PlayerPrefs.SetInt("Lives", 20);
 		Transform player = StandUp();
 		int lives = PlayerPrefs.GetInt("Lives");
-		// Toward the middle of the room, short of the door tile's floor item.
-		float dir = player.position.x > 0f ? -1f : 1f;
+		// Away from the door in the middle of the room, short of the wall tile's floor item.
+		float dir = player.position.x > 0f ? 1f : -1f;
 		string[] items = { "Key", "Coins", "MediKit", "Apple", "News1" };
 		int floor = GameObject.FindGameObjectsWithTag("Item").Length;
 		for (int i = 0; i < items.Length; i++)
@@ -56,7 +56,7 @@ public class SurvivalTests : GameTest
 	static string Clip(string name) { return Find(name).GetComponent<tk2dSpriteAnimator>().CurrentClip.name; }
 
 	[Fact]
-	public void RestSitsThePlayerDownHealsHimAndHeStandsUpAndSitsAgainAtTheFire()
+	public void RestSitsThePlayerDownAndHealsHimUntilAZombieTouchesHim()
 	{
 		Host.Start();
 		PlayerPrefs.SetInt("Camps", 1);
@@ -68,36 +68,42 @@ public class SurvivalTests : GameTest
 		Assert.Equal(1, PlayerPrefs.GetInt("Notes"));
 		Assert.Equal("Msg_JournalUpdated", Sprite("Message(Clone)"));
 		Assert.Null(Find("Rest"));
-		Assert.NotNull(Find("RestCamp(Clone)"));
-		Host.Wait(2.5f);
+		Host.Wait(2.2f);
 		Assert.Equal("PlayerCamp", Clip("Player"));
 		Assert.True(PlayerPrefs.GetInt("Lives") >= 24);
-
-		Host.Run("key space 0.1");
+		// The fire is hidden while he sits; standing up shows it again.
+		Assert.Null(Find("RestCamp(Clone)"));
+		for (int i = 0; i < 160 && Find("RestCamp(Clone)") == null; i++)
+			Host.Wait(0.25f);
+		float x = Find("Player").transform.position.x;
+		Assert.Contains(GameObject.FindGameObjectsWithTag("Zombie"), z => System.Math.Abs(z.transform.position.x - x) < 0.4f);
+		Assert.NotNull(Find("RestCamp(Clone)"));
 		Host.Wait(1f);
 		Assert.NotEqual("PlayerCamp", Clip("Player"));
-		int lives = PlayerPrefs.GetInt("Lives");
-		Host.Wait(1.5f);
-		Assert.True(PlayerPrefs.GetInt("Lives") <= lives);
-
-		// Away from the fire toward the farther border and back onto it.
-		float x = Find("Player").transform.position.x;
-		bool right = Find("BorderRight").transform.position.x - x > x - Find("BorderLeft").transform.position.x;
-		Host.Run(right ? "key right 0.8" : "key left 0.8");
-		Host.Run(right ? "key left 0.8" : "key right 0.8");
-		Host.Wait(1f);
-		Assert.Equal("PlayerCamp", Clip("Player"));
 	}
 
+	// The first run starts in a camp: the fire button stands the player up, he walks away and back
+	// onto the fire and sits again, and the camp ends 50 s after it began.
 	[Fact]
-	public void TheCampEndsAfterFiftySecondsAndItsFireGoes()
+	public void HeSitsAgainAtTheFireAndTheCampEndsAfterFiftySeconds()
 	{
 		Host.Start();
-		Play("TheStart");
-		Player player = Find("Player").GetComponent<Player>();
-		Host.Wait(49f);
-		Assert.True(player.m_bIsCamping);
+		PlayerPrefs.SetInt("Lives", 20);
+		Transform body = StandUp();
+		Player player = body.GetComponent<Player>();
+		Assert.NotEqual("PlayerCamp", Clip("Player"));
+		Assert.NotNull(Find("RestCamp(Clone)"));
+		bool right = body.position.x > 0f;
+		Host.Run(right ? "key right 0.7" : "key left 0.7");
+		Host.Run(right ? "key left 0.7" : "key right 0.7");
+		Host.Wait(0.5f);
 		Assert.Equal("PlayerCamp", Clip("Player"));
+		int lives = PlayerPrefs.GetInt("Lives");
+		Host.Wait(2f);
+		Assert.True(PlayerPrefs.GetInt("Lives") > lives);
+
+		Host.Wait(42f);
+		Assert.True(player.m_bIsCamping);
 		Host.Wait(2f);
 		Assert.False(player.m_bIsCamping);
 		Assert.NotEqual("PlayerCamp", Clip("Player"));
