@@ -111,7 +111,7 @@ public class SurvivalTests : GameTest
 	}
 
 	[Fact]
-	public void MedKitUsesAMedikitForTenLivesUpToForty()
+	public void MedKitHealsTenUpToFortyAndZombieHitsLowerLivesAndTheBar()
 	{
 		Host.Start();
 		PlayerPrefs.SetInt("MediKits", 2);
@@ -124,23 +124,46 @@ public class SurvivalTests : GameTest
 		Assert.Equal(40, PlayerPrefs.GetInt("Lives"));
 		Assert.Equal(0, PlayerPrefs.GetInt("MediKits"));
 		Assert.Equal("0", Find("MediKits").GetComponent<tk2dTextMesh>().text);
+
+		for (int i = 0; i < 160 && PlayerPrefs.GetInt("Lives") == 40; i++)
+			Host.Wait(0.25f);
+		int lives = PlayerPrefs.GetInt("Lives");
+		Assert.True(lives < 40);
+		Assert.Equal(0.025f * lives, Find("HealthBar").transform.localScale.x, 3);
 	}
 
 	[Fact]
-	public void BombPlantsABombThatCanBePickedUpAgain()
+	public void BombPlantsABombThatCanBePickedUpAgainAndItsBlastKillsAZombie()
 	{
 		Host.Start();
 		PlayerPrefs.SetInt("Bombs", 2);
-		Transform player = StandUp();
+		Play("Alley");
+		Host.Wait(0.5f);
+		Transform player = Find("Player").transform;
 		Host.Run("click Bomb");
 		Assert.Equal(1, PlayerPrefs.GetInt("Bombs"));
 		Host.Wait(0.5f);
 		GameObject bomb = Find("ArmedBomb(Clone)");
-		Assert.Equal(player.position.x + 0.3f, bomb.transform.position.x, 3);
-		Host.Run("key right 0.6");
+		bool right = bomb.transform.position.x > player.position.x;
+		Assert.Equal(0.3f, System.Math.Abs(bomb.transform.position.x - player.position.x), 3);
+		Host.Run(right ? "key right 0.6" : "key left 0.6");
 		Host.Wait(0.5f);
 		Assert.Null(Find("ArmedBomb(Clone)"));
 		Assert.Equal(2, PlayerPrefs.GetInt("Bombs"));
+
+		// Facing the first zombie, he plants a bomb in its way.
+		GameObject zombie = GameObject.FindGameObjectsWithTag("Zombie")[0];
+		right = zombie.transform.position.x > player.position.x;
+		if (right == player.GetComponent<Player>().getRotateLeft())
+			Host.Run(right ? "key right 0.05" : "key left 0.05");
+		Host.Run("click Bomb");
+		Host.Wait(0.3f);
+		for (int i = 0; i < 160 && Find("ArmedBomb(Clone)") != null; i++)
+			Host.Wait(0.1f);
+		Assert.Null(Find("ArmedBomb(Clone)"));
+		Host.Wait(0.2f);
+		Assert.NotNull(Find("ZombieDeath(Clone)"));
+		Assert.True(PlayerPrefs.GetInt("Score") > 0);
 	}
 
 	[Fact]
