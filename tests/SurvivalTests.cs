@@ -166,6 +166,64 @@ public class SurvivalTests : GameTest
 		Assert.True(PlayerPrefs.GetInt("Score") > 0);
 	}
 
+	// Plays the Alley with one life left and waits for the zombie hit that ends the game.
+	static void DieInTheAlley(int money)
+	{
+		Host.Start();
+		PlayerPrefs.SetInt("Lives", 1);
+		PlayerPrefs.SetInt("Money", money);
+		PlayerPrefs.SetInt("Score", 70);
+		PlayerPrefs.SetInt("News4", 1);
+		Play("Alley");
+		for (int i = 0; i < 3600 && Find("PlayerDeath(Clone)") == null; i++)
+			Engine.Step();
+		Assert.NotNull(Find("PlayerDeath(Clone)"));
+		Assert.Equal(1, PlayerPrefs.GetInt("IncompleteGameOver"));
+		Assert.Equal(0f, Find("HealthBar").transform.localScale.x);
+		Host.Wait(2.1f);
+		Assert.NotNull(Find("Fader(Clone)"));
+		Host.Wait(2f);
+		Assert.Null(Find("Fader(Clone)"));
+		Assert.NotNull(Find("ContinueSceneController"));
+		Assert.True(Time.timeScale < 0.01f);
+	}
+
+	[Fact]
+	public void AtNoLivesTheGameIsOverAndYesContinueSpendsAHundredCoinsToPlayOn()
+	{
+		DieInTheAlley(150);
+		Host.Run("click YesContinue");
+		Assert.Equal(50, PlayerPrefs.GetInt("Money"));
+		Assert.Equal(0, PlayerPrefs.GetInt("IncompleteGameOver"));
+		Host.Wait(0.1f);
+		Assert.Equal("GameScene", Application.loadedLevelName);
+		Assert.Null(Find("ContinueSceneController"));
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Equal(40, PlayerPrefs.GetInt("Lives"));
+		Assert.Equal("Alley", PlayerPrefs.GetString("Environment"));
+		Assert.Equal(70, PlayerPrefs.GetInt("Score"));
+	}
+
+	[Fact]
+	public void WithTooFewCoinsTheBundlesOpenAndNoContinueStartsANewRunKeepingTheMoney()
+	{
+		DieInTheAlley(60);
+		Host.Run("click YesContinue");
+		Assert.NotNull(Find("BundlesPanel(Clone)"));
+		Assert.Equal(60, PlayerPrefs.GetInt("Money"));
+		Assert.Equal(1, PlayerPrefs.GetInt("IncompleteGameOver"));
+		Host.Run("click NoContinue");
+		Assert.Equal("MainMenu", Application.loadedLevelName);
+		Assert.Equal(60, PlayerPrefs.GetInt("Money"));
+		Assert.Equal(0, PlayerPrefs.GetInt("Score"));
+		Assert.Equal(0, PlayerPrefs.GetInt("News4"));
+		Assert.Equal("TheStart", PlayerPrefs.GetString("Environment"));
+		Host.Run("click Play");
+		Host.Wait(1f);
+		Assert.Equal("GameScene", Application.loadedLevelName);
+		Assert.NotNull(Find("TheStart(Clone)"));
+	}
+
 	[Fact]
 	public void AVisitorWalksInCountsAsASurvivorGreetsOffersAnItemAndFades()
 	{
