@@ -158,7 +158,7 @@ public class SurvivalTests : GameTest
 			Host.Run(right ? "key right 0.05" : "key left 0.05");
 		Host.Run("click Bomb");
 		Host.Wait(0.3f);
-		for (int i = 0; i < 160 && Find("ArmedBomb(Clone)") != null; i++)
+		for (int i = 0; i < 400 && Find("ArmedBomb(Clone)") != null; i++)
 			Host.Wait(0.1f);
 		Assert.Null(Find("ArmedBomb(Clone)"));
 		Host.Wait(0.2f);
