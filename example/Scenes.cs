@@ -463,9 +463,7 @@ public static class Scenes
 		blast.AddComponent<tk2dSpriteAnimator>();
 		blast.AddComponent<SimpleAnimation>();
 		Box(blast, 1.2f, 1f).isTrigger = true;
-		GameObject exploPlayer = Obj("ExploPlayer", 0f, 0f, 0f);
-		exploPlayer.transform.parent = blast.transform;
-		Box(exploPlayer, 0.6f, 0.6f).isTrigger = true;
+		Box(Part(blast, "ExploPlayer", 0f, 0f, 0f), 0.6f, 0.6f).isTrigger = true;
 
 		GameObject death = Prefab("PlayerDeath");
 		death.AddComponent<tk2dSprite>();

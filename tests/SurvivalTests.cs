@@ -6,6 +6,7 @@ public class SurvivalTests : GameTest
 {
 	static GameObject Find(string name) { return GameObject.Find(name); }
 	static string Sprite(string name) { return Find(name).GetComponent<tk2dSprite>().CurrentSprite.name; }
+	static string Clip(string name) { return Find(name).GetComponent<tk2dSpriteAnimator>().CurrentClip.name; }
 
 	// Plays from the menu (Host.Start first) into the GameScene of the given environment.
 	static SceneController Play(string environment)
@@ -52,8 +53,6 @@ public class SurvivalTests : GameTest
 		Assert.Equal("Msg_Info", Sprite("Message(Clone)"));
 		Assert.Equal(floor, GameObject.FindGameObjectsWithTag("Item").Length);
 	}
-
-	static string Clip(string name) { return Find(name).GetComponent<tk2dSpriteAnimator>().CurrentClip.name; }
 
 	[Fact]
 	public void RestSitsThePlayerDownAndHealsHimUntilAZombieTouchesHim()
@@ -257,7 +256,9 @@ public class SurvivalTests : GameTest
 		Assert.NotNull(Find("Farewell(Clone)"));
 		Host.Wait(1f);
 		Assert.Null(Find("NPCDialog(Clone)"));
+		// He walks off out of sight and is gone.
 		Host.Wait(4f);
 		Assert.Null(Find("Farewell(Clone)"));
+		Assert.Null(Find("NPC(Clone)"));
 	}
 }
