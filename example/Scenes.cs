@@ -10,6 +10,13 @@ public static class Scenes
 		return go;
 	}
 
+	static GameObject Part(GameObject parent, string name, float x, float y, float z)
+	{
+		GameObject go = Obj(name, x, y, z);
+		go.transform.parent = parent.transform;
+		return go;
+	}
+
 	static GameObject Prefab(string name)
 	{
 		return Resources.Add(name, new GameObject(name));
@@ -105,7 +112,6 @@ public static class Scenes
 
 		GameObject controller = Obj("SceneController", 0f, 0f, 0f);
 		SceneController scene = controller.AddComponent<SceneController>();
-		scene.m_goZombie = Resources.Load<GameObject>("Zombie");
 		scene.m_goFader = Resources.Load<GameObject>("Fader");
 		scene.m_goFadeOut = fadeOut;
 		scene.m_goAMusic = Sound("Audio_GameMusic");
@@ -115,9 +121,6 @@ public static class Scenes
 		scene.m_goAManholeOpen = manhole;
 		scene.m_goALockPickBroken = Sound("Audio_LockPickBroken");
 		scene.m_goEquipPanel = EquipPanel();
-		scene.m_goRestCamp = Resources.Load<GameObject>("RestCamp");
-		scene.m_goNPC = Resources.Load<GameObject>("NPC");
-		scene.m_goContinue = Resources.Load<GameObject>("Continue");
 		scene.m_tkmMoney = Label("Money", -4f, 4.3f);
 		scene.m_tkmKey = Label("Keys", -2.8f, 4.3f);
 		scene.m_tkmLockPick = Label("LockPicks", -1.6f, 4.3f);
@@ -155,7 +158,9 @@ public static class Scenes
 
 		GameObject body = Obj("Player", 0f, -0.03136481f, 15f);
 		BoxCollider box = Box(body, 0.3f, 1f);
-		box.center = new Vector3(0f, 0.3f, 0f);
+		// The door triggers lie at y 0.48: the player reaches them by walking up (from y 0.025), not
+		// where he stands, so an interior's exit door is not taken as he comes in on it.
+		box.center = new Vector3(0f, -0.05f, 0f);
 		box.isTrigger = true;
 		body.AddComponent<tk2dSprite>();
 		body.AddComponent<tk2dSpriteAnimator>();
@@ -228,9 +233,9 @@ public static class Scenes
 		textBG.AddComponent<tk2dSprite>();
 		scroll.transform.parent = skip.transform.parent = textBG.transform.parent = text.transform;
 		Tiles(sg);
+		Survival(scene, player);
 		Combat(scene, player);
 		Doors(scene, player);
-		Survival(scene, player);
 	}
 
 	static tk2dTextMesh Label(string name, float x, float y)
@@ -255,8 +260,7 @@ public static class Scenes
 
 	static GameObject Border(string name, float x, GameObject generator)
 	{
-		GameObject go = Obj(name, x, 0.1f, 15f);
-		go.transform.parent = generator.transform;
+		GameObject go = Part(generator, name, x, 0.1f, 15f);
 		Box(go, 0.1f, 2f).isTrigger = true;
 		return go;
 	}
@@ -264,12 +268,11 @@ public static class Scenes
 	// A tile of the start room, tagged "BG" like the level tiles.
 	static GameObject StartTile(GameObject start, float x)
 	{
-		GameObject go = Obj("StartTile", x, 0.1f, 19f);
+		GameObject go = Part(start, "StartTile", x, 0.1f, 19f);
 		go.tag = "BG";
-		go.transform.parent = start.transform;
 		go.AddComponent<tk2dSprite>();
 		go.AddComponent<BgImage>();
-		go.AddComponent<SetRat>().m_goRat = Resources.Load<GameObject>("Rat");
+		go.AddComponent<SetRat>();
 		return go;
 	}
 
@@ -278,13 +281,10 @@ public static class Scenes
 	{
 		// The door, gate and manhole sounds stand in GameScene already.
 		GameObject click = player.m_goAClick, doorClosed = scene.m_goADoorClosed, gateClosed = scene.m_goAGateClosed;
-		// The door triggers lie at y 0.48: the player reaches them by walking up (from y 0.025), not
-		// where he stands, so an interior's exit door is not taken as he comes in on it.
-		player.GetComponent<BoxCollider>().center = new Vector3(0f, -0.05f, 0f);
 
 		GameObject keyPanel = Prefab("KeyPanel");
 		keyPanel.transform.position = new Vector3(0f, 0f, 4f);
-		Child("KeyPanelSceneController", keyPanel, 0f, 0f).AddComponent<KeyPanelSceneController>().m_goAClick = click;
+		Part(keyPanel, "KeyPanelSceneController", 0f, 0f, 4f).AddComponent<KeyPanelSceneController>().m_goAClick = click;
 		string[] keyButtons = { "UseKey", "UseLockPick", "ExitKeyPanel" };
 		for (int i = 0; i < keyButtons.Length; i++)
 			Button(keyButtons[i], keyPanel, -0.6f + 0.6f * i, -0.3f);
@@ -292,14 +292,14 @@ public static class Scenes
 
 		GameObject lockPanel = Prefab("LockPickPanel");
 		lockPanel.transform.position = new Vector3(0f, 0f, 4f);
-		LockSceneController lockScene = Child("LockPickController", lockPanel, 0f, 0f).AddComponent<LockSceneController>();
+		LockSceneController lockScene = Part(lockPanel, "LockPickController", 0f, 0f, 4f).AddComponent<LockSceneController>();
 		lockScene.m_goAClick = click;
 		lockScene.m_goAItemPickUp = scene.m_goAItemPickUp;
 		GameObject[] tumblers = new GameObject[5];
 		float[] xs = { 0.453f, 0.283f, 0.118f, -0.051f, -0.22f };
 		for (int i = 0; i < 5; i++)
 		{
-			tumblers[i] = Child("Tumbler" + (i + 1), lockPanel, xs[i], -0.1f);
+			tumblers[i] = Part(lockPanel, "Tumbler" + (i + 1), xs[i], -0.1f, 4f);
 			tumblers[i].AddComponent<tk2dSprite>().SetSprite("Lock_Tumbler");
 			Tumbler tumbler = tumblers[i].AddComponent<Tumbler>();
 			tumbler.m_goAClick = click;
@@ -310,39 +310,18 @@ public static class Scenes
 		lockScene.m_goTumbler3 = tumblers[2];
 		lockScene.m_goTumbler4 = tumblers[3];
 		lockScene.m_goTumbler5 = tumblers[4];
-		GameObject pick = Child("Pick", lockPanel, 0.453f, -0.29f);
+		GameObject pick = Part(lockPanel, "Pick", 0.453f, -0.29f, 4f);
 		pick.AddComponent<tk2dSprite>().SetSprite("Lock_Pick");
 		pick.AddComponent<Pick>().m_goABroken = Sound("Audio_KeysDrop");
 		lockScene.m_goPick = pick;
 		Button("SafeSpriteLockPick", lockPanel, 0f, -0.5f);
 		Button("ExitLockPanel", lockPanel, 0.8f, 0.5f);
-		lockScene.m_tkmLockPick = Child("LockPicksLabel", lockPanel, -0.8f, 0.5f).AddComponent<tk2dTextMesh>();
-		lockScene.m_tkmLocksLeft = Child("LocksLeftLabel", lockPanel, -0.8f, 0.3f).AddComponent<tk2dTextMesh>();
+		lockScene.m_tkmLockPick = Part(lockPanel, "LockPicksLabel", -0.8f, 0.5f, 4f).AddComponent<tk2dTextMesh>();
+		lockScene.m_tkmLocksLeft = Part(lockPanel, "LocksLeftLabel", -0.8f, 0.3f, 4f).AddComponent<tk2dTextMesh>();
 		player.m_goLockPickPanel = lockPanel;
 
-		GameObject manhole = Prefab("Manhole");
-		manhole.tag = "Manhole";
-		manhole.AddComponent<tk2dSprite>().SetSprite("Manhole_Closed");
-		manhole.AddComponent<Manhole>();
-		// Like a door's trigger, it reaches from the tiles (z 19) to the player (z 15): his feet find
-		// it as he walks down onto it.
-		BoxCollider hole = Box(manhole, 0.3f, 0.1f);
-		hole.size = new Vector3(0.3f, 0.1f, 2f);
-		hole.center = new Vector3(0f, 0f, -4f);
-		hole.isTrigger = true;
-		GameObject number = Prefab("Number");
-		number.tag = "Number";
-		number.AddComponent<tk2dSprite>();
-		number.AddComponent<Number>();
-		foreach (string name in new[] { "Alley", "AlleyDoor", "CityA", "CityADoor", "Hall", "HallB", "HallC" })
-		{
-			BgImage tile = Resources.Load<GameObject>(name).GetComponent<BgImage>();
-			tile.m_goManhole = manhole;
-			tile.m_goNumber = number;
-		}
-
 		GameObject[] tiles = Interior("Storage", 3);
-		StorageGenerator storage = Child("StorageGenerator", tiles[0].transform.parent.gameObject, 0f, 0f).AddComponent<StorageGenerator>();
+		StorageGenerator storage = Part(tiles[0].transform.parent.gameObject, "StorageGenerator", 0f, 0f, 0f).AddComponent<StorageGenerator>();
 		storage.m_goLeft = tiles[0];
 		storage.m_goDoor = tiles[1];
 		storage.m_goRight = tiles[2];
@@ -350,7 +329,7 @@ public static class Scenes
 		storage.m_goNPC = scene.m_goNPC;
 
 		tiles = Interior("MarketASet", 3);
-		MarketGenerator market = Child("MarketGenerator", tiles[0].transform.parent.gameObject, 0f, 0f).AddComponent<MarketGenerator>();
+		MarketGenerator market = Part(tiles[0].transform.parent.gameObject, "MarketGenerator", 0f, 0f, 0f).AddComponent<MarketGenerator>();
 		market.m_goLeft = tiles[0];
 		market.m_goDoor = tiles[1];
 		market.m_goRight = tiles[2];
@@ -358,7 +337,7 @@ public static class Scenes
 		market.m_goNPC = scene.m_goNPC;
 
 		tiles = Interior("LobbySet", 3);
-		LobbyGenerator lobby = Child("LobbyGenerator", tiles[0].transform.parent.gameObject, 0f, 0f).AddComponent<LobbyGenerator>();
+		LobbyGenerator lobby = Part(tiles[0].transform.parent.gameObject, "LobbyGenerator", 0f, 0f, 0f).AddComponent<LobbyGenerator>();
 		lobby.m_goLeft = tiles[0];
 		lobby.m_goDoor = tiles[1];
 		lobby.m_goRight = tiles[2];
@@ -367,7 +346,7 @@ public static class Scenes
 		lobby.m_goNPC = scene.m_goNPC;
 
 		tiles = Interior("HotelRoomASet", 3);
-		RoomGenerator room = Child("RoomGenerator", tiles[0].transform.parent.gameObject, 0f, 0f).AddComponent<RoomGenerator>();
+		RoomGenerator room = Part(tiles[0].transform.parent.gameObject, "RoomGenerator", 0f, 0f, 0f).AddComponent<RoomGenerator>();
 		room.m_goLeft = tiles[0];
 		room.m_goDoor = tiles[1];
 		room.m_goRight = tiles[2];
@@ -376,14 +355,14 @@ public static class Scenes
 		room.m_goNPC = scene.m_goNPC;
 
 		tiles = Interior("CaveSet", 3);
-		CaveGenerator cave = Child("CaveGenerator", tiles[0].transform.parent.gameObject, 0f, 0f).AddComponent<CaveGenerator>();
+		CaveGenerator cave = Part(tiles[0].transform.parent.gameObject, "CaveGenerator", 0f, 0f, 0f).AddComponent<CaveGenerator>();
 		cave.m_goLeft = tiles[0];
 		cave.m_goDoor = tiles[1];
 		cave.m_goRight = tiles[2];
 		cave.m_goNPC = scene.m_goNPC;
 
 		tiles = Interior("Sewer", 5);
-		SewerGenerator sewer = Child("SewerGenerator", tiles[0].transform.parent.gameObject, 0f, 0f).AddComponent<SewerGenerator>();
+		SewerGenerator sewer = Part(tiles[0].transform.parent.gameObject, "SewerGenerator", 0f, 0f, 0f).AddComponent<SewerGenerator>();
 		sewer.m_goEnter = tiles[2];
 		sewer.m_Pipes = new[] { tiles[0], tiles[1], tiles[3], tiles[4] };
 		foreach (GameObject tile in tiles)
@@ -391,17 +370,9 @@ public static class Scenes
 		sewer.m_goNPC = scene.m_goNPC;
 	}
 
-	static GameObject Child(string name, GameObject parent, float x, float y)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		go.transform.localPosition = new Vector3(x, y, 0f);
-		return go;
-	}
-
 	static void Button(string name, GameObject panel, float x, float y)
 	{
-		GameObject button = Child(name, panel, x, y);
+		GameObject button = Part(panel, name, x, y, panel.transform.position.z);
 		button.AddComponent<tk2dSprite>().SetSprite(name);
 		Box(button, 0.4f, 0.2f);
 	}
@@ -413,15 +384,13 @@ public static class Scenes
 		GameObject set = Prefab(name);
 		foreach (string border in new[] { "BorderLeft", "BorderRight" })
 		{
-			GameObject go = Child(border, set, (border == "BorderLeft" ? -0.9114585f : 0.9114585f) * count, 0f);
-			go.transform.localPosition += new Vector3(0f, 0f, -3f);
+			GameObject go = Part(set, border, (border == "BorderLeft" ? -0.9114585f : 0.9114585f) * count, 0f, -3f);
 			Box(go, 0.1f, 2f).isTrigger = true;
 		}
 		GameObject[] tiles = new GameObject[count];
 		for (int i = 0; i < count; i++)
 		{
-			tiles[i] = Child(name + "Tile" + i, set, 1.822917f * (i - count / 2), 0f);
-			tiles[i].transform.localPosition += new Vector3(0f, 0f, 1f);
+			tiles[i] = Part(set, name + "Tile" + i, 1.822917f * (i - count / 2), 0f, 1f);
 			tiles[i].tag = "BG";
 			tiles[i].AddComponent<tk2dSprite>();
 			Loot(tiles[i].AddComponent<BgImage>());
@@ -450,6 +419,21 @@ public static class Scenes
 			go.AddComponent<tk2dSprite>().SetSprite(name);
 			Box(go, 0.2f, 0.2f).isTrigger = true;
 		}
+
+		GameObject manhole = Prefab("Manhole");
+		manhole.tag = "Manhole";
+		manhole.AddComponent<tk2dSprite>().SetSprite("Manhole_Closed");
+		manhole.AddComponent<Manhole>();
+		// Like a door's trigger, it reaches from the tiles (z 19) to the player (z 15): his feet find
+		// it as he walks down onto it.
+		BoxCollider hole = Box(manhole, 0.3f, 0.1f);
+		hole.size = new Vector3(0.3f, 0.1f, 2f);
+		hole.center = new Vector3(0f, 0f, -4f);
+		hole.isTrigger = true;
+		GameObject number = Prefab("Number");
+		number.tag = "Number";
+		number.AddComponent<tk2dSprite>();
+		number.AddComponent<Number>();
 
 		GameObject crow = Prefab("Crow");
 		crow.tag = "Crow";
@@ -492,8 +476,7 @@ public static class Scenes
 		}
 	}
 
-	/// <summary>Gives a tile's BgImage the items, manhole and door number that it drops.
-	/// "Manhole" and "Number" are taken as registered, blank unless built.</summary>
+	/// <summary>Gives a tile's BgImage the items, manhole and door number that it drops.</summary>
 	static void Loot(BgImage bg)
 	{
 		foreach (string item in s_items)
@@ -502,9 +485,7 @@ public static class Scenes
 			typeof(BgImage).GetField("m_go" + w[0]).SetValue(bg, Resources.Load<GameObject>(w[w.Length - 1]));
 		}
 		bg.m_goManhole = Resources.Load<GameObject>("Manhole");
-		bg.m_goManhole.tag = "Manhole";
 		bg.m_goNumber = Resources.Load<GameObject>("Number");
-		bg.m_goNumber.tag = "Number";
 	}
 
 	// ---- The equip panel (shop, crafting, options, stats, bundles) and its sub-panels ----
@@ -518,8 +499,7 @@ public static class Scenes
 
 	static GameObject ShopPart(GameObject parent, string name, Vector3 at)
 	{
-		GameObject go = Obj(name, at.x, at.y, parent.transform.position.z + at.z);
-		go.transform.parent = parent.transform;
+		GameObject go = Part(parent, name, at.x, at.y, parent.transform.position.z + at.z);
 		go.AddComponent<tk2dSprite>().SetSprite(name);
 		return go;
 	}
@@ -533,9 +513,7 @@ public static class Scenes
 
 	static tk2dTextMesh ShopLabel(GameObject parent, string name, Vector3 at)
 	{
-		GameObject go = Obj(name, at.x, at.y, parent.transform.position.z);
-		go.transform.parent = parent.transform;
-		return go.AddComponent<tk2dTextMesh>();
+		return Part(parent, name, at.x, at.y, parent.transform.position.z).AddComponent<tk2dTextMesh>();
 	}
 
 	// A sub-panel at depth z (6 for panels, 4 for pop-ups over them) with its buttons in the slots
@@ -606,8 +584,7 @@ public static class Scenes
 	{
 		GameObject panel = Prefab("EquipPanel");
 		panel.transform.position = new Vector3(0f, 0f, 8f);
-		GameObject controller = Obj("EquipSceneController", 0f, 0f, 8f);
-		controller.transform.parent = panel.transform;
+		GameObject controller = Part(panel, "EquipSceneController", 0f, 0f, 8f);
 		EquipSceneController equip = controller.AddComponent<EquipSceneController>();
 
 		for (int i = 0; i < s_shopItems.Length; i++)
@@ -718,11 +695,11 @@ public static class Scenes
 		z.m_goNeedle = Resources.Load<GameObject>("Needle");
 		z.m_goLockPicks = Resources.Load<GameObject>("LockPick");
 		z.m_goTools = Resources.Load<GameObject>("Tools");
-		ZombieFeet feet = Child(zombie, "ZombieFeet", 0f, 0f, 0.2f, 0.05f).AddComponent<ZombieFeet>();
+		ZombieFeet feet = TriggerPart(zombie, "ZombieFeet", 0f, 0f, 0.2f, 0.05f).AddComponent<ZombieFeet>();
 		feet.m_goExplosion = Resources.Load<GameObject>("Explosion");
-		feet.m_goAExplosion = Resources.Load<GameObject>("Audio_Explosion");
+		feet.m_goAExplosion = Sound("Audio_Explosion");
 		// In front of the zombie (sprites face left): the player walking into it makes it vomit.
-		z.m_goVomitCollider = Child(zombie, "VomitCollider", -1f, 0.15f, 2f, 0.3f);
+		z.m_goVomitCollider = TriggerPart(zombie, "VomitCollider", -1f, 0.15f, 2f, 0.3f);
 		z.m_goVomitCollider.AddComponent<VomitCollider>();
 		z.m_goVomitCollider.SetActive(false);
 		scene.m_goZombie = zombie;
@@ -737,11 +714,11 @@ public static class Scenes
 		return go;
 	}
 
-	static GameObject Child(GameObject parent, string name, float x, float y, float width, float height)
+	// A child at the parent with a trigger box, centred x, y from it.
+	static GameObject TriggerPart(GameObject parent, string name, float x, float y, float width, float height)
 	{
 		Vector3 at = parent.transform.position;
-		GameObject go = Obj(name, at.x, at.y, at.z);
-		go.transform.parent = parent.transform;
+		GameObject go = Part(parent, name, at.x, at.y, at.z);
 		BoxCollider box = Box(go, width, height);
 		box.isTrigger = true;
 		box.center = new Vector3(x, y, 0f);
@@ -770,7 +747,7 @@ public static class Scenes
 		player.m_goArmedBomb = bomb;
 
 		// Zombie feet set it off: the blast hits zombies, its "ExploPlayer" the player.
-		GameObject blast = Shared("Explosion");
+		GameObject blast = Prefab("Explosion");
 		blast.AddComponent<tk2dSprite>();
 		blast.AddComponent<tk2dSpriteAnimator>();
 		blast.AddComponent<SimpleAnimation>();
@@ -798,7 +775,7 @@ public static class Scenes
 		close.AddComponent<tk2dSprite>().SetSprite("Button_Next");
 		Box(close, 1.2f, 0.5f);
 
-		GameObject npc = Shared("NPC");
+		GameObject npc = Prefab("NPC");
 		npc.tag = "NPC";
 		npc.transform.position = new Vector3(0f, -0.1f, 15f);
 		npc.AddComponent<tk2dSprite>();
@@ -818,20 +795,5 @@ public static class Scenes
 			Box(button, 1.6f, 0.6f);
 		}
 		scene.m_goContinue = panel;
-	}
-
-	static GameObject Part(GameObject parent, string name, float x, float y, float z)
-	{
-		GameObject go = Obj(name, x, y, z);
-		go.transform.parent = parent.transform;
-		return go;
-	}
-
-	// A prefab that other parts may have fetched by name before it was built: a blank placeholder
-	// is built up in place, so they hold the real one.
-	static GameObject Shared(string name)
-	{
-		GameObject go = Resources.Load<GameObject>(name);
-		return go.GetComponent<BoxCollider>() == null ? go : Prefab(name);
 	}
 }
