@@ -4,9 +4,6 @@ using Xunit;
 
 public class CombatTests : GameTest
 {
-	static GameObject Find(string name) { return GameObject.Find(name); }
-	static string Sprite(string name) { return Find(name).GetComponent<tk2dSprite>().CurrentSprite.name; }
-	static string Label(string name) { return Find(name).GetComponent<tk2dTextMesh>().text; }
 	static int Pref(string key) { return PlayerPrefs.GetInt(key); }
 	static void Shoot() { Host.Run("axis Shoot 1 0.02"); }
 

@@ -5,10 +5,6 @@ using Object = UnityEngine.Object;
 
 public class DoorTests : GameTest
 {
-	static bool Active(string name) { return GameObject.Find(name) != null; }
-
-	static string Sprite(GameObject go) { return go.GetComponent<tk2dSprite>().CurrentSprite.name; }
-
 	static int Count(string name) { return Engine.Objects.Count(go => go.name == name); }
 
 	// A saved game in the given place, played from the menu until its level stands.
@@ -183,6 +179,10 @@ public class DoorTests : GameTest
 		Host.Wait(1f);
 		Assert.True(Active(set + "(Clone)"));
 		Assert.Equal(0, PlayerPrefs.GetInt("Key"));
+		// A zombie or a visitor may wait inside, by their rolls; the walk to the exit goes without them.
+		foreach (string tag in new[] { "Zombie", "NPC" })
+			foreach (GameObject go in GameObject.FindGameObjectsWithTag(tag))
+				Object.Destroy(go);
 		Host.Run("key right 5");
 		GameObject inside = Tile(exit.Split('|'));
 		Assert.InRange(GameObject.Find("Player").transform.position.x, inside.transform.position.x + 1f, inside.transform.position.x + 2.734f);

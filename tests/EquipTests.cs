@@ -5,8 +5,6 @@ using Xunit;
 
 public class EquipTests : GameTest
 {
-	static bool Active(string name) { return GameObject.Find(name) != null; }
-	static string Text(string name) { return GameObject.Find(name).GetComponent<tk2dTextMesh>().text; }
 
 	// Opens the equip panel from the main menu and lets its start-up ad pass.
 	static void Open()
@@ -34,9 +32,9 @@ public class EquipTests : GameTest
 		PlayerPrefs.SetInt("HighScore", 300);
 		Host.Start();
 		Open();
-		Assert.Equal("3", Text("Keys_Qty"));
-		Assert.Equal("2", Text("BombItem_Qty"));
-		Assert.Equal("0", Text("Money_Qty"));
+		Assert.Equal("3", Label("Keys_Qty"));
+		Assert.Equal("2", Label("BombItem_Qty"));
+		Assert.Equal("0", Label("Money_Qty"));
 		Assert.True(Active("MoreCoins(Clone)"));
 		Assert.False(Active("Quit"));
 		Assert.True(Active("LockedShotgun") && Active("LockedLighter"));
@@ -80,7 +78,7 @@ public class EquipTests : GameTest
 			Assert.Equal(money - int.Parse(w[3]), PlayerPrefs.GetInt("Money"));
 		}
 		Assert.Equal(250, PlayerPrefs.GetInt("PistolDamage"));
-		Assert.Equal("69", Text("Money_Qty"));
+		Assert.Equal("69", Label("Money_Qty"));
 		Assert.False(Active("MoreCoins(Clone)"));
 
 		PlayerPrefs.SetInt("Money", 80);
@@ -157,8 +155,8 @@ public class EquipTests : GameTest
 		Open();
 		Host.Run("click Stats");
 		Engine.Step();
-		Assert.Equal("3 450 77 2 900", string.Join(" ", Text("Stats_Encounters"), Text("Stats_Kills"),
-			Text("Stats_MoneyCollected"), Text("Stats_Towns"), Text("Stats_MostKills")));
+		Assert.Equal("3 450 77 2 900", string.Join(" ", Label("Stats_Encounters"), Label("Stats_Kills"),
+			Label("Stats_MoneyCollected"), Label("Stats_Towns"), Label("Stats_MostKills")));
 		Assert.True(Active("Star1") && Active("Star2"));
 		Assert.False(Active("Star3") || Active("Star4"));
 		Assert.True(Active("News5"));
@@ -231,7 +229,7 @@ public class EquipTests : GameTest
 		Host.Run("click YesBundle");
 		Host.Wait(0.1f);
 		Assert.Equal(10042, PlayerPrefs.GetInt("Money"));
-		Assert.Equal("10042", Text("Money_Qty"));
+		Assert.Equal("10042", Label("Money_Qty"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Ads"));
 		Assert.Equal(1, PlayerPrefs.GetInt("UnlockWeapons"));
 		Assert.False(Active("LockedPistol"));
@@ -247,7 +245,7 @@ public class EquipTests : GameTest
 		Engine.Step();
 		Assert.False(Active("VideoBlocker"));
 		Assert.Equal(43, PlayerPrefs.GetInt("Money"));
-		Assert.Equal("43", Text("Money_Qty"));
+		Assert.Equal("43", Label("Money_Qty"));
 
 		ChartboostAndroid.FailNextVideo();
 		Host.Run("click Free_Coins");

@@ -4,22 +4,6 @@ using Xunit;
 
 public class GameSceneTests : GameTest
 {
-	static GameObject Find(string name) { return GameObject.Find(name); }
-	static string Label(string name) { return Find(name).GetComponent<tk2dTextMesh>().text; }
-	static string Sprite(GameObject go) { return go.GetComponent<tk2dSprite>().CurrentSprite.name; }
-
-	// Plays from the menu on a first run (Environment "TheStart") and stands the player up from
-	// the camp he starts in.
-	static Transform StandUp()
-	{
-		Host.Start();
-		Host.Run("click Play");
-		Host.Wait(2.5f);
-		Host.Run("click Shoot");
-		Host.Wait(1f);
-		return Find("Player").transform;
-	}
-
 	[Fact]
 	public void GameStartShowsTheSavedGameOnTheHudAndStartsAtWaveOne()
 	{
@@ -82,6 +66,7 @@ public class GameSceneTests : GameTest
 	[Fact]
 	public void KeysWalkAndTurnThePlayerChangeLaneAndTheCameraFollowsUpToTheBorder()
 	{
+		Host.Start();
 		Transform player = StandUp(), cam = Find("Main Camera").transform;
 		float side = Math.Sign(player.position.x), x = player.position.x;
 		string away = side > 0 ? "right" : "left", back = side > 0 ? "left" : "right";
@@ -104,6 +89,7 @@ public class GameSceneTests : GameTest
 	[Fact]
 	public void DraggingTheJoystickWalksThePlayerAndReleaseStopsHim()
 	{
+		Host.Start();
 		Transform player = StandUp();
 		float side = Math.Sign(player.position.x), x = player.position.x;
 		Host.Press("Joy");

@@ -21,8 +21,6 @@ public class LevelTests : GameTest
 		return GameObject.FindGameObjectsWithTag("BG").OrderBy(t => left ? -t.transform.position.x : t.transform.position.x).ToList();
 	}
 
-	static string Sprite(GameObject go) { return go.GetComponent<tk2dSprite>().CurrentSprite.name; }
-
 	[Fact]
 	public void EachEnvironmentBuildsItsRowFromTheEntryWithDoorsBordersAndDrops()
 	{

@@ -3,8 +3,6 @@ using Xunit;
 
 public class MenuTests : GameTest
 {
-	static bool Active(string name) { return GameObject.Find(name) != null; }
-
 	[Fact]
 	public void FirstStartSeedsTheSavedGameOnce()
 	{

@@ -4,8 +4,6 @@ using Xunit;
 
 public class SurvivalTests : GameTest
 {
-	static GameObject Find(string name) { return GameObject.Find(name); }
-	static string Sprite(string name) { return Find(name).GetComponent<tk2dSprite>().CurrentSprite.name; }
 	static string Clip(string name) { return Find(name).GetComponent<tk2dSpriteAnimator>().CurrentClip.name; }
 
 	// Plays from the menu (Host.Start first) into the GameScene of the given environment.
@@ -15,17 +13,6 @@ public class SurvivalTests : GameTest
 		Host.Run("click Play");
 		Host.Wait(0.8f);
 		return Find("SceneController").GetComponent<SceneController>();
-	}
-
-	// The first run starts seated in the start room, which has no zombies; the fire button stands
-	// the player up once he may leave the camp.
-	static Transform StandUp()
-	{
-		Play("TheStart");
-		Host.Wait(1.6f);
-		Host.Run("click Shoot");
-		Host.Wait(1f);
-		return Find("Player").transform;
 	}
 
 	[Fact]
