@@ -10,6 +10,28 @@ public static class Scenes
 		return go;
 	}
 
+	// The continue screen's offer of coin bundles, before its panel: a "BundlesPanel" of its own, run
+	// by BuyController through BuyEventManager, with its confirmation before it.
+	static GameObject BuyBundles(GameObject click)
+	{
+		GameObject offer = Resources.Add("BuyBundles", new GameObject("BundlesPanel"));
+		offer.transform.position = new Vector3(0f, 0f, 2f);
+		string[] bundles = { "Bundle1", "Bundle2", "Bundle3", "Bundle4", "Exit" };
+		for (int i = 0; i < bundles.Length; i++)
+			Button(bundles[i], offer, -2f + i, 1f);
+		GameObject confirm = Resources.Add("BuyBundleConfirm", new GameObject("BundleConfirm"));
+		confirm.transform.position = new Vector3(0f, 0f, 1f);
+		Button("YesBundle", confirm, -0.5f, -2f);
+		Button("NoBundle", confirm, 0.5f, -2f);
+		BuyController buy = offer.AddComponent<BuyController>();
+		buy.m_goAClick = click;
+		buy.m_goBundleConfirm = confirm;
+		BuyEventHandler handler = offer.AddComponent<BuyEventHandler>();
+		handler.m_scScene = buy;
+		offer.AddComponent<BuyEventManager>().IEH = handler;
+		return offer;
+	}
+
 	static GameObject Part(GameObject parent, string name, float x, float y, float z)
 	{
 		GameObject go = Obj(name, x, y, z);
@@ -726,7 +748,7 @@ public static class Scenes
 	}
 
 	// Survival: the camp fire, the bomb and its blast, the player's death, the visitor with his dialog
-	// and farewell, and the continue panel; its coin-bundle offer is the equip panel's "BundlesPanel".
+	// and farewell, and the continue panel with its coin-bundle offer.
 	// Dialog and panel lie before the HUD buttons (z 4 and 3) for the UI "Camera".
 	static void Survival(SceneController scene, Player player)
 	{
@@ -786,7 +808,7 @@ public static class Scenes
 
 		GameObject panel = Prefab("Continue");
 		ContinueSceneController cont = Part(panel, "ContinueSceneController", 0f, 0f, 3f).AddComponent<ContinueSceneController>();
-		cont.m_goBuyBundle = Resources.Load<GameObject>("BundlesPanel");
+		cont.m_goBuyBundle = BuyBundles(click);
 		cont.m_goAClick = click;
 		foreach (string name in new[] { "YesContinue", "NoContinue" })
 		{

@@ -30,6 +30,12 @@ public class BuyController : MonoBehaviour
 	
     }
 
+    // The purchase handler goes with the offer, so a later purchase elsewhere is credited once.
+    void OnDisable()
+    {
+        GoogleIABManager.purchaseSucceededEvent -= purchaseSucceededEvent;
+    }
+
     public void Bundle(int coins)
     {
         Click();

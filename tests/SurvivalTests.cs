@@ -195,9 +195,13 @@ public class SurvivalTests : GameTest
 	{
 		DieInTheAlley(60);
 		Host.Run("click YesContinue");
-		Assert.NotNull(Find("BundlesPanel(Clone)"));
-		Assert.Equal(60, PlayerPrefs.GetInt("Money"));
 		Assert.Equal(1, PlayerPrefs.GetInt("IncompleteGameOver"));
+		// The offer asks first; the billing stand-in answers unpaid, so no coin comes and it closes.
+		Host.Run("click Bundle1");
+		Host.Run("click YesBundle");
+		Assert.Null(Find("BundlesPanel(Clone)"));
+		Assert.Null(Find("BundleConfirm(Clone)"));
+		Assert.Equal(60, PlayerPrefs.GetInt("Money"));
 		Host.Run("click NoContinue");
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 		Assert.Equal(60, PlayerPrefs.GetInt("Money"));
