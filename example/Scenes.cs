@@ -342,48 +342,25 @@ public static class Scenes
 		lockScene.m_tkmLocksLeft = Part(lockPanel, "LocksLeftLabel", -0.8f, 0.3f, 4f).AddComponent<tk2dTextMesh>();
 		player.m_goLockPickPanel = lockPanel;
 
-		GameObject[] tiles = Interior("Storage", 3);
-		StorageGenerator storage = Part(tiles[0].transform.parent.gameObject, "StorageGenerator", 0f, 0f, 0f).AddComponent<StorageGenerator>();
-		storage.m_goLeft = tiles[0];
-		storage.m_goDoor = tiles[1];
-		storage.m_goRight = tiles[2];
-		storage.m_goADoorClosed = doorClosed;
-		storage.m_goNPC = scene.m_goNPC;
+		// Each interior's generator stands on a child named as NPC.WalkToDoor finds it.
+		string[] sets = { "Storage StorageGenerator", "MarketASet MarketGenerator", "LobbySet LobbyGenerator",
+			"HotelRoomASet RoomGenerator", "CaveSet CaveGenerator" };
+		foreach (string set in sets)
+		{
+			string[] w = set.Split(' ');
+			GameObject[] room = Interior(w[0], 3);
+			Component generator = Part(room[0].transform.parent.gameObject, w[1], 0f, 0f, 0f).AddComponent(w[1]);
+			SetField(generator, "m_goLeft", room[0]);
+			SetField(generator, "m_goDoor", room[1]);
+			SetField(generator, "m_goRight", room[2]);
+			SetField(generator, "m_goNPC", scene.m_goNPC);
+			if (w[1] != "CaveGenerator")
+				SetField(generator, "m_goADoorClosed", doorClosed);
+			if (w[1] == "LobbyGenerator" || w[1] == "RoomGenerator")
+				SetField(generator, "m_goZombie", scene.m_goZombie);
+		}
 
-		tiles = Interior("MarketASet", 3);
-		MarketGenerator market = Part(tiles[0].transform.parent.gameObject, "MarketGenerator", 0f, 0f, 0f).AddComponent<MarketGenerator>();
-		market.m_goLeft = tiles[0];
-		market.m_goDoor = tiles[1];
-		market.m_goRight = tiles[2];
-		market.m_goADoorClosed = doorClosed;
-		market.m_goNPC = scene.m_goNPC;
-
-		tiles = Interior("LobbySet", 3);
-		LobbyGenerator lobby = Part(tiles[0].transform.parent.gameObject, "LobbyGenerator", 0f, 0f, 0f).AddComponent<LobbyGenerator>();
-		lobby.m_goLeft = tiles[0];
-		lobby.m_goDoor = tiles[1];
-		lobby.m_goRight = tiles[2];
-		lobby.m_goADoorClosed = doorClosed;
-		lobby.m_goZombie = scene.m_goZombie;
-		lobby.m_goNPC = scene.m_goNPC;
-
-		tiles = Interior("HotelRoomASet", 3);
-		RoomGenerator room = Part(tiles[0].transform.parent.gameObject, "RoomGenerator", 0f, 0f, 0f).AddComponent<RoomGenerator>();
-		room.m_goLeft = tiles[0];
-		room.m_goDoor = tiles[1];
-		room.m_goRight = tiles[2];
-		room.m_goADoorClosed = doorClosed;
-		room.m_goZombie = scene.m_goZombie;
-		room.m_goNPC = scene.m_goNPC;
-
-		tiles = Interior("CaveSet", 3);
-		CaveGenerator cave = Part(tiles[0].transform.parent.gameObject, "CaveGenerator", 0f, 0f, 0f).AddComponent<CaveGenerator>();
-		cave.m_goLeft = tiles[0];
-		cave.m_goDoor = tiles[1];
-		cave.m_goRight = tiles[2];
-		cave.m_goNPC = scene.m_goNPC;
-
-		tiles = Interior("Sewer", 5);
+		GameObject[] tiles = Interior("Sewer", 5);
 		SewerGenerator sewer = Part(tiles[0].transform.parent.gameObject, "SewerGenerator", 0f, 0f, 0f).AddComponent<SewerGenerator>();
 		sewer.m_goEnter = tiles[2];
 		sewer.m_Pipes = new[] { tiles[0], tiles[1], tiles[3], tiles[4] };
