@@ -14,6 +14,8 @@ public static class Host
 		string line;
 		while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
 			Run(line);
+		// The engine writes PlayerPrefs as the application quits.
+		PlayerPrefs.Save();
 	}
 
 	/// <summary>Registers the scenes, loads MainMenu and runs its first frame.</summary>
@@ -53,6 +55,7 @@ public static class Host
 				Input.SetAxis(w[1], float.Parse(w[2]));
 				Wait(float.Parse(w[3]));
 				Input.SetAxis(w[1], 0f);
+				Engine.Step();
 				break;
 			case "wait": Wait(float.Parse(w[1])); break;
 			case "prefs":
