@@ -144,7 +144,7 @@ public static class Scenes
 		scene.m_goALockPickBroken = Sound("Audio_LockPickBroken");
 		scene.m_goEquipPanel = EquipPanel();
 		scene.m_tkmMoney = Label("Money", -4f, 4.3f);
-		scene.m_tkmKey = Label("Keys", -2.8f, 4.3f);
+		scene.m_tkmKey = Label("KeysLabel", -2.8f, 4.3f);
 		scene.m_tkmLockPick = Label("LockPicks", -1.6f, 4.3f);
 		scene.m_tkmMediKits = Label("MediKits", 8.2f, 1.7f);
 		scene.m_tkmPistolBullets = Label("PistolBullets", 3f, 3.4f);

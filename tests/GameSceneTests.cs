@@ -18,7 +18,7 @@ public class GameSceneTests : GameTest
 		Assert.Equal("GameScene", Application.loadedLevelName);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal("42", Label("Money"));
-		Assert.Equal("3", Label("Keys"));
+		Assert.Equal("3", Label("KeysLabel"));
 		Assert.Equal("5", Label("LockPicks"));
 		Assert.Equal("1", Label("MediKits"));
 		Assert.Equal("12/18", Label("PistolBullets"));

@@ -34,7 +34,7 @@ public class SurvivalTests : GameTest
 		Assert.Equal(2, PlayerPrefs.GetInt("MediKits"));
 		Assert.Equal(lives + 3, PlayerPrefs.GetInt("Lives"));
 		Assert.Equal(1, PlayerPrefs.GetInt("News1"));
-		Assert.Equal("1", Find("Keys").GetComponent<tk2dTextMesh>().text);
+		Assert.Equal("1", Find("KeysLabel").GetComponent<tk2dTextMesh>().text);
 		Assert.Equal("43", Find("Money").GetComponent<tk2dTextMesh>().text);
 		Assert.Equal("2", Find("MediKits").GetComponent<tk2dTextMesh>().text);
 		Assert.Equal("Msg_Info", Sprite("Message(Clone)"));
