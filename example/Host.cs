@@ -74,10 +74,11 @@ public static class Host
 			Engine.Step();
 	}
 
-	/// <summary>Holds the mouse over the object (moved by dx, dy), through the camera that shows it, for one frame.</summary>
+	/// <summary>Holds the mouse over the object (moved by dx, dy), through the camera that shows it, for one frame.
+	/// Of objects of one name, the newest: a pop-up's button before the one of the panel under it.</summary>
 	public static void Press(string name, float dx = 0f, float dy = 0f)
 	{
-		GameObject go = GameObject.Find(name);
+		GameObject go = FindAll().FindLast(g => g.name == name);
 		if (go == null)
 		{
 			Console.WriteLine("no active object " + name);

@@ -516,11 +516,13 @@ public static class Scenes
 	}
 
 	// A sub-panel at depth z (6 for panels, 4 for pop-ups over them) with its buttons in the slots
-	// from the first on; pop-ups take slots that no other pop-up or panel button takes.
+	// from the first on; pop-ups take slots that no other pop-up or panel button takes. Its backdrop,
+	// just behind its buttons, takes the clicks that would reach the panel under it.
 	static GameObject SubPanel(string name, float z, int first, params string[] buttons)
 	{
 		GameObject panel = Prefab(name);
 		panel.transform.position = new Vector3(0f, 0f, z);
+		Box(ShopPart(panel, name + "BG", new Vector3(0f, 0f, 0.5f)), 4f, 2f);
 		for (int i = 0; i < buttons.Length; i++)
 			ShopButton(panel, buttons[i], ShopSlot(first + i));
 		return panel;

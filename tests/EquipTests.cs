@@ -41,6 +41,7 @@ public class EquipTests : GameTest
 		Assert.False(Active("LockedRifle") || Active("LockedPistol") || Active("LockedBomb"));
 
 		PlayerPrefs.SetInt("UnlockWeapons", 1);
+		Host.Run("click NoMore");
 		Host.Run("click ExitPanel");
 		Open();
 		Assert.False(Active("LockedShotgun"));
@@ -183,6 +184,7 @@ public class EquipTests : GameTest
 		Assert.Equal(2, log.Split("OpenURL https://").Length - 1);
 		Host.Run("click Help");
 		Assert.True(Active("Help(Clone)"));
+		Host.Run("click Exit");
 
 		Host.Run("click Reset");
 		log = Log(() => Host.Run("click YesReset"));
