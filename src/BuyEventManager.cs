@@ -49,7 +49,8 @@ public class BuyEventManager : MonoBehaviour
                     }
                 }
                 
-                if (touch.phase == TouchPhase.Ended)
+                //A touch that ends or is canceled releases the object under it, or else the one it last pressed
+                if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
                 {
                     RaycastHit hitInfo = new RaycastHit();
                     Ray ray = sceneCamera.ScreenPointToRay(touch.position);
@@ -65,6 +66,12 @@ public class BuyEventManager : MonoBehaviour
                         
                         IEH.SetData(w, x, y, z, m_bMouseButtonPressed);
                     }
+                    else if (w != null)
+                    {
+                        m_bMouseButtonPressed = false;
+                        IEH.SetData(w, 0, 0, 0, m_bMouseButtonPressed);
+                    }
+                    w = null;
                 }
             }
         }
@@ -92,11 +99,14 @@ public class BuyEventManager : MonoBehaviour
         }
         else
         {
-            //Reset the bool and send a false reading to the input event handler as touch is released
+            //Reset the bool and send a false reading to the input event handler as touch is released,
+            //for the object this press hit, if any
             if (m_bMouseButtonPressed)
             {
                 m_bMouseButtonPressed = false;
-                IEH.SetData(w, 0, 0, 0, m_bMouseButtonPressed);
+                if (w != null)
+                    IEH.SetData(w, 0, 0, 0, m_bMouseButtonPressed);
+                w = null;
             }
         }
     }

@@ -8,7 +8,7 @@ public class CameraScript : MonoBehaviour
 
     void Start() 
     {
-        if (Screen.width % 16 == 0 && Screen.height % 9 == 0)
+        if (Screen.width * 9 == Screen.height * 16)
         {
             transform.camera.orthographicSize = 0.938f;
         }

@@ -100,7 +100,7 @@ public class ChartBoostScript : MonoBehaviour
 				else
 		{
 			yield return new WaitForSeconds(m_fWait);
-			StartCoroutine("Show",m_fWait);
+			StartCoroutine("Show");
 
 		}
 

@@ -45,8 +45,9 @@ public class EquipEventManager : MonoBehaviour {
 					}
 				}
 				
-				//if touch ends
-				if(touch.phase == TouchPhase.Ended) {
+				//if touch ends or is canceled: the collider under it, or else the object last
+				//pressed, is released
+				if(touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) {
 					RaycastHit hit;
 					hit = new RaycastHit();
 					Ray ray = sceneCamera.ScreenPointToRay(touch.position);
@@ -59,6 +60,11 @@ public class EquipEventManager : MonoBehaviour {
 						w = hit.collider.gameObject;
 						IEH.SetData(w, xPos, yPos, zPos, m_bMouseButtonPressed);
 					}
+					else if(w != null){
+						m_bMouseButtonPressed = false;
+						IEH.SetData(w, 0f,0f,0f, m_bMouseButtonPressed);
+					}
+					w = null;
 				}
 			}
 		}

@@ -1521,7 +1521,8 @@ public class EquipSceneController : MonoBehaviour
 			QtyBottles();
 			QtyNeedle();
 			
-			if(Bottles == 0 || Medicine == 0 || Needles == 0)
+			// The first medikit shows its count, as the last of a part hides the part's.
+			if(MediKits == 1 || Bottles == 0 || Medicine == 0 || Needles == 0)
 			{
 				Positions();
 			}
@@ -1561,7 +1562,7 @@ public class EquipSceneController : MonoBehaviour
 			QtyPaper();
 			QtyWood();
 			
-			if(Lighters == 0 || Cans == 0 || Ropes == 0 || Paper == 0 || Wood == 0)
+			if(Camps == 1 || Lighters == 0 || Cans == 0 || Ropes == 0 || Paper == 0 || Wood == 0)
 			{
 				Positions();
 			}
@@ -1589,7 +1590,7 @@ public class EquipSceneController : MonoBehaviour
 			QtyElectronics();
 			QtyChemicals();
 			
-			if(Electronics == 0 || Chemicals == 0)
+			if(Bombs == 1 || Electronics == 0 || Chemicals == 0)
 			{
 				Positions();
 			}

@@ -33,9 +33,10 @@ public class Fader : MonoBehaviour {
 		yield return new WaitForSeconds(.0000005f);
 		sprite.color  = Color.Lerp(Color.clear, Color.black, m_fFadeInBackgroundTime);
 		
-		// Each step adds 0.03, so about 34 steps reach 1; each step waits at least one frame.
+		// Each step adds 0.03 and waits at least one frame. The factor is clamped at 1, so the
+		// steps go on until the color lands on black, about 35 of them.
 		m_fFadeInBackgroundTime += 0.03f;
-		if(m_fFadeInBackgroundTime <= 1.0f)
+		if(sprite.color != Color.black)
 			StartCoroutine("FadeIn");
 
 	}

@@ -39,8 +39,9 @@ public class MainMenuInputManager : MonoBehaviour
 						IEH.SetData(w, fX, fY, fZ, m_bMouseButtonPressed);
 					}
 				}
-				// A touch release only counts if its ray still hits a collider at the end point.
-				if (touch.phase == TouchPhase.Ended)
+				// A touch that ends, or is canceled, releases the collider under it, or else the
+				// last object it pressed.
+				if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
 				{
 					RaycastHit hit;
 					hit = new RaycastHit();
@@ -54,6 +55,12 @@ public class MainMenuInputManager : MonoBehaviour
 						w = hit.collider.gameObject;
 						IEH.SetData(w, fX, fY, fZ, m_bMouseButtonPressed);
 					}
+					else if (w != null)
+					{
+						m_bMouseButtonPressed = false;
+						IEH.SetData(w, 0f, 0f, 0f, m_bMouseButtonPressed);
+					}
+					w = null;
 				}
 			}
 		}
@@ -83,10 +90,12 @@ public class MainMenuInputManager : MonoBehaviour
 			{
 				// There is no left button pressed
 				m_bMouseButtonPressed = false;
-				// On mouse release, the last object hit is sent with zero coordinates. The action
-				// runs for the last button the pointer was over while held, even if it has since
-				// moved away.
-				IEH.SetData(w,0f,0f,0f, m_bMouseButtonPressed);
+				// On mouse release, the last object hit during this press is sent with zero
+				// coordinates. The action runs for the last button the pointer was over while held,
+				// even if it has since moved away; a press that hit nothing sends nothing.
+				if (w != null)
+					IEH.SetData(w,0f,0f,0f, m_bMouseButtonPressed);
+				w = null;
 			}
 		}
 	}

@@ -33,10 +33,10 @@ public class MenuButtons : MonoBehaviour
 		m_fFade = m_fFade + 0.1f;
 		yield return new WaitForSeconds(0.1f);
 	
-		if (m_fFade < 1f)
+		if (sprite.color.a < 1f)
 		{
-			// Each step starts a new coroutine instead of looping. It stops once m_fFade reaches
-			// 1.
+			// Each step starts a new coroutine instead of looping. It stops once the alpha set
+			// has reached 1.
 			StartCoroutine("FadeIn");
 		}
 	}

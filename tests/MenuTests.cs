@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -112,16 +114,30 @@ public class MenuTests : GameTest
 		Assert.False(Active("Block"));
 	}
 
+	// A press over no button (the title has none) runs nothing, first or after a button's press.
 	[Fact]
 	public void PressGrowsAButtonAndReleaseRunsItsAction()
 	{
 		Host.Start();
+		Host.Wait(0.1f);
+		TextWriter console = Console.Out;
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		Host.Run("click Title");
+		Console.SetOut(console);
+		Assert.DoesNotContain("Exception", log.ToString());
 		Host.Press("Equip");
 		Assert.Equal(1.1f, GameObject.Find("Equip").transform.localScale.x);
 		Assert.False(Active("EquipPanel(Clone)"));
 		Host.Release();
 		Assert.Equal(1f, GameObject.Find("Equip").transform.localScale.x);
 		Assert.True(Active("EquipPanel(Clone)"));
+		Host.Run("click ExitPanel");
+		Host.Run("click MoreGames");
+		Engine.Step();
+		Assert.False(Active("Block"));
+		Host.Run("click Title");
+		Assert.False(Active("Block"));
 	}
 
 	[Fact]
