@@ -254,7 +254,9 @@ public class BgImage : MonoBehaviour
 	
 	void CreateExit()
 	{
-		gameObject.AddComponent("BoxCollider");
+		// A tile that is a door already keeps its one collider, set up again for the new image.
+		if(gameObject.GetComponent("BoxCollider") == null)
+			gameObject.AddComponent("BoxCollider");
 		
 		BoxCollider _exit = gameObject.GetComponent("BoxCollider") as BoxCollider;
 		

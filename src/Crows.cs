@@ -46,8 +46,8 @@ public class Crows : MonoBehaviour {
 	
 	void OnTriggerEnter(Collider collision) 
 	{
-		// Only objects named exactly "Player" or "NPC(Clone)" trigger the flight.
-		if(collision.name == "Player" || collision.name == "NPC(Clone)")
+		// Only objects named exactly "Player" or "NPC(Clone)" trigger the flight, and only once.
+		if(!m_bFly && (collision.name == "Player" || collision.name == "NPC(Clone)"))
 		{
 			StartFlying();
 		}   

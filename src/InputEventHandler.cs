@@ -264,6 +264,7 @@ public class InputEventHandler : MonoBehaviour {
 				BoxCollider boxCollid = m_goJoystick.gameObject.GetComponent("BoxCollider") as BoxCollider;
 				boxCollid.size = new Vector3(0.26f, 0.26f, 0.0f);
 				m_bFirstTouch = true;
+				m_vStartPos = new Vector3(0.0f, 0.0f, 0.0f);
 			}
 			else if(w.name == "Shoot") 
 			{

@@ -63,9 +63,9 @@ public class InputEventManager : MonoBehaviour
                     }
 
                 }
-				// A release is reported only if the lifted touch is still over a collider; a
-				// canceled touch sends no release.
-				if(touch.phase == TouchPhase.Ended)
+				// A lifted or canceled touch releases the collider under it, or else the object it
+				// last pressed, so the joystick always springs back.
+				if(touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
 				{
 					RaycastHit hit = new RaycastHit();
 					Ray ray = UI_Camera.ScreenPointToRay(touch.position);
@@ -78,7 +78,12 @@ public class InputEventManager : MonoBehaviour
 						wUI = hit.collider.gameObject;
 						IEH.SetData(wUI, x, y, z, m_bMouseButtonPressed);
 					}
-					
+					else if(wUI != null)
+					{
+						m_bMouseButtonPressed = false;
+						IEH.SetData(wUI, 0f, 0f, 0f, m_bMouseButtonPressed);
+					}
+					wUI = null;
 				}
             }
 		}
@@ -118,6 +123,7 @@ public class InputEventManager : MonoBehaviour
 			m_bMouseButtonPressed = false;
 			if(wUI != null)
 				IEH.SetData(wUI, 0f, 0f, 0f, m_bMouseButtonPressed);
+			wUI = null;
 		}
 
 		//Playstation input
@@ -125,12 +131,14 @@ public class InputEventManager : MonoBehaviour
 		if(horiz > 0)
 		{
 			stopHoriz = true;
+			GameObject.Find("Player").GetComponent<Player>().m_bMoveL = false;
 			GameObject.Find("Player").GetComponent<Player>().m_bMoveR = true;
 			GameObject.Find("Player").GetComponent<Player>().Walk();
 		}
 		else if(horiz < 0)
 		{
 			stopHoriz = true;
+			GameObject.Find("Player").GetComponent<Player>().m_bMoveR = false;
 			GameObject.Find("Player").GetComponent<Player>().m_bMoveL = true;
 			GameObject.Find("Player").GetComponent<Player>().Walk();
 		}
@@ -146,12 +154,14 @@ public class InputEventManager : MonoBehaviour
 		if(vert > 0)
 		{
 			stopVert = true;
+			GameObject.Find("Player").GetComponent<Player>().m_bMoveD = false;
 			GameObject.Find("Player").GetComponent<Player>().m_bMoveU = true;
 			GameObject.Find("Player").GetComponent<Player>().Walk();
 		}
 		else if(vert < 0)
 		{
 			stopVert = true;
+			GameObject.Find("Player").GetComponent<Player>().m_bMoveU = false;
 			GameObject.Find("Player").GetComponent<Player>().m_bMoveD = true;
 			GameObject.Find("Player").GetComponent<Player>().Walk();
 		}

@@ -421,8 +421,24 @@ public class Player : MonoBehaviour
 					{
 						PlayerPrefs.SetString("Environment", "Hotel");
 					}
+					if (this.m_bKnife)
+					{
+						PlayerPrefs.SetString("CurrentWeapon", "Knife");
+					}
+					else if (this.m_bRifle)
+					{
+						PlayerPrefs.SetString("CurrentWeapon", "Rifle");
+					}
+					else if (this.m_bBase)
+					{
+						PlayerPrefs.SetString("CurrentWeapon", "Pistol");
+					}
+					else if (this.m_bShotgun)
+					{
+						PlayerPrefs.SetString("CurrentWeapon", "Shotgun");
+					}
 					// Saved at once because ReStartLevel reloads the level right after and reads
-					// Environment from prefs.
+					// Environment and CurrentWeapon from prefs.
 					PlayerPrefs.Save();
 					m_bNewLevel = true;
 				}
@@ -1532,8 +1548,14 @@ public class Player : MonoBehaviour
 	/// </summary>
 	private void InterruptReload()
 	{
+		// Seated, m_bReloading is the camp's lock and no reload: it stays until he stands up.
+		if (m_bSitDown)
+		{
+			return;
+		}
 		StopCoroutine("Reload");
-		m_bMove = true;
+		// A lethal hit interrupts the reload too, and the dead player stays still.
+		m_bMove = !m_bDeath;
 		m_bIsWalking = false;
 		m_bReloading = false;
 		// Stops the reload sound, which would otherwise keep playing after the reload is
@@ -2248,8 +2270,8 @@ public class Player : MonoBehaviour
 			rest.SetActive(false);	
 		}
 			
-		// A camp lasts at most 50 s unless a door or EndCamp ends it earlier. EndCamp does not
-		// stop this timer, so an earlier end is followed by a second EndCamp call when it expires.
+		// A camp lasts at most 50 s unless a door ends it earlier. EndCamp stops this timer, so
+		// an old camp's timer cannot end a later camp.
 		yield return new WaitForSeconds(50f);
 		EndCamp();
 	}
@@ -2259,6 +2281,7 @@ public class Player : MonoBehaviour
 		// Stops any running fade and forces full opacity, so a camp ended mid-fade never leaves
 		// the sprite transparent.
 		transiting = true;
+		StopCoroutine("CampTimer");
 		StopCoroutine("FadeIn");
 		StopCoroutine("FadeOut");
 		sprite.color = new Color(1,1,1,1);

@@ -367,8 +367,9 @@ public class SceneController : MonoBehaviour
             // IncompleteGameOver marks that this run ended by death.
             PlayerPrefs.SetInt("Lives", 40);
             PlayerPrefs.SetInt("IncompleteGameOver", 1);
-            // Zombies are frozen before the game over sequence so they stop attacking during the
-            // fades.
+            // Zombies are frozen, and no more are spawned, before the game over sequence so they
+            // stop attacking during the fades.
+            StopCoroutine("ZombieCreator");
             StopZombies();
             StartCoroutine("GameOver");
         }
@@ -466,10 +467,11 @@ public class SceneController : MonoBehaviour
         RemoveCrows();
         RemoveRats();
 
-        // Both coroutines are stopped by name before the level is rebuilt. m_bSpawnNPC is cleared
-        // so a pending visitor does not appear in the new section.
+        // Both coroutines and a pending visitor call are stopped by name before the level is
+        // rebuilt, so a pending visitor does not appear in the new section.
         StopCoroutine("ZombieCreator");
         StopCoroutine("PrepareForNPCIE");
+        CancelInvoke("PrepareForNPC");
         m_bSpawnNPC = false;
         RemoveNPC();
 

@@ -14,6 +14,8 @@ public class SimpleAnimation : MonoBehaviour {
 	private tk2dSprite sprite;
 	
 	private float m_fFade = 1f;
+	
+	private bool m_bFading;
 
 	// Use this for initialization
 	void Start () {
@@ -39,9 +41,11 @@ public class SimpleAnimation : MonoBehaviour {
 		if(!anim.Playing){
 			
 			if(gameObject.name == "ZombieDeath(Clone)"){
-				// This runs every frame while stopped, so FadeO can be queued many times and start
-				// overlapping fades.
-				Invoke("FadeO", 0.2f);
+				// This runs every frame while stopped, so the flag queues FadeO only once.
+				if(!m_bFading){
+					m_bFading = true;
+					Invoke("FadeO", 0.2f);
+				}
 			} else {
 				Destroy(gameObject);
 			}

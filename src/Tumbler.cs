@@ -37,8 +37,8 @@ public class Tumbler : MonoBehaviour {
 				
 				float distCovered = Vector3.Distance(transform.localPosition, m_fFinalPosition);
 
-				// Deltatime times 10000 over a distance of about 0.085 makes the lerp fraction far
-				// above 1, so each frame snaps 0.085 up until the cap.
+				// The lock-pick panel runs at a timeScale of 0.0001, so deltaTime times 10000 is the
+				// real frame time: the tumbler rises about 0.1 a second.
 				gameObject.transform.localPosition = Vector3.Lerp(transform.localPosition, m_fFinalPosition, (((Time.deltaTime*10000)/distCovered))*0.1f);
 				
 			}

@@ -417,13 +417,15 @@ public class Zombie : MonoBehaviour
 			m_bAttack = false;
 			m_bOnce = true;
 			m_bHit = false;
+			// The next contact starts the loop anew, so only one runs.
+			StopCoroutine("Attack");
 			StartCoroutine("PreventStuck");
 		}
 	}
 	
 	/// <summary>
 	/// Self-restarting loop: swings when the player is within 0.1 in y, otherwise retries every 0.2
-	/// seconds; it runs until stopped by name in HitIE.
+	/// seconds; it runs until stopped by name in HitIE or when the player leaves.
 	/// </summary>
 	private IEnumerator Attack()
 	{	
@@ -642,7 +644,9 @@ public class Zombie : MonoBehaviour
 				}
 			}
 		}
-		else
+		// Only the hit that takes the last hit points kills, so two hits in one frame give one
+		// death.
+		else if(m_iHitPoints + hits > 0)
 		{			
 			var chance = Random.Range(0, 100);
 			// Drop rolls: 10 percent chance of any drop, then an int 0-99 picks the item; rolls

@@ -231,6 +231,11 @@ public class CombatTests : GameTest
 		Assert.InRange(30 - Pref("PistolBullets"), 2, 4 + vomits);
 		Assert.Equal(100, Pref("Score"));
 		Assert.Equal("Msg_RankIncrease", Sprite("Message(Clone)"));
+		// The corpse fades out over about three seconds.
+		Host.Wait(2f);
+		Assert.NotNull(Find("ZombieDeath(Clone)"));
+		Host.Wait(2f);
+		Assert.Null(Find("ZombieDeath(Clone)"));
 	}
 
 	[Fact]

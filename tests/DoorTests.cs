@@ -185,6 +185,10 @@ public class DoorTests : GameTest
 				Object.Destroy(go);
 		Host.Run("key right 5");
 		GameObject inside = Tile(exit.Split('|'));
+		// However often a door's image changed, it keeps its thin trigger alone: no tile has a box at
+		// its middle.
+		RaycastHit hit;
+		Assert.False(Physics.Raycast(new Ray(inside.transform.position - new Vector3(0f, 0f, 0.6f), new Vector3(0f, 0f, 1f)), out hit) && hit.collider.tag == "BG");
 		Assert.InRange(GameObject.Find("Player").transform.position.x, inside.transform.position.x + 1f, inside.transform.position.x + 2.734f);
 		Enter(inside);
 		Host.Wait(2f);

@@ -47,6 +47,7 @@ public class SurvivalTests : GameTest
 		Host.Start();
 		PlayerPrefs.SetInt("Camps", 1);
 		PlayerPrefs.SetInt("Lives", 20);
+		PlayerPrefs.SetString("CurrentWeapon", "Shotgun");
 		Play("Alley");
 		Host.Wait(0.5f);
 		Host.Run("click Rest");
@@ -54,7 +55,13 @@ public class SurvivalTests : GameTest
 		Assert.Equal(1, PlayerPrefs.GetInt("Notes"));
 		Assert.Equal("Msg_JournalUpdated", Sprite("Message(Clone)"));
 		Assert.Null(Find("Rest"));
-		Host.Wait(2.2f);
+		// Fire before he may leave the camp does not free him: seated, he does not walk.
+		Host.Wait(1f);
+		Host.Run("click Shoot");
+		float seat = Find("Player").transform.position.x;
+		Host.Run("key right 0.3");
+		Assert.Equal(seat, Find("Player").transform.position.x);
+		Host.Wait(0.9f);
 		Assert.Equal("PlayerCamp", Clip("Player"));
 		Assert.True(PlayerPrefs.GetInt("Lives") >= 24);
 		// The fire is hidden while he sits; standing up shows it again.
@@ -137,19 +144,28 @@ public class SurvivalTests : GameTest
 		Assert.Null(Find("ArmedBomb(Clone)"));
 		Assert.Equal(2, PlayerPrefs.GetInt("Bombs"));
 
-		// Facing the first zombie, he plants a bomb in its way.
+		// Facing the first zombie, he plants two bombs in its way: their blasts kill it once.
 		GameObject zombie = GameObject.FindGameObjectsWithTag("Zombie")[0];
 		right = zombie.transform.position.x > player.position.x;
 		if (right == player.GetComponent<Player>().getRotateLeft())
 			Host.Run(right ? "key right 0.05" : "key left 0.05");
 		Host.Run("click Bomb");
+		Host.Wait(0.5f);
+		Host.Run("click Bomb");
 		Host.Wait(0.3f);
-		for (int i = 0; i < 400 && Find("ArmedBomb(Clone)") != null; i++)
-			Host.Wait(0.1f);
+		int score = PlayerPrefs.GetInt("Score");
+		GameObject[] zombies = null;
+		for (int i = 0; i < 2400 && Find("ArmedBomb(Clone)") != null; i++)
+		{
+			zombies = GameObject.FindGameObjectsWithTag("Zombie");
+			Engine.Step();
+		}
 		Assert.Null(Find("ArmedBomb(Clone)"));
 		Host.Wait(0.2f);
-		Assert.NotNull(Find("ZombieDeath(Clone)"));
-		Assert.True(PlayerPrefs.GetInt("Score") > 0);
+		int killed = System.Array.FindAll(zombies, z => z == null).Length;
+		Assert.True(killed > 0);
+		Assert.Equal(score + killed, PlayerPrefs.GetInt("Score"));
+		Assert.Equal(killed, System.Array.FindAll(GameObject.FindGameObjectsWithTag("Untagged"), go => go.name == "ZombieDeath(Clone)").Length);
 	}
 
 	// Plays the Alley with one life left and waits for the zombie hit that ends the game.

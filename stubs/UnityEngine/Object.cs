@@ -150,6 +150,7 @@ namespace UnityEngine
 		[NonSerialized] internal bool m_started;
 
 		public void Invoke(string methodName, float time) { Engine.Invoke(this, methodName, time); }
+		public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
 		public void StartCoroutine(string methodName) { StartCoroutine(methodName, null); }
 		public void StartCoroutine(string methodName, object value) { Engine.StartCoroutine(this, methodName, value); }
 		public void StartCoroutine(IEnumerator routine) { Engine.Run(this, null, routine); }
