@@ -25,6 +25,17 @@ public abstract class GameTest
 		return Find("Player").transform;
 	}
 
+	// What the game printed while run ran.
+	protected static string Log(Action run)
+	{
+		TextWriter console = Console.Out;
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		try { run(); }
+		finally { Console.SetOut(console); }
+		return log.ToString();
+	}
+
 	protected static GameObject Find(string name) { return GameObject.Find(name); }
 	protected static bool Active(string name) { return Find(name) != null; }
 	protected static string Sprite(GameObject go) { return go.GetComponent<tk2dSprite>().CurrentSprite.name; }

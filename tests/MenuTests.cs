@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -120,12 +118,7 @@ public class MenuTests : GameTest
 	{
 		Host.Start();
 		Host.Wait(0.1f);
-		TextWriter console = Console.Out;
-		StringWriter log = new StringWriter();
-		Console.SetOut(log);
-		Host.Run("click Title");
-		Console.SetOut(console);
-		Assert.DoesNotContain("Exception", log.ToString());
+		Assert.DoesNotContain("Exception", Log(() => Host.Run("click Title")));
 		Host.Press("Equip");
 		Assert.Equal(1.1f, GameObject.Find("Equip").transform.localScale.x);
 		Assert.False(Active("EquipPanel(Clone)"));
