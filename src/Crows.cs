@@ -6,7 +6,7 @@ public class Crows : MonoBehaviour {
 
 	private bool m_bFly = false;
 	private tk2dSpriteAnimator anim;
-	private Vector3 m_fFinalPosition;
+	private Vector3 m_vFinalPosition;
 	private bool m_bLeft = true;
 	private float m_fCrowSpeed = 3.0f;
 
@@ -27,16 +27,16 @@ public class Crows : MonoBehaviour {
 	void Update () {
 		if(m_bFly)
 		{
-			float dist = Vector3.Distance(transform.position, m_fFinalPosition);
+			float dist = Vector3.Distance(transform.position, m_vFinalPosition);
 			
 			// Dividing by the remaining distance moves the crow about m_fCrowSpeed units per
 			// second, e.g. 3 units/s at speed 3. Near the target, t reaches 1 and Lerp snaps
 			// exactly onto it.
-			gameObject.transform.position = Vector3.Lerp(transform.position, m_fFinalPosition, (Time.deltaTime/dist)*(m_fCrowSpeed));
+			gameObject.transform.position = Vector3.Lerp(transform.position, m_vFinalPosition, (Time.deltaTime/dist)*(m_fCrowSpeed));
 			
 			// Exact equality only succeeds after the clamped snap, which is what destroys the
 			// crow.
-			if(transform.position == m_fFinalPosition)
+			if(transform.position == m_vFinalPosition)
 			{
 				Destroy(gameObject);
 			}
@@ -59,13 +59,13 @@ public class Crows : MonoBehaviour {
 		if(m_bLeft)
 		{
 			// The flight target is 1 unit sideways and 1 unit up, at a fixed depth of 15.5.
-			m_fFinalPosition = new Vector3(transform.position.x-1f,transform.position.y+1f,15.5f);
+			m_vFinalPosition = new Vector3(transform.position.x-1f,transform.position.y+1f,15.5f);
 			m_bFly = true;
 			anim.Play("CrowFlyLeft");
 		}
 		else
 		{
-			m_fFinalPosition = new Vector3(transform.position.x+1f,transform.position.y+1f,15.5f);
+			m_vFinalPosition = new Vector3(transform.position.x+1f,transform.position.y+1f,15.5f);
 			m_bFly = true;
 			anim.Play("CrowFlyRight");
 		}

@@ -9,7 +9,7 @@ public class Fader : MonoBehaviour {
 
 	tk2dSprite sprite;
 	float   m_fFadeInBackgroundTime = 0f;
-	float   m_fFadeInTitleTime = 0f;
+	float   m_fFadeOutTime = 0f;
 
 	void Start () {
 		sprite = gameObject.GetComponent<tk2dSprite>();
@@ -44,9 +44,9 @@ public class Fader : MonoBehaviour {
 	IEnumerator FadeOut()
 	{
 		yield return new WaitForSeconds(.00005f);
-		sprite.color  = Color.Lerp(Color.black, Color.clear, m_fFadeInTitleTime);
+		sprite.color  = Color.Lerp(Color.black, Color.clear, m_fFadeOutTime);
 		
-		m_fFadeInTitleTime += 0.04f;
+		m_fFadeOutTime += 0.04f;
 		// Relies on the lerp landing exactly on clear; the factor is clamped at 1, so once the sum
 		// passes 1 the color equals clear and the object is destroyed.
 		if(sprite.color != Color.clear)

@@ -7,7 +7,7 @@ using System.Collections;
 public class FaderOut : MonoBehaviour {
 
 	tk2dSprite sprite;
-	float   m_fFadeInTitleTime = 0f;
+	float   m_fFadeOutTime = 0f;
 	public bool wait = false;
 	
 	// Use this for initialization
@@ -34,9 +34,9 @@ public class FaderOut : MonoBehaviour {
 	IEnumerator FadeOut()
 	{
 		yield return new WaitForSeconds(.00005f);
-		sprite.color  = Color.Lerp(Color.black, Color.clear, m_fFadeInTitleTime);
+		sprite.color  = Color.Lerp(Color.black, Color.clear, m_fFadeOutTime);
 		
-		m_fFadeInTitleTime += 0.04f;
+		m_fFadeOutTime += 0.04f;
 		// The lerp factor clamps at 1, so after about 25 steps of 0.04 the color is clear and the
 		// loop ends.
 		if(sprite.color != Color.clear)

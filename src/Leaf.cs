@@ -8,7 +8,7 @@ public class Leaf : MonoBehaviour {
 
 	public bool m_bReStart = true;
 
-	Vector3 m_fFinalPosition;
+	Vector3 m_vFinalPosition;
 	bool m_bMove;
 	tk2dSpriteAnimator anim;
 	bool m_bResetCalled = false;
@@ -20,7 +20,7 @@ public class Leaf : MonoBehaviour {
 	{
 		speed = Random.Range(0.3f, 0.5f);
 		anim = (tk2dSpriteAnimator)gameObject.GetComponent<tk2dSpriteAnimator>();
-		m_fFinalPosition = new Vector3(transform.position.x, -0.9f, transform.position.z);
+		m_vFinalPosition = new Vector3(transform.position.x, -0.9f, transform.position.z);
 		// Integer Random.Range excludes the max, so the delay is 0, 1 or 2 seconds.
 		Invoke("ReStartLeaf", (float)Random.Range(0, 3));
 	}
@@ -29,13 +29,13 @@ public class Leaf : MonoBehaviour {
 	{
 		if(m_bMove)
 		{
-            float dist = Vector3.Distance(transform.position, m_fFinalPosition);
+            float dist = Vector3.Distance(transform.position, m_vFinalPosition);
             // Dividing by the remaining distance makes each step about speed times deltaTime in
             // world units, so the fall speed stays steady.
-            gameObject.transform.position = Vector3.Lerp(transform.position, m_fFinalPosition, (Time.deltaTime / dist) * speed);
+            gameObject.transform.position = Vector3.Lerp(transform.position, m_vFinalPosition, (Time.deltaTime / dist) * speed);
 			// The reset flag stops Invoke from being queued on every frame while the leaf sits at
 			// its target.
-			if(transform.position == m_fFinalPosition && !m_bResetCalled )
+			if(transform.position == m_vFinalPosition && !m_bResetCalled )
 			{
 				m_bResetCalled = true;
 				Invoke("ReStartLeaf", (float)Random.Range(0, 3));
@@ -73,7 +73,7 @@ public class Leaf : MonoBehaviour {
 			initPos += Random.Range(-1.7f, 1.7f); 
 			finalPos += Random.Range(-1, 1);
 			transform.position = new Vector3(initPos, 1.1f, transform.position.z);
-			m_fFinalPosition = new Vector3( finalPos, -0.9f, transform.position.z);
+			m_vFinalPosition = new Vector3( finalPos, -0.9f, transform.position.z);
 			m_bResetCalled = false;
 		}
 	}

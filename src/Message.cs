@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class Message : MonoBehaviour {
 
-	private Vector3 m_fFinalPosition;
+	private Vector3 m_vFinalPosition;
 	private bool m_bLaunch = false;
 	
 	private void Start () {
@@ -20,10 +20,10 @@ public class Message : MonoBehaviour {
 
 		if(m_bLaunch){
 
-			float dist = Vector3.Distance(this.transform.position, m_fFinalPosition);
+			float dist = Vector3.Distance(this.transform.position, m_vFinalPosition);
 			// The lerp factor is scaled by the inverse of the remaining distance, so the banner
 			// moves at about 5 units per second and does not ease out.
-			this.gameObject.transform.position = Vector3.Lerp(this.transform.position, m_fFinalPosition, (Time.deltaTime / dist) *5f);
+			this.gameObject.transform.position = Vector3.Lerp(this.transform.position, m_vFinalPosition, (Time.deltaTime / dist) *5f);
 
 		}
 
@@ -71,7 +71,7 @@ public class Message : MonoBehaviour {
 			temp.SetSprite("Msg_Info");
 		}
 
-		m_fFinalPosition = new Vector3(0f,3.84f,10f);
+		m_vFinalPosition = new Vector3(0f,3.84f,10f);
 		// The banner reverses after 2 seconds and is destroyed 1 second after that, so callers
 		// must not keep a reference to it.
 		Invoke("EndMessage",2f);
@@ -81,7 +81,7 @@ public class Message : MonoBehaviour {
 
 	private void EndMessage(){
 		
-		m_fFinalPosition = new Vector3(0f,4.84f,10f);
+		m_vFinalPosition = new Vector3(0f,4.84f,10f);
 		Destroy(this.gameObject,1f);
 	}
 }

@@ -10,7 +10,7 @@ public class NPC : MonoBehaviour {
 	public GameObject m_goNPCDialog;
 	public bool m_bMove = false;
 
-	private float m_v3Speed = 0.7f;
+	private float m_fNPCSpeed = 0.7f;
 	private GameObject m_goPlayer;
 	private bool m_bFacingLeft;
 	private Vector3 m_vFinalPosition;
@@ -100,17 +100,17 @@ public class NPC : MonoBehaviour {
 				
 				float dist = Vector3.Distance(this.transform.position, m_vFinalPosition);
 				
-				// Dividing by dist keeps the approach at roughly m_v3Speed units per second. When
+				// Dividing by dist keeps the approach at roughly m_fNPCSpeed units per second. When
 				// dist is 0 the factor becomes infinite or NaN, so the position snaps to the
 				// target or stays put.
-				this.gameObject.transform.position = Vector3.Lerp(this.transform.position, m_vFinalPosition, (Time.deltaTime / dist) *m_v3Speed);
+				this.gameObject.transform.position = Vector3.Lerp(this.transform.position, m_vFinalPosition, (Time.deltaTime / dist) *m_fNPCSpeed);
 			}
 			else{
 				
 				// GOES STRAIGHT TO INDICATED POSITION IN THE ROOM
 				float dist = Vector3.Distance(this.transform.position, m_vFinalPosition);
 				
-				this.gameObject.transform.position = Vector3.Lerp(this.transform.position, m_vFinalPosition, (Time.deltaTime / dist) *m_v3Speed);
+				this.gameObject.transform.position = Vector3.Lerp(this.transform.position, m_vFinalPosition, (Time.deltaTime / dist) *m_fNPCSpeed);
 			}
 
 			// Exact vector equality ends the walk. The fade runs only once because m_bOnce blocks

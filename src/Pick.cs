@@ -6,7 +6,7 @@ public class Pick : MonoBehaviour {
 	public bool m_bMove = false;
 	public GameObject m_goABroken;
 
-	private Vector3 m_fFinalPosition;
+	private Vector3 m_vFinalPosition;
 
 	// Use this for initialization
 	void Start () {
@@ -20,10 +20,10 @@ public class Pick : MonoBehaviour {
 			// The pick rises in 0.085 steps only while below -0.21, so it stops near the lock.
 			if(this.transform.localPosition.y < -0.21f){
 
-				m_fFinalPosition = new Vector3(this.transform.localPosition.x, this.transform.localPosition.y +0.085f ,this.transform.localPosition.z);
+				m_vFinalPosition = new Vector3(this.transform.localPosition.x, this.transform.localPosition.y +0.085f ,this.transform.localPosition.z);
 
-				float dist = Vector3.Distance(this.transform.localPosition, m_fFinalPosition);
-				this.gameObject.transform.localPosition = Vector3.Lerp(this.transform.localPosition, m_fFinalPosition, (Time.deltaTime *10000f/ dist) *0.1f);
+				float dist = Vector3.Distance(this.transform.localPosition, m_vFinalPosition);
+				this.gameObject.transform.localPosition = Vector3.Lerp(this.transform.localPosition, m_vFinalPosition, (Time.deltaTime *10000f/ dist) *0.1f);
 			}
 		}
 	}

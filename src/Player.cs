@@ -16,7 +16,7 @@ public class Player : MonoBehaviour
 	/// Scratch target for the per-frame Lerp in Update. It is rebuilt every frame, so nothing reads
 	/// it between frames.
 	/// </summary>
-	private Vector3 m_fFinalPosition;
+	private Vector3 m_vFinalPosition;
 	/// <summary>
 	/// Input flags set from outside (public). The border triggers clear m_bMoveR and m_bMoveL so a
 	/// held direction stops at the edge.
@@ -122,7 +122,7 @@ public class Player : MonoBehaviour
 	/// Cycles 1 to 4 across consecutive knife swings. The fourth swing is the finisher, and the
 	/// count then resets to 0.
 	/// </summary>
-	private int m_bKnifeComboCount = 0;
+	private int m_iKnifeComboCount = 0;
 	public bool m_bIsCamping = false;
 	
 	// Camp Sprite
@@ -305,9 +305,9 @@ public class Player : MonoBehaviour
 					bRotateLeft = false;	
 				}
 				// Move the Player Right
-				m_fFinalPosition = new Vector3(transform.position.x + 1.2f, transform.position.y, transform.position.z);
-				float m_fDistance = Vector3.Distance(transform.position, m_fFinalPosition);
-				gameObject.transform.position = Vector3.Lerp(transform.position, m_fFinalPosition, (Time.deltaTime/m_fDistance)*m_fPlayerSpeed);
+				m_vFinalPosition = new Vector3(transform.position.x + 1.2f, transform.position.y, transform.position.z);
+				float m_fDistance = Vector3.Distance(transform.position, m_vFinalPosition);
+				gameObject.transform.position = Vector3.Lerp(transform.position, m_vFinalPosition, (Time.deltaTime/m_fDistance)*m_fPlayerSpeed);
 			}
 			// Move the Player Left
 			if (m_bMoveL && m_bCanMoveL)
@@ -319,9 +319,9 @@ public class Player : MonoBehaviour
 					bRotateLeft = true;	
 				}
 				// Move the Player Left
-				m_fFinalPosition = new Vector3(transform.position.x - 1.2f, transform.position.y, transform.position.z);
-				float m_fDistance = Vector3.Distance(transform.position, m_fFinalPosition);
-				gameObject.transform.position = Vector3.Lerp(transform.position, m_fFinalPosition, (Time.deltaTime/m_fDistance)*m_fPlayerSpeed);
+				m_vFinalPosition = new Vector3(transform.position.x - 1.2f, transform.position.y, transform.position.z);
+				float m_fDistance = Vector3.Distance(transform.position, m_vFinalPosition);
+				gameObject.transform.position = Vector3.Lerp(transform.position, m_vFinalPosition, (Time.deltaTime/m_fDistance)*m_fPlayerSpeed);
 			}
 			// Move the Player Up
 			if (m_bMoveU)
@@ -330,16 +330,16 @@ public class Player : MonoBehaviour
 				// (down). The factor deltaTime / distance * 0.4 gives a steady 0.4 units per
 				// second. Near the target the factor passes 1, Lerp clamps it, and the player
 				// stops exactly on the bound.
-				m_fFinalPosition = new Vector3(transform.position.x, 0.085f, transform.position.z);
-				float m_fDistance = Vector3.Distance(transform.position, m_fFinalPosition);
-				gameObject.transform.position = Vector3.Lerp(transform.position, m_fFinalPosition, (Time.deltaTime/m_fDistance)*0.4f);
+				m_vFinalPosition = new Vector3(transform.position.x, 0.085f, transform.position.z);
+				float m_fDistance = Vector3.Distance(transform.position, m_vFinalPosition);
+				gameObject.transform.position = Vector3.Lerp(transform.position, m_vFinalPosition, (Time.deltaTime/m_fDistance)*0.4f);
 			}
 			// Move the Player Down
 			if (m_bMoveD)
 			{
-				m_fFinalPosition = new Vector3(transform.position.x, -0.3f, transform.position.z);
-				float m_fDistance = Vector3.Distance(transform.position, m_fFinalPosition);
-				gameObject.transform.position = Vector3.Lerp(transform.position, m_fFinalPosition, (Time.deltaTime/m_fDistance)*0.4f);
+				m_vFinalPosition = new Vector3(transform.position.x, -0.3f, transform.position.z);
+				float m_fDistance = Vector3.Distance(transform.position, m_vFinalPosition);
+				gameObject.transform.position = Vector3.Lerp(transform.position, m_vFinalPosition, (Time.deltaTime/m_fDistance)*0.4f);
 			}
 		}
 	}
@@ -2094,16 +2094,16 @@ public class Player : MonoBehaviour
 			m_bMove = false;
 			
 			// Attack Anims
-			m_bKnifeComboCount ++;
+			m_iKnifeComboCount ++;
 			
 			// Keeps the combo in 1 to 4. Swings 1 and 2 use attack A, 3 uses B, and 4 is the
 			// finisher.
-			if (m_bKnifeComboCount > 4)
+			if (m_iKnifeComboCount > 4)
 			{
-				m_bKnifeComboCount = 0;
+				m_iKnifeComboCount = 0;
 			}
 			
-			if(m_bKnifeComboCount == 4)
+			if(m_iKnifeComboCount == 4)
 			{
 				// Int Range 0 to 99, so below 50 is an even chance. The kick is never used inside
 				// storage, where the stab plays instead.
@@ -2122,7 +2122,7 @@ public class Player : MonoBehaviour
 					yield return new WaitForSeconds(0.2f);
 				}
 			}
-			else if (m_bKnifeComboCount == 3)
+			else if (m_iKnifeComboCount == 3)
 			{
 				//attack b
 				m_saPlayerAnim.Play("PlayerKnifeAttackB");
@@ -2143,11 +2143,11 @@ public class Player : MonoBehaviour
 			
 			m_bKnifeAttackNow = false;
 			
-			if(m_bKnifeComboCount == 4)
+			if(m_iKnifeComboCount == 4)
 			{
 				// The finisher adds 0.2 s of recovery and restarts the combo from zero.
 				yield return new WaitForSeconds(0.2f);
-				m_bKnifeComboCount = 0;
+				m_iKnifeComboCount = 0;
 			}
 			else
 			{

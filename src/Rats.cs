@@ -9,7 +9,7 @@ public class Rats : MonoBehaviour {
 	bool m_bRun = false;
 	private float m_fRatSpeed = 1.5f;
 	tk2dSpriteAnimator anim;
-	Vector3 m_fFinalPosition;
+	Vector3 m_vFinalPosition;
 	bool m_bRunningLeft = false;
 	bool m_bRunningRight = false;
 
@@ -29,12 +29,12 @@ public class Rats : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 	if(m_bRun){
-		float dist = Vector3.Distance(transform.position, m_fFinalPosition);
+		float dist = Vector3.Distance(transform.position, m_vFinalPosition);
 		// Dividing by the remaining distance keeps the step near m_fRatSpeed units per second;
 		// when dist reaches zero the factor is infinite and Lerp clamps to the target.
-		gameObject.transform.position = Vector3.Lerp(transform.position,m_fFinalPosition,((Time.deltaTime  /dist) * m_fRatSpeed));
+		gameObject.transform.position = Vector3.Lerp(transform.position,m_vFinalPosition,((Time.deltaTime  /dist) * m_fRatSpeed));
 
-			if(transform.position == m_fFinalPosition){
+			if(transform.position == m_vFinalPosition){
 				if(m_bRunningRight){
 					m_bRun = false;
 					m_bRunningRight = false;
@@ -65,11 +65,11 @@ public class Rats : MonoBehaviour {
 			// The target y is the current y plus jitter of up to 0.2, clamped to the band
 			// -0.67..-0.26.
 			if(transform.position.y + randomR < -.67f){
-				m_fFinalPosition = new Vector3(transform.position.x + 2.3f,-.67f,15.01f);
+				m_vFinalPosition = new Vector3(transform.position.x + 2.3f,-.67f,15.01f);
 			}else if(transform.position.y + randomR > -.26f){
-				m_fFinalPosition = new Vector3(transform.position.x + 2.3f,-.26f,15.01f);
+				m_vFinalPosition = new Vector3(transform.position.x + 2.3f,-.26f,15.01f);
 			}else{
-				m_fFinalPosition = new Vector3(transform.position.x + 2.3f,transform.position.y + randomR,15.01f);
+				m_vFinalPosition = new Vector3(transform.position.x + 2.3f,transform.position.y + randomR,15.01f);
 			}
 
 		m_bRun = true;
@@ -81,11 +81,11 @@ public class Rats : MonoBehaviour {
 			}
 		}else{
 			if(transform.position.y + randomR < -.67f){
-				m_fFinalPosition = new Vector3(transform.position.x - 2.5f,-.67f,15.01f);
+				m_vFinalPosition = new Vector3(transform.position.x - 2.5f,-.67f,15.01f);
 			}else if(transform.position.y + randomR > -.26f){
-				m_fFinalPosition = new Vector3(transform.position.x - 2.5f,-.26f,15.01f);
+				m_vFinalPosition = new Vector3(transform.position.x - 2.5f,-.26f,15.01f);
 			}else{
-				m_fFinalPosition = new Vector3(transform.position.x - 2.5f,transform.position.y + randomR,15.01f);
+				m_vFinalPosition = new Vector3(transform.position.x - 2.5f,transform.position.y + randomR,15.01f);
 			}
 				m_bRun = true;
 			anim.Play("RatRunLeft");

@@ -65,7 +65,7 @@ public class SceneController : MonoBehaviour
     private GameObject m_goActiveCamp;
     private tk2dSprite sprite;
     private float m_fFade = 1.0f;
-    private float m_iPrevScore;
+    private float m_fPrevScore;
 
     private bool m_bGameOver;
 
@@ -105,7 +105,7 @@ public class SceneController : MonoBehaviour
         MediLabel();
 
         m_iScore = PlayerPrefs.GetInt("Score");
-        m_iPrevScore = m_iScore;
+        m_fPrevScore = m_iScore;
 
         TrayItems();
 
@@ -306,15 +306,15 @@ public class SceneController : MonoBehaviour
         PlayerPrefs.Save();
 
         // Shows the rank hint once for each threshold the score crosses in this call (100, 300,
-        // 1000, 3000). m_iPrevScore holds the score before the kill. A single kill that jumps past
+        // 1000, 3000). m_fPrevScore holds the score before the kill. A single kill that jumps past
         // two thresholds shows one message.
-        if ((m_iPrevScore < 100 && m_iScore >= 100)||(m_iPrevScore < 300 && m_iScore >= 300)||(m_iPrevScore < 1000 && m_iScore >= 1000)||(m_iPrevScore < 3000 && m_iScore >= 3000))
+        if ((m_fPrevScore < 100 && m_iScore >= 100)||(m_fPrevScore < 300 && m_iScore >= 300)||(m_fPrevScore < 1000 && m_iScore >= 1000)||(m_fPrevScore < 3000 && m_iScore >= 3000))
         {
             Message("Rank");
         }
 
         // Must be updated after the check, or later crossings would compare against a stale score.
-        m_iPrevScore = m_iScore;
+        m_fPrevScore = m_iScore;
     }
     #endregion Zombies
 

@@ -17,14 +17,14 @@ public class ScrollingText : MonoBehaviour {
 
 	private bool m_bStartScroll;
 
-	private Vector3 m_fFinalPosition;
+	private Vector3 m_vFinalPosition;
 
 	
 	// Use this for initialization
 	void Start () {
 		sprite = gameObject.GetComponent<tk2dSprite>();
 		
-		m_fFinalPosition = new Vector3(transform.position.x, transform.position.y + 6.3f, transform.position.z);
+		m_vFinalPosition = new Vector3(transform.position.x, transform.position.y + 6.3f, transform.position.z);
 		
 		Invoke("StartScroll", 1.0f);
 	}
@@ -32,15 +32,15 @@ public class ScrollingText : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if(m_bStartScroll){
-			float distCovered = Vector3.Distance(transform.position, m_fFinalPosition);
+			float distCovered = Vector3.Distance(transform.position, m_vFinalPosition);
 			
 			// The lerp fraction is scaled by the remaining distance, so the step is close to a
 			// fixed 0.14 units per second and not an ease-out.
-			gameObject.transform.position = Vector3.Lerp(transform.position, m_fFinalPosition, ((Time.deltaTime/distCovered))*0.14f);
+			gameObject.transform.position = Vector3.Lerp(transform.position, m_vFinalPosition, ((Time.deltaTime/distCovered))*0.14f);
 			
 			// Exact vector equality; the scroll and fade begin only once the lerp lands on the
 			// target.
-			if(transform.position == m_fFinalPosition){
+			if(transform.position == m_vFinalPosition){
 				m_bStartScroll = false;
 					
 				DestroyText();

@@ -13,7 +13,7 @@ public class Tumbler : MonoBehaviour {
 
 	private float m_fTumblerY;
 	
-	private Vector3 m_fFinalPosition;
+	private Vector3 m_vFinalPosition;
 	
 	private bool m_bOpen;
 
@@ -33,13 +33,13 @@ public class Tumbler : MonoBehaviour {
 			// Rising stops once y passes -0.038, so an overshoot lands in the break range.
 			if(transform.localPosition.y < -0.038f){
 				
-				m_fFinalPosition = new Vector3(transform.localPosition.x, transform.localPosition.y + 0.085f, transform.localPosition.z);
+				m_vFinalPosition = new Vector3(transform.localPosition.x, transform.localPosition.y + 0.085f, transform.localPosition.z);
 				
-				float distCovered = Vector3.Distance(transform.localPosition, m_fFinalPosition);
+				float distCovered = Vector3.Distance(transform.localPosition, m_vFinalPosition);
 
 				// The lock-pick panel runs at a timeScale of 0.0001, so deltaTime times 10000 is the
 				// real frame time: the tumbler rises about 0.1 a second.
-				gameObject.transform.localPosition = Vector3.Lerp(transform.localPosition, m_fFinalPosition, (((Time.deltaTime*10000)/distCovered))*0.1f);
+				gameObject.transform.localPosition = Vector3.Lerp(transform.localPosition, m_vFinalPosition, (((Time.deltaTime*10000)/distCovered))*0.1f);
 				
 			}
 		}
