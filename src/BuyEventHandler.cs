@@ -15,89 +15,89 @@ public class BuyEventHandler : MonoBehaviour
     {
     }
 
-    public void SetData(GameObject w, float x, float y, float z, bool bButtonPressed)
+    public void SetData(GameObject goHit, float x, float y, float z, bool bButtonPressed)
     {
         if (bButtonPressed)
         {
-            if(w.name == "Bundle1")
+            if(goHit.name == "Bundle1")
             {
-                w.gameObject.transform.localScale = new Vector3(1.1f, 1.1f, 1.0f); 
+                goHit.transform.localScale = new Vector3(1.1f, 1.1f, 1.0f); 
             }
-            else if(w.name == "Bundle2")
+            else if(goHit.name == "Bundle2")
             {
-                w.gameObject.transform.localScale = new Vector3(1.1f, 1.1f, 1.0f); 
+                goHit.transform.localScale = new Vector3(1.1f, 1.1f, 1.0f); 
             }
-            else if(w.name == "Bundle3")
+            else if(goHit.name == "Bundle3")
             {
-                w.gameObject.transform.localScale = new Vector3(1.1f, 1.1f, 1.0f); 
+                goHit.transform.localScale = new Vector3(1.1f, 1.1f, 1.0f); 
             }
-            else if(w.name == "Bundle4")
+            else if(goHit.name == "Bundle4")
             {
-                w.gameObject.transform.localScale = new Vector3(1.1f, 1.1f, 1.0f); 
+                goHit.transform.localScale = new Vector3(1.1f, 1.1f, 1.0f); 
             }
-            else if (w.name == "YesBundle")
+            else if (goHit.name == "YesBundle")
             {
-                w.gameObject.transform.localScale = new Vector3(1.1f, 1.1f, 1.0f);
+                goHit.transform.localScale = new Vector3(1.1f, 1.1f, 1.0f);
             }
-            else if (w.name == "NoBundle")
+            else if (goHit.name == "NoBundle")
             {
-                w.gameObject.transform.localScale = new Vector3(1.1f, 1.1f, 1.0f);
+                goHit.transform.localScale = new Vector3(1.1f, 1.1f, 1.0f);
             }
-            else if (w.name == "Exit")
+            else if (goHit.name == "Exit")
             {
-                w.gameObject.transform.localScale = new Vector3(1.1f, 1.1f, 1.0f);
+                goHit.transform.localScale = new Vector3(1.1f, 1.1f, 1.0f);
             }
         }
         else
         {
-            if (w.name == "Bundle1")
+            if (goHit.name == "Bundle1")
             {
-                w.gameObject.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
+                goHit.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
                 
                 m_scScene.DestroyClick();
                 m_scScene.Bundle(400);
             }
-            else if (w.name == "Bundle2")
+            else if (goHit.name == "Bundle2")
             {
-                w.gameObject.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
+                goHit.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
                 
                 m_scScene.DestroyClick();
                 m_scScene.Bundle(1000);
             }
-            else if (w.name == "Bundle3")
+            else if (goHit.name == "Bundle3")
             {
-                w.gameObject.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
+                goHit.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
                 
                 m_scScene.DestroyClick();
                 m_scScene.Bundle(2000);
             }
-            else if (w.name == "Bundle4")
+            else if (goHit.name == "Bundle4")
             {
-                w.gameObject.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
+                goHit.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
                 
                 m_scScene.DestroyClick();
                 m_scScene.Bundle(10000);
             }
-            else if (w.name == "YesBundle")
+            else if (goHit.name == "YesBundle")
             {
-                w.gameObject.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
+                goHit.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
                 
                 m_scScene.DestroyClick();
-                m_scScene.YesBundle(w);
+                m_scScene.YesBundle(goHit);
             }
-            else if (w.name == "NoBundle")
+            else if (goHit.name == "NoBundle")
             {
-                w.gameObject.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
+                goHit.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
                 
                 m_scScene.DestroyClick();
-                m_scScene.NoBundle(w);
+                m_scScene.NoBundle(goHit);
             }
-            else if (w.name == "Exit")
+            else if (goHit.name == "Exit")
             {
-                w.gameObject.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
+                goHit.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
                 
                 m_scScene.DestroyClick();
-                m_scScene.Exit(w);
+                m_scScene.Exit(goHit);
             }
         }
     }    

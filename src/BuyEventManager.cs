@@ -8,7 +8,7 @@ public class BuyEventManager : MonoBehaviour
     //Bool to keep track if the mouse button is down to allow drag events on the controllable object
     private bool m_bMouseButtonPressed;
 
-    GameObject w;
+    GameObject m_goHit;
     Camera sceneCamera;
     
     // Use this for initialization
@@ -43,9 +43,9 @@ public class BuyEventManager : MonoBehaviour
                         float y = hitInfo.point.y;
                         float z = hitInfo.point.z;
                         
-                        w = hitInfo.collider.gameObject;
+                        m_goHit = hitInfo.collider.gameObject;
                         
-                        IEH.SetData(w, x, y, z, m_bMouseButtonPressed);
+                        IEH.SetData(m_goHit, x, y, z, m_bMouseButtonPressed);
                     }
                 }
                 
@@ -62,16 +62,16 @@ public class BuyEventManager : MonoBehaviour
                         float y = hitInfo.point.y;
                         float z = hitInfo.point.z;
                         
-                        w = hitInfo.collider.gameObject;
+                        m_goHit = hitInfo.collider.gameObject;
                         
-                        IEH.SetData(w, x, y, z, m_bMouseButtonPressed);
+                        IEH.SetData(m_goHit, x, y, z, m_bMouseButtonPressed);
                     }
-                    else if (w != null)
+                    else if (m_goHit != null)
                     {
                         m_bMouseButtonPressed = false;
-                        IEH.SetData(w, 0, 0, 0, m_bMouseButtonPressed);
+                        IEH.SetData(m_goHit, 0, 0, 0, m_bMouseButtonPressed);
                     }
-                    w = null;
+                    m_goHit = null;
                 }
             }
         }
@@ -91,9 +91,9 @@ public class BuyEventManager : MonoBehaviour
                     float y = hitInfo.point.y;
                     float z = hitInfo.point.z;
                     
-                    w = hitInfo.collider.gameObject;
+                    m_goHit = hitInfo.collider.gameObject;
                     
-                    IEH.SetData(w, x, y, z, m_bMouseButtonPressed);
+                    IEH.SetData(m_goHit, x, y, z, m_bMouseButtonPressed);
                 }
             }
         }
@@ -104,9 +104,9 @@ public class BuyEventManager : MonoBehaviour
             if (m_bMouseButtonPressed)
             {
                 m_bMouseButtonPressed = false;
-                if (w != null)
-                    IEH.SetData(w, 0, 0, 0, m_bMouseButtonPressed);
-                w = null;
+                if (m_goHit != null)
+                    IEH.SetData(m_goHit, 0, 0, 0, m_bMouseButtonPressed);
+                m_goHit = null;
             }
         }
     }

@@ -7,7 +7,7 @@ using UnityEngine;
 public class EquipEventManager : MonoBehaviour {
 	public EquipEventHandler IEH;
 	private bool m_bMouseButtonPressed;
-	private GameObject w;
+	private GameObject m_goHit;
 	Camera sceneCamera;
 	
 	void Start () {
@@ -40,8 +40,8 @@ public class EquipEventManager : MonoBehaviour {
 						float yPos = hit.point.y;
 						float zPos = hit.point.z;
 						
-						w = hit.collider.gameObject;
-						IEH.SetData(w, xPos, yPos, zPos, m_bMouseButtonPressed);
+						m_goHit = hit.collider.gameObject;
+						IEH.SetData(m_goHit, xPos, yPos, zPos, m_bMouseButtonPressed);
 					}
 				}
 				
@@ -57,14 +57,14 @@ public class EquipEventManager : MonoBehaviour {
 						float yPos = hit.point.y;
 						float zPos = hit.point.z;
 
-						w = hit.collider.gameObject;
-						IEH.SetData(w, xPos, yPos, zPos, m_bMouseButtonPressed);
+						m_goHit = hit.collider.gameObject;
+						IEH.SetData(m_goHit, xPos, yPos, zPos, m_bMouseButtonPressed);
 					}
-					else if(w != null){
+					else if(m_goHit != null){
 						m_bMouseButtonPressed = false;
-						IEH.SetData(w, 0f,0f,0f, m_bMouseButtonPressed);
+						IEH.SetData(m_goHit, 0f,0f,0f, m_bMouseButtonPressed);
 					}
-					w = null;
+					m_goHit = null;
 				}
 			}
 		}
@@ -81,18 +81,18 @@ public class EquipEventManager : MonoBehaviour {
 						float yPos = hit.point.y;
 						float zPos = hit.point.z;
 
-						w = hit.collider.gameObject;
-						IEH.SetData(w, xPos, yPos, zPos, m_bMouseButtonPressed);
+						m_goHit = hit.collider.gameObject;
+						IEH.SetData(m_goHit, xPos, yPos, zPos, m_bMouseButtonPressed);
 					}
 				}
 			}
 			else if(m_bMouseButtonPressed){
 				m_bMouseButtonPressed = false;
-				if(w != null){
-					IEH.SetData(w, 0f,0f,0f, m_bMouseButtonPressed);
+				if(m_goHit != null){
+					IEH.SetData(m_goHit, 0f,0f,0f, m_bMouseButtonPressed);
 				}
-				// Clearing w here means a later release with nothing hit sends nothing.
-				w = null;
+				// Clearing m_goHit here means a later release with nothing hit sends nothing.
+				m_goHit = null;
 			}
 		}
 	}

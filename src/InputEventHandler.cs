@@ -36,11 +36,11 @@ public class InputEventHandler : MonoBehaviour {
 	/// <summary>
 	/// Dispatches on the hit object's name; the x, y, z point is only used for the joystick.
 	/// </summary>
-	public void SetData(GameObject w, float x, float y, float z, bool bButtonPressed)
+	public void SetData(GameObject goHit, float x, float y, float z, bool bButtonPressed)
 	{
 		if(bButtonPressed)
 		{
-			if(w.name == "Joy")
+			if(goHit.name == "Joy")
 			{
 				// The first contact only records a start point; movement begins once the touch
 				// moves off it, so a tap does not walk the player.
@@ -138,7 +138,7 @@ public class InputEventHandler : MonoBehaviour {
 					}
 				}
 			}
-			else if(w.name == "JoySafeZone")
+			else if(goHit.name == "JoySafeZone")
 			{
 				// Sliding into the safe zone while dragging behaves like releasing the joystick.
 				if(m_bJoyCollider)
@@ -155,104 +155,104 @@ public class InputEventHandler : MonoBehaviour {
 					m_bFirstTouch = true;
 				}
 			}
-			else if(w.name == "Shoot") 
+			else if(goHit.name == "Shoot") 
 			{
 				// The button sprite shows attack for the knife and fire otherwise.
 				if(m_csplayer.GetKnife())
-					w.GetComponent<tk2dSprite>().SetSprite("ControllerButtonAttack_Down");
+					goHit.GetComponent<tk2dSprite>().SetSprite("ControllerButtonAttack_Down");
 				else 
-					w.GetComponent<tk2dSprite>().SetSprite("ControllerButtonFire_Down");
+					goHit.GetComponent<tk2dSprite>().SetSprite("ControllerButtonFire_Down");
 				// On press, Shoot(false) fires only when getRifleOrKnife is true; the release
 				// always calls Shoot(true).
 				if(m_csplayer.getRifleOrKnife())
 					m_csplayer.Shoot(false);
 			}
-			else if(w.name == "Reload") 
+			else if(goHit.name == "Reload") 
 			{
-				w.GetComponent<tk2dSprite>().SetSprite("ControllerButtonReload_Down");
+				goHit.GetComponent<tk2dSprite>().SetSprite("ControllerButtonReload_Down");
 				// Pressed buttons grow to 1.1 scale; the release branch restores 1 and performs
 				// the action.
-				w.gameObject.transform.localScale = new Vector3(1.1f, 1.1f, 1f);
+				goHit.transform.localScale = new Vector3(1.1f, 1.1f, 1f);
 			}
-			else if(w.name == "Pistol") 
+			else if(goHit.name == "Pistol") 
 			{
-				w.gameObject.transform.localScale = new Vector3(1.1f, 1.1f, 1f);
+				goHit.transform.localScale = new Vector3(1.1f, 1.1f, 1f);
 			}
-			else if(w.name == "Rifle") 
+			else if(goHit.name == "Rifle") 
 			{
-				w.gameObject.transform.localScale = new Vector3(1.1f, 1.1f, 1f);
+				goHit.transform.localScale = new Vector3(1.1f, 1.1f, 1f);
 			}
-			else if(w.name == "Shotgun") 
+			else if(goHit.name == "Shotgun") 
 			{
-				w.gameObject.transform.localScale = new Vector3(1.1f, 1.1f, 1f);
+				goHit.transform.localScale = new Vector3(1.1f, 1.1f, 1f);
 			}
-			else if(w.name == "Knife") 
+			else if(goHit.name == "Knife") 
 			{
-				w.gameObject.transform.localScale = new Vector3(1.1f, 1.1f, 1f);
+				goHit.transform.localScale = new Vector3(1.1f, 1.1f, 1f);
 			}
-			else if(w.name == "Rest") 
+			else if(goHit.name == "Rest") 
 			{
-				w.gameObject.transform.localScale = new Vector3(1.1f, 1.1f, 1f);
+				goHit.transform.localScale = new Vector3(1.1f, 1.1f, 1f);
 			}
-			else if(w.name == "Pack") 
+			else if(goHit.name == "Pack") 
 			{
-				w.gameObject.transform.localScale = new Vector3(1.1f, 1.1f, 1f);
+				goHit.transform.localScale = new Vector3(1.1f, 1.1f, 1f);
 			}
-			else if(w.name == "MedKit")
+			else if(goHit.name == "MedKit")
 			{
-                w.gameObject.transform.localScale = new Vector3(1.1f, 1.1f, 1f);
+                goHit.transform.localScale = new Vector3(1.1f, 1.1f, 1f);
             }
-			else if(w.name == "Bomb")
+			else if(goHit.name == "Bomb")
 			{
-                w.gameObject.transform.localScale = new Vector3(1.1f, 1.1f, 1f);
+                goHit.transform.localScale = new Vector3(1.1f, 1.1f, 1f);
             }
-			else if(w.name == "Repair")
+			else if(goHit.name == "Repair")
 			{
-				w.gameObject.transform.localScale = new Vector3(1.1f, 1.1f, 1f);
+				goHit.transform.localScale = new Vector3(1.1f, 1.1f, 1f);
 			}
-			else if(w.name == "UseKey")
+			else if(goHit.name == "UseKey")
 			{
-				w.gameObject.transform.localScale = new Vector3(1.1f, 1.1f, 1f);
+				goHit.transform.localScale = new Vector3(1.1f, 1.1f, 1f);
 			}
-			else if(w.name == "UseLockPick")
+			else if(goHit.name == "UseLockPick")
 			{
-                w.gameObject.transform.localScale = new Vector3(1.1f, 1.1f, 1f);
+                goHit.transform.localScale = new Vector3(1.1f, 1.1f, 1f);
             }
-			else if(w.name == "ExitKeyPanel")
+			else if(goHit.name == "ExitKeyPanel")
 			{
-                w.gameObject.transform.localScale = new Vector3(1.1f, 1.1f, 1f);
+                goHit.transform.localScale = new Vector3(1.1f, 1.1f, 1f);
             }
-			else if(w.name == "SafeSpriteLockPick")
+			else if(goHit.name == "SafeSpriteLockPick")
 			{
 				// The lock-pick sprite starts moving on press and stops on release, rather than
 				// acting on release.
 				GameObject.Find("LockPickController").GetComponent<LockSceneController>().BeginMoving();
 			}
-			else if(w.name == "ExitLockPanel")
+			else if(goHit.name == "ExitLockPanel")
 			{
-                w.gameObject.transform.localScale = new Vector3(1.1f, 1.1f, 1f);
+                goHit.transform.localScale = new Vector3(1.1f, 1.1f, 1f);
             }
-			else if(w.name == "CloseDialog")
+			else if(goHit.name == "CloseDialog")
 			{
-				w.gameObject.transform.localScale = new Vector3(1.1f, 1.1f, 1f);
+				goHit.transform.localScale = new Vector3(1.1f, 1.1f, 1f);
 			}
-			else if(w.name == "YesContinue")
+			else if(goHit.name == "YesContinue")
 			{
-				w.gameObject.transform.localScale = new Vector3(1.1f, 1.1f, 1f);
+				goHit.transform.localScale = new Vector3(1.1f, 1.1f, 1f);
 			}
-			else if(w.name == "NoContinue")
+			else if(goHit.name == "NoContinue")
 			{
-				w.gameObject.transform.localScale = new Vector3(1.1f, 1.1f, 1f);
+				goHit.transform.localScale = new Vector3(1.1f, 1.1f, 1f);
 			}
-			else if(w.name == "Skip")
+			else if(goHit.name == "Skip")
 			{
-				w.gameObject.transform.localScale = new Vector3(1.1f, 1.1f, 1f);
+				goHit.transform.localScale = new Vector3(1.1f, 1.1f, 1f);
 			}
 		}
 		else
 		{
 			// Release: the action fires here, so a press without a matching release does nothing.
-			if(w.name == "Joy")
+			if(goHit.name == "Joy")
 			{
 				m_goJoystick.transform.position = m_vJoyPos;
 				m_csplayer.m_bMoveR = false;
@@ -266,111 +266,111 @@ public class InputEventHandler : MonoBehaviour {
 				m_bFirstTouch = true;
 				m_vStartPos = new Vector3(0.0f, 0.0f, 0.0f);
 			}
-			else if(w.name == "Shoot") 
+			else if(goHit.name == "Shoot") 
 			{
 				if(m_csplayer.GetKnife())
-					w.GetComponent<tk2dSprite>().SetSprite("ControllerButtonAttack_Up");
+					goHit.GetComponent<tk2dSprite>().SetSprite("ControllerButtonAttack_Up");
 				else 
-					w.GetComponent<tk2dSprite>().SetSprite("ControllerButtonFire_Up");
+					goHit.GetComponent<tk2dSprite>().SetSprite("ControllerButtonFire_Up");
 				
 				m_csplayer.Shoot(true);
 			}
-			else if(w.name == "Pistol") 
+			else if(goHit.name == "Pistol") 
 			{
-				w.gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+				goHit.transform.localScale = new Vector3(1f, 1f, 1f);
 				// The Pistol button selects the weapon named Base.
 				m_csplayer.WeaponChanger("Base");
 			}
-			else if(w.name == "Rifle") 
+			else if(goHit.name == "Rifle") 
 			{
-				w.gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+				goHit.transform.localScale = new Vector3(1f, 1f, 1f);
 				m_csplayer.WeaponChanger("Rifle");
 			}
-			else if(w.name == "Shotgun") 
+			else if(goHit.name == "Shotgun") 
 			{
-				w.gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+				goHit.transform.localScale = new Vector3(1f, 1f, 1f);
 				m_csplayer.WeaponChanger("Shotgun");
 			}
-			else if(w.name == "Knife") 
+			else if(goHit.name == "Knife") 
 			{
-				w.gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+				goHit.transform.localScale = new Vector3(1f, 1f, 1f);
 				m_csplayer.WeaponChanger("Knife");
 			}
-			else if(w.name == "Reload") 
+			else if(goHit.name == "Reload") 
 			{
-				w.gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-				w.GetComponent<tk2dSprite>().SetSprite("ControllerButtonReload_Up");
+				goHit.transform.localScale = new Vector3(1f, 1f, 1f);
+				goHit.GetComponent<tk2dSprite>().SetSprite("ControllerButtonReload_Up");
 				m_csplayer.CallReload();
 			}
-			else if(w.name == "Rest") 
+			else if(goHit.name == "Rest") 
 			{
-				w.gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+				goHit.transform.localScale = new Vector3(1f, 1f, 1f);
 				m_csplayer.StartCamp();
 			}
-			else if(w.name == "Pack") 
+			else if(goHit.name == "Pack") 
 			{
-				w.gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+				goHit.transform.localScale = new Vector3(1f, 1f, 1f);
 				GameObject.Find("SceneController").GetComponent<SceneController>().Pack();
 			}
-            else if (w.name == "MedKit")
+            else if (goHit.name == "MedKit")
             {
-				w.gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+				goHit.transform.localScale = new Vector3(1f, 1f, 1f);
                 m_csplayer.UseMediKit();
             }
-            else if (w.name == "Bomb")
+            else if (goHit.name == "Bomb")
             {
-                w.gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+                goHit.transform.localScale = new Vector3(1f, 1f, 1f);
                 m_csplayer.PlantBomb();
             }
-            else if (w.name == "Repair")
+            else if (goHit.name == "Repair")
             {
-                w.gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+                goHit.transform.localScale = new Vector3(1f, 1f, 1f);
                 m_csplayer.RepairCurrent();
             }
-			else if(w.name == "UseKey")
+			else if(goHit.name == "UseKey")
 			{
-				w.gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-				GameObject.Find("KeyPanelSceneController").GetComponent<KeyPanelSceneController>().UseKey(w);
+				goHit.transform.localScale = new Vector3(1f, 1f, 1f);
+				GameObject.Find("KeyPanelSceneController").GetComponent<KeyPanelSceneController>().UseKey(goHit);
 			}
-			else if(w.name == "UseLockPick")
+			else if(goHit.name == "UseLockPick")
 			{
-				w.gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-				GameObject.Find("KeyPanelSceneController").GetComponent<KeyPanelSceneController>().UseLockPick(w);
+				goHit.transform.localScale = new Vector3(1f, 1f, 1f);
+				GameObject.Find("KeyPanelSceneController").GetComponent<KeyPanelSceneController>().UseLockPick(goHit);
 			}
-			else if(w.name == "ExitKeyPanel")
+			else if(goHit.name == "ExitKeyPanel")
 			{
-				w.gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-				GameObject.Find("KeyPanelSceneController").GetComponent<KeyPanelSceneController>().ExitPanel(w);
+				goHit.transform.localScale = new Vector3(1f, 1f, 1f);
+				GameObject.Find("KeyPanelSceneController").GetComponent<KeyPanelSceneController>().ExitPanel(goHit);
 			}
-			else if(w.name == "SafeSpriteLockPick")
+			else if(goHit.name == "SafeSpriteLockPick")
 			{
 				GameObject.Find("LockPickController").GetComponent<LockSceneController>().EndMoving();
 			}
-			else if(w.name == "ExitLockPanel")
+			else if(goHit.name == "ExitLockPanel")
 			{
-				w.gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-				GameObject.Find("LockPickController").GetComponent<LockSceneController>().Exit(w);
+				goHit.transform.localScale = new Vector3(1f, 1f, 1f);
+				GameObject.Find("LockPickController").GetComponent<LockSceneController>().Exit(goHit);
 			}
-			else if(w.name == "CloseDialog")
+			else if(goHit.name == "CloseDialog")
 			{
-				w.gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+				goHit.transform.localScale = new Vector3(1f, 1f, 1f);
 				// Finds the dialog by its instantiated clone name, so it needs a dialog spawned
 				// from a prefab named NPCDialog.
 				GameObject.Find("NPCDialog(Clone)").GetComponent<NPCDialog>().Ok();
 			}
-			else if(w.name == "YesContinue")
+			else if(goHit.name == "YesContinue")
 			{
-				w.gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+				goHit.transform.localScale = new Vector3(1f, 1f, 1f);
 				GameObject.Find("ContinueSceneController").GetComponent<ContinueSceneController>().YesContinue();
 			}
-			else if(w.name == "NoContinue")
+			else if(goHit.name == "NoContinue")
 			{
-				w.gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+				goHit.transform.localScale = new Vector3(1f, 1f, 1f);
 				GameObject.Find("ContinueSceneController").GetComponent<ContinueSceneController>().NoContinue();
 			}
-			else if(w.name == "Skip")
+			else if(goHit.name == "Skip")
 			{
-				w.gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+				goHit.transform.localScale = new Vector3(1f, 1f, 1f);
 				GameObject.Find("ScrollingText").GetComponent<ScrollingText>().DestroyText();
 			}
 		}

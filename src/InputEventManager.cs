@@ -9,8 +9,8 @@ public class InputEventManager : MonoBehaviour
 	public InputEventHandler IEH;
 	public Camera UI_Camera;
 	private bool m_bMouseButtonPressed = false;
-	private GameObject w;
-	private GameObject wUI;
+	private GameObject m_goHit;
+	private GameObject m_goHitUI;
 	private bool m_bReload = false;
 	private bool m_bPause = false;
 	private bool m_bNextWpn = false;
@@ -58,8 +58,8 @@ public class InputEventManager : MonoBehaviour
                         float x = hit.point.x;
                         float y = hit.point.y;
                         float z = hit.point.z;
-                        wUI = hit.collider.gameObject;
-                        IEH.SetData(wUI, x, y, z, m_bMouseButtonPressed);
+                        m_goHitUI = hit.collider.gameObject;
+                        IEH.SetData(m_goHitUI, x, y, z, m_bMouseButtonPressed);
                     }
 
                 }
@@ -75,15 +75,15 @@ public class InputEventManager : MonoBehaviour
 						float x = hit.point.x;
 						float y = hit.point.y;
 						float z = hit.point.z;
-						wUI = hit.collider.gameObject;
-						IEH.SetData(wUI, x, y, z, m_bMouseButtonPressed);
+						m_goHitUI = hit.collider.gameObject;
+						IEH.SetData(m_goHitUI, x, y, z, m_bMouseButtonPressed);
 					}
-					else if(wUI != null)
+					else if(m_goHitUI != null)
 					{
 						m_bMouseButtonPressed = false;
-						IEH.SetData(wUI, 0f, 0f, 0f, m_bMouseButtonPressed);
+						IEH.SetData(m_goHitUI, 0f, 0f, 0f, m_bMouseButtonPressed);
 					}
-					wUI = null;
+					m_goHitUI = null;
 				}
             }
 		}
@@ -102,8 +102,8 @@ public class InputEventManager : MonoBehaviour
 					float x = hit.point.x;
 					float y = hit.point.y;
 					float z = hit.point.z;
-					w = hit.collider.gameObject;
-					IEH.SetData(w, x, y, z, m_bMouseButtonPressed);
+					m_goHit = hit.collider.gameObject;
+					IEH.SetData(m_goHit, x, y, z, m_bMouseButtonPressed);
 				}
 				
 				RaycastHit hit2 = new RaycastHit();
@@ -113,17 +113,17 @@ public class InputEventManager : MonoBehaviour
 					float x = hit2.point.x;
 					float y = hit2.point.y;
 					float z = hit2.point.z;
-					wUI = hit2.collider.gameObject;
-					IEH.SetData(wUI, x, y, z, m_bMouseButtonPressed);
+					m_goHitUI = hit2.collider.gameObject;
+					IEH.SetData(m_goHitUI, x, y, z, m_bMouseButtonPressed);
 				}
 			}
 		}
 		else if(m_bMouseButtonPressed)
 		{
 			m_bMouseButtonPressed = false;
-			if(wUI != null)
-				IEH.SetData(wUI, 0f, 0f, 0f, m_bMouseButtonPressed);
-			wUI = null;
+			if(m_goHitUI != null)
+				IEH.SetData(m_goHitUI, 0f, 0f, 0f, m_bMouseButtonPressed);
+			m_goHitUI = null;
 		}
 
 		//Playstation input

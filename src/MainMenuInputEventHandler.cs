@@ -18,47 +18,47 @@ public class MainMenuInputEventHandler : MonoBehaviour
 	/// A press scales the button up to 1.1. Only a release puts the scale back and runs the action.
 	/// Buttons are matched by GameObject name, and any other name is ignored.
 	/// </summary>
-	public void SetData(GameObject w, float x, float y, float z, bool bButtonPressed)
+	public void SetData(GameObject goHit, float x, float y, float z, bool bButtonPressed)
 	{
 		if (bButtonPressed)
 		{
-			if (w.name == "Play")
+			if (goHit.name == "Play")
 			{
-				w.gameObject.transform.localScale = new Vector3(1.1f, 1.1f,1f);
+				goHit.transform.localScale = new Vector3(1.1f, 1.1f,1f);
 			}
-			else if (w.name == "Equip")
+			else if (goHit.name == "Equip")
 			{
-				w.gameObject.transform.localScale = new Vector3(1.1f, 1.1f,1f);
+				goHit.transform.localScale = new Vector3(1.1f, 1.1f,1f);
 			}
-			else if (w.name == "MoreGames")
+			else if (goHit.name == "MoreGames")
 			{
-				w.gameObject.transform.localScale = new Vector3(1.1f, 1.1f,1f);
+				goHit.transform.localScale = new Vector3(1.1f, 1.1f,1f);
 			}
-			else if (w.name == "FreeGames")
+			else if (goHit.name == "FreeGames")
 			{
-				w.gameObject.transform.localScale = new Vector3(1.1f, 1.1f,1f);
+				goHit.transform.localScale = new Vector3(1.1f, 1.1f,1f);
 			}
 		}
 		else
 		{
-			if (w.name == "Play")
+			if (goHit.name == "Play")
 			{
-				w.gameObject.transform.localScale = new Vector3(1f, 1f,1f);
+				goHit.transform.localScale = new Vector3(1f, 1f,1f);
 				m_scScene.PlayScene();
 			}
-			else if (w.name == "Equip")
+			else if (goHit.name == "Equip")
 			{
-				w.gameObject.transform.localScale = new Vector3(1f, 1f,1f);
+				goHit.transform.localScale = new Vector3(1f, 1f,1f);
 				m_scScene.EquipPanel();
 			}
-			else if (w.name == "MoreGames")
+			else if (goHit.name == "MoreGames")
 			{
-				w.gameObject.transform.localScale = new Vector3(1f, 1f,1f);
+				goHit.transform.localScale = new Vector3(1f, 1f,1f);
 				m_scScene.MoreGames();
 			}
-			else if (w.name == "FreeGames")
+			else if (goHit.name == "FreeGames")
 			{
-				w.gameObject.transform.localScale = new Vector3(1f, 1f,1f);
+				goHit.transform.localScale = new Vector3(1f, 1f,1f);
 				m_scScene.FreeGames();
 			}
 		}

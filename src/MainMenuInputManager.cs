@@ -5,7 +5,7 @@ public class MainMenuInputManager : MonoBehaviour
 	public MainMenuInputEventHandler IEH;
 	
 	private bool m_bMouseButtonPressed = false;
-	private GameObject w;
+	private GameObject m_goHit;
 	
 	void Start()
 	{
@@ -35,8 +35,8 @@ public class MainMenuInputManager : MonoBehaviour
 						float fX =  hit.point.x;
 						float fY =  hit.point.y;
 						float fZ =  hit.point.z;
-						w = hit.collider.gameObject;
-						IEH.SetData(w, fX, fY, fZ, m_bMouseButtonPressed);
+						m_goHit = hit.collider.gameObject;
+						IEH.SetData(m_goHit, fX, fY, fZ, m_bMouseButtonPressed);
 					}
 				}
 				// A touch that ends, or is canceled, releases the collider under it, or else the
@@ -52,15 +52,15 @@ public class MainMenuInputManager : MonoBehaviour
 						float fX =  hit.point.x;
 						float fY =  hit.point.y;
 						float fZ =  hit.point.z;
-						w = hit.collider.gameObject;
-						IEH.SetData(w, fX, fY, fZ, m_bMouseButtonPressed);
+						m_goHit = hit.collider.gameObject;
+						IEH.SetData(m_goHit, fX, fY, fZ, m_bMouseButtonPressed);
 					}
-					else if (w != null)
+					else if (m_goHit != null)
 					{
 						m_bMouseButtonPressed = false;
-						IEH.SetData(w, 0f, 0f, 0f, m_bMouseButtonPressed);
+						IEH.SetData(m_goHit, 0f, 0f, 0f, m_bMouseButtonPressed);
 					}
-					w = null;
+					m_goHit = null;
 				}
 			}
 		}
@@ -81,8 +81,8 @@ public class MainMenuInputManager : MonoBehaviour
 						float fX =  hit.point.x;
 						float fY =  hit.point.y;
 						float fZ =  hit.point.z;
-						w = hit.collider.gameObject;
-						IEH.SetData(w, fX, fY, fZ, m_bMouseButtonPressed);
+						m_goHit = hit.collider.gameObject;
+						IEH.SetData(m_goHit, fX, fY, fZ, m_bMouseButtonPressed);
 					}
 				}
 			} 
@@ -93,9 +93,9 @@ public class MainMenuInputManager : MonoBehaviour
 				// On mouse release, the last object hit during this press is sent with zero
 				// coordinates. The action runs for the last button the pointer was over while held,
 				// even if it has since moved away; a press that hit nothing sends nothing.
-				if (w != null)
-					IEH.SetData(w,0f,0f,0f, m_bMouseButtonPressed);
-				w = null;
+				if (m_goHit != null)
+					IEH.SetData(m_goHit,0f,0f,0f, m_bMouseButtonPressed);
+				m_goHit = null;
 			}
 		}
 	}
