@@ -306,8 +306,8 @@ public class Player : MonoBehaviour
 				}
 				// Move the Player Right
 				m_vFinalPosition = new Vector3(transform.position.x + 1.2f, transform.position.y, transform.position.z);
-				float m_fDistance = Vector3.Distance(transform.position, m_vFinalPosition);
-				gameObject.transform.position = Vector3.Lerp(transform.position, m_vFinalPosition, (Time.deltaTime/m_fDistance)*m_fPlayerSpeed);
+				float distance = Vector3.Distance(transform.position, m_vFinalPosition);
+				gameObject.transform.position = Vector3.Lerp(transform.position, m_vFinalPosition, (Time.deltaTime/distance)*m_fPlayerSpeed);
 			}
 			// Move the Player Left
 			if (m_bMoveL && m_bCanMoveL)
@@ -320,8 +320,8 @@ public class Player : MonoBehaviour
 				}
 				// Move the Player Left
 				m_vFinalPosition = new Vector3(transform.position.x - 1.2f, transform.position.y, transform.position.z);
-				float m_fDistance = Vector3.Distance(transform.position, m_vFinalPosition);
-				gameObject.transform.position = Vector3.Lerp(transform.position, m_vFinalPosition, (Time.deltaTime/m_fDistance)*m_fPlayerSpeed);
+				float distance = Vector3.Distance(transform.position, m_vFinalPosition);
+				gameObject.transform.position = Vector3.Lerp(transform.position, m_vFinalPosition, (Time.deltaTime/distance)*m_fPlayerSpeed);
 			}
 			// Move the Player Up
 			if (m_bMoveU)
@@ -331,15 +331,15 @@ public class Player : MonoBehaviour
 				// second. Near the target the factor passes 1, Lerp clamps it, and the player
 				// stops exactly on the bound.
 				m_vFinalPosition = new Vector3(transform.position.x, 0.085f, transform.position.z);
-				float m_fDistance = Vector3.Distance(transform.position, m_vFinalPosition);
-				gameObject.transform.position = Vector3.Lerp(transform.position, m_vFinalPosition, (Time.deltaTime/m_fDistance)*0.4f);
+				float distance = Vector3.Distance(transform.position, m_vFinalPosition);
+				gameObject.transform.position = Vector3.Lerp(transform.position, m_vFinalPosition, (Time.deltaTime/distance)*0.4f);
 			}
 			// Move the Player Down
 			if (m_bMoveD)
 			{
 				m_vFinalPosition = new Vector3(transform.position.x, -0.3f, transform.position.z);
-				float m_fDistance = Vector3.Distance(transform.position, m_vFinalPosition);
-				gameObject.transform.position = Vector3.Lerp(transform.position, m_vFinalPosition, (Time.deltaTime/m_fDistance)*0.4f);
+				float distance = Vector3.Distance(transform.position, m_vFinalPosition);
+				gameObject.transform.position = Vector3.Lerp(transform.position, m_vFinalPosition, (Time.deltaTime/distance)*0.4f);
 			}
 		}
 	}
@@ -389,15 +389,15 @@ public class Player : MonoBehaviour
 			{
 				// These locals only decide which exit path runs after the sprite checks. They are
 				// rebuilt on every trigger.
-				bool m_bIsStorage = false;
-				bool m_bIsLobby = false;
-				bool m_bIsRoom = false;
-				bool m_bIsMarket = false;
-				bool m_bIsBld = false;
-				bool m_bIsStore = false;
-				bool m_bIsJunction = collision.gameObject.GetComponent<BgImage>().m_bIsJunction;
-				bool m_bNewLevel = false;
-				bool m_bIsSewerIn = false;
+				bool isStorage = false;
+				bool isLobby = false;
+				bool isRoom = false;
+				bool isMarket = false;
+				bool isCaveExit = false;
+				bool isCaveEnter = false;
+				bool isJunction = collision.gameObject.GetComponent<BgImage>().m_bIsJunction;
+				bool newLevel = false;
+				bool isSewerIn = false;
 				// "Door" records how the last level was left: "Open" here, "Close" in
 				// OpenClosedDoor.
 				PlayerPrefs.SetString("Door", "Open");
@@ -440,66 +440,66 @@ public class Player : MonoBehaviour
 					// Saved at once because ReStartLevel reloads the level right after and reads
 					// Environment and CurrentWeapon from prefs.
 					PlayerPrefs.Save();
-					m_bNewLevel = true;
+					newLevel = true;
 				}
 				// Check Which Door is being Entered --- Storage
 				else if (tempSprite.CurrentSprite.name == "StorageA_DoorExitClosed")
 				{
-					m_bIsStorage = true;
+					isStorage = true;
 					tempSprite.SetSprite("StorageA_DoorExit");
 					PlayerPrefs.SetInt("LastDoor",0);
 				}
 				else if (tempSprite.CurrentSprite.name == "StorageB_DoorExitClosed")
 				{
-					m_bIsStorage = true;
+					isStorage = true;
 					tempSprite.SetSprite("StorageB_DoorExit");
 					PlayerPrefs.SetInt("LastDoor",0);
 				}
 				else if (tempSprite.CurrentSprite.name == "Sewer_Entry")
 				{
 					// Go to Sewer
-					m_bIsSewerIn = true;
+					isSewerIn = true;
 				}
 				// Check Which Door is being Entered --- Lobby
 				else if (tempSprite.CurrentSprite.name == "LobbyA_Door")
 				{
-					m_bIsLobby = true;
+					isLobby = true;
 					tempSprite.SetSprite("LobbyA_DoorOpen");
 					PlayerPrefs.SetInt("LastDoor",0);
 				}
 				else if (tempSprite.CurrentSprite.name == "LobbyB_Door")
 				{
-					m_bIsLobby = true;
+					isLobby = true;
 					tempSprite.SetSprite("LobbyB_DoorOpen");
 					PlayerPrefs.SetInt("LastDoor",0);
 				}
 				// Check Room
 				else if (tempSprite.CurrentSprite.name == "HotelRoomA_Door")
 				{
-					m_bIsRoom = true;
+					isRoom = true;
 					tempSprite.SetSprite("HotelRoomA_DoorOpen");
 					PlayerPrefs.SetInt("LastDoor",0);
 				}
 				else if (tempSprite.CurrentSprite.name == "CityMarketA_Door")
 				{
-					m_bIsMarket = true;
+					isMarket = true;
 					tempSprite.SetSprite("CityMarketA_DoorOpen");
 					PlayerPrefs.SetInt("LastDoor",0);
 				}
 				else if (tempSprite.CurrentSprite.name == "CityMarketB_Door")
 				{
-					m_bIsMarket = true;
+					isMarket = true;
 					tempSprite.SetSprite("CityMarketB_DoorOpen");
 					PlayerPrefs.SetInt("LastDoor",0);
 				}
 				else if (tempSprite.CurrentSprite.name == "PathACave_Enter")
 				{
 					// Go to Cave
-					m_bIsBld = true;
+					isCaveExit = true;
 				}
 				else if (tempSprite.CurrentSprite.name == "PathA_CaveLeft")
 				{
-					m_bIsStore = true;
+					isCaveEnter = true;
 					// The cave trigger is disabled so the player does not re-enter on the next
 					// frame. ReEnableCave turns it back on and needs this reference to be set
 					// first.
@@ -519,7 +519,7 @@ public class Player : MonoBehaviour
 					// because Start reads it once and then resets it to "none". The order of
 					// checks (knife, rifle, pistol, shotgun) only matters if more than one flag is
 					// set.
-					m_bNewLevel = false;
+					newLevel = false;
 					if (this.m_bKnife)
 					{
 						PlayerPrefs.SetString("CurrentWeapon", "Knife");
@@ -541,7 +541,7 @@ public class Player : MonoBehaviour
 				{
 					// Go back to start
 					PlayerPrefs.SetString("CurrentRoad","Rail");
-					m_bNewLevel = false;
+					newLevel = false;
 					if (this.m_bKnife)
 					{
 						PlayerPrefs.SetString("CurrentWeapon", "Knife");
@@ -567,7 +567,7 @@ public class Player : MonoBehaviour
 				{
 					// Go back to start
 					PlayerPrefs.SetString("CurrentRoad","Street");
-					m_bNewLevel = false;
+					newLevel = false;
 					if (this.m_bKnife)
 					{
 						PlayerPrefs.SetString("CurrentWeapon", "Knife");
@@ -589,7 +589,7 @@ public class Player : MonoBehaviour
 				{
 					// Go to Level A
 					PlayerPrefs.SetString("CurrentRoad","Path");
-					m_bNewLevel = false;
+					newLevel = false;
 					if (this.m_bKnife)
 					{
 						PlayerPrefs.SetString("CurrentWeapon", "Knife");
@@ -611,7 +611,7 @@ public class Player : MonoBehaviour
 				{
 					// Go back to start
 					PlayerPrefs.SetString("CurrentRoad","Path");
-					m_bNewLevel = false;
+					newLevel = false;
 					if (this.m_bKnife)
 					{
 						PlayerPrefs.SetString("CurrentWeapon", "Knife");
@@ -643,9 +643,9 @@ public class Player : MonoBehaviour
 					// Counts road junctions passed. When the count reaches RoadSize the next area
 					// becomes RoadsToCity, and both the count and the size are rerolled. Otherwise
 					// only the count is stored.
-					int tempHotelCount = PlayerPrefs.GetInt("RoadJuncCount");
-					tempHotelCount ++;
-					if(tempHotelCount >= PlayerPrefs.GetInt("RoadSize"))
+					int roadJuncCount = PlayerPrefs.GetInt("RoadJuncCount");
+					roadJuncCount ++;
+					if(roadJuncCount >= PlayerPrefs.GetInt("RoadSize"))
 					{
 						PlayerPrefs.SetString("Environment", "RoadsToCity");
 						PlayerPrefs.SetInt("RoadJuncCount",0);
@@ -654,7 +654,7 @@ public class Player : MonoBehaviour
 						// satisfies the >= test.
 						PlayerPrefs.SetInt("RoadSize", Mathf.RoundToInt(Random.Range(3,5)));
 						
-						m_bNewLevel = true;
+						newLevel = true;
 						if (this.m_bKnife)
 						{
 							PlayerPrefs.SetString("CurrentWeapon", "Knife");
@@ -674,20 +674,20 @@ public class Player : MonoBehaviour
 					}
 					else
 					{
-						PlayerPrefs.SetInt("RoadJuncCount", tempHotelCount);
+						PlayerPrefs.SetInt("RoadJuncCount", roadJuncCount);
 					}
 				}
 				else if (tempSprite.CurrentSprite.name == "RoadA_JuncARight")
 				{
-					int tempHotelCount = PlayerPrefs.GetInt("RoadJuncCount");
-					tempHotelCount ++;
-					if(tempHotelCount >= PlayerPrefs.GetInt("RoadSize"))
+					int roadJuncCount = PlayerPrefs.GetInt("RoadJuncCount");
+					roadJuncCount ++;
+					if(roadJuncCount >= PlayerPrefs.GetInt("RoadSize"))
 					{
 						PlayerPrefs.SetString("Environment", "RoadsToCity");
 						PlayerPrefs.SetInt("RoadJuncCount",0);
 						PlayerPrefs.SetInt("RoadSize", Mathf.RoundToInt(Random.Range(3,5)));
 						
-						m_bNewLevel = true;
+						newLevel = true;
 						if (this.m_bKnife)
 						{
 							PlayerPrefs.SetString("CurrentWeapon", "Knife");
@@ -707,20 +707,20 @@ public class Player : MonoBehaviour
 					}
 					else
 					{
-						PlayerPrefs.SetInt("RoadJuncCount", tempHotelCount);
+						PlayerPrefs.SetInt("RoadJuncCount", roadJuncCount);
 					}
 				}
 				else if (tempSprite.CurrentSprite.name == "RoadA_JuncBLeft")
 				{
-					int tempHotelCount = PlayerPrefs.GetInt("RoadJuncCount");
-					tempHotelCount ++;
-					if(tempHotelCount >= PlayerPrefs.GetInt("RoadSize"))
+					int roadJuncCount = PlayerPrefs.GetInt("RoadJuncCount");
+					roadJuncCount ++;
+					if(roadJuncCount >= PlayerPrefs.GetInt("RoadSize"))
 					{
 						PlayerPrefs.SetString("Environment", "RoadsToCity");
 						PlayerPrefs.SetInt("RoadJuncCount",0);
 						PlayerPrefs.SetInt("RoadSize", Mathf.RoundToInt(Random.Range(3,5)));
 						
-						m_bNewLevel = true;
+						newLevel = true;
 						if (this.m_bKnife)
 						{
 							PlayerPrefs.SetString("CurrentWeapon", "Knife");
@@ -740,20 +740,20 @@ public class Player : MonoBehaviour
 					}
 					else
 					{
-						PlayerPrefs.SetInt("RoadJuncCount", tempHotelCount);
+						PlayerPrefs.SetInt("RoadJuncCount", roadJuncCount);
 					}
 				}
 				else if (tempSprite.CurrentSprite.name == "RoadA_JuncBRight")
 				{
-					int tempHotelCount = PlayerPrefs.GetInt("RoadJuncCount");
-					tempHotelCount ++;
-					if(tempHotelCount >= PlayerPrefs.GetInt("RoadSize"))
+					int roadJuncCount = PlayerPrefs.GetInt("RoadJuncCount");
+					roadJuncCount ++;
+					if(roadJuncCount >= PlayerPrefs.GetInt("RoadSize"))
 					{
 						PlayerPrefs.SetString("Environment", "RoadsToCity");
 						PlayerPrefs.SetInt("RoadJuncCount",0);
 						PlayerPrefs.SetInt("RoadSize", Mathf.RoundToInt(Random.Range(3,5)));
 						
-						m_bNewLevel = true;
+						newLevel = true;
 						if (this.m_bKnife)
 						{
 							PlayerPrefs.SetString("CurrentWeapon", "Knife");
@@ -773,14 +773,14 @@ public class Player : MonoBehaviour
 					}
 					else
 					{
-						PlayerPrefs.SetInt("RoadJuncCount", tempHotelCount);
+						PlayerPrefs.SetInt("RoadJuncCount", roadJuncCount);
 					}
 				}
 				else if (tempSprite.CurrentSprite.name == "RoadA_JuncPathA")
 				{
 					// Go to Level A
 					PlayerPrefs.SetString("CurrentRoad","Path");
-					m_bNewLevel = false;
+					newLevel = false;
 					if (this.m_bKnife)
 					{
 						PlayerPrefs.SetString("CurrentWeapon", "Knife");
@@ -807,7 +807,7 @@ public class Player : MonoBehaviour
 					int temp = PlayerPrefs.GetInt("Level");
 					temp ++;
 					PlayerPrefs.SetInt("Level", temp);
-					m_bNewLevel = false;
+					newLevel = false;
 					if (this.m_bKnife)
 					{
 						PlayerPrefs.SetString("CurrentWeapon", "Knife");
@@ -832,7 +832,7 @@ public class Player : MonoBehaviour
 					int temp = PlayerPrefs.GetInt("Level");
 					temp ++;
 					PlayerPrefs.SetInt("Level", temp);
-					m_bNewLevel = false;
+					newLevel = false;
 					if (this.m_bKnife)
 					{
 						PlayerPrefs.SetString("CurrentWeapon", "Knife");
@@ -857,7 +857,7 @@ public class Player : MonoBehaviour
 					int temp = PlayerPrefs.GetInt("Level");
 					temp ++;
 					PlayerPrefs.SetInt("Level", temp);
-					m_bNewLevel = false;
+					newLevel = false;
 					if (this.m_bKnife)
 					{
 						PlayerPrefs.SetString("CurrentWeapon", "Knife");
@@ -882,7 +882,7 @@ public class Player : MonoBehaviour
 					int temp = PlayerPrefs.GetInt("Level");
 					temp ++;
 					PlayerPrefs.SetInt("Level", temp);
-					m_bNewLevel = false;
+					newLevel = false;
 					if (this.m_bKnife)
 					{
 						PlayerPrefs.SetString("CurrentWeapon", "Knife");
@@ -923,7 +923,7 @@ public class Player : MonoBehaviour
 					{
 						PlayerPrefs.SetString("CurrentWeapon", "Shotgun");
 					}
-					m_bNewLevel = true;
+					newLevel = true;
 				}
 				else if (tempSprite.CurrentSprite.name == "LobbyA_InnerDoorOpen")
 				{
@@ -945,10 +945,10 @@ public class Player : MonoBehaviour
 					// compares HotelKeyCount against this value to decide when the roof is
 					// reached.
 					PlayerPrefs.SetInt("HotelSize", Mathf.RoundToInt(Random.Range(2,8)));
-					int tempx = PlayerPrefs.GetInt("Level");
-					tempx ++;
-					PlayerPrefs.SetInt("Level", tempx);
-					m_bNewLevel = true;
+					int level = PlayerPrefs.GetInt("Level");
+					level ++;
+					PlayerPrefs.SetInt("Level", level);
+					newLevel = true;
 					// Leaving through the inner lobby door clears the lobby state at once, not
 					// after the 0.1 s delay the outer exits use.
 					m_bInLobby = false;
@@ -986,10 +986,10 @@ public class Player : MonoBehaviour
 						PlayerPrefs.SetString("Environment", "Hotel");
 					}
 					PlayerPrefs.SetInt("HotelSize", Mathf.RoundToInt(Random.Range(2,8)));
-					int tempx = PlayerPrefs.GetInt("Level");
-					tempx ++;
-					PlayerPrefs.SetInt("Level", tempx);
-					m_bNewLevel = true;
+					int level = PlayerPrefs.GetInt("Level");
+					level ++;
+					PlayerPrefs.SetInt("Level", level);
+					newLevel = true;
 					m_bInLobby = false;
 					if (this.m_bKnife)
 					{
@@ -1008,16 +1008,16 @@ public class Player : MonoBehaviour
 						PlayerPrefs.SetString("CurrentWeapon", "Shotgun");
 					}
 				}
-				else if (!m_bIsJunction)
+				else if (!isJunction)
 				{
 					if (tempSprite.CurrentSprite.name == "RoofA_WallExit")
 					{
 						PlayerPrefs.SetInt("LastDoor",5);
 						PlayerPrefs.SetString("Environment", "Alley");
-						int tempx = PlayerPrefs.GetInt("Level");
-						tempx ++;
-						PlayerPrefs.SetInt("Level", tempx);
-						m_bNewLevel = true;
+						int level = PlayerPrefs.GetInt("Level");
+						level ++;
+						PlayerPrefs.SetInt("Level", level);
+						newLevel = true;
 						if (this.m_bKnife)
 						{
 							PlayerPrefs.SetString("CurrentWeapon", "Knife");
@@ -1049,13 +1049,13 @@ public class Player : MonoBehaviour
 				StartCoroutine("Invulnerable");
 				// Three exit modes: a normal level remake or restart when the player is outside
 				// any interior; leaving storage, sewer, lobby, room or market; and the cave
-				// transitions. The storage and lobby flags come from this object, the m_bIs flags
+				// transitions. The storage and lobby flags come from this object, the is flags
 				// from the door just matched.
-				if(!m_bInStorage && !m_bInLobby && !m_bIsBld && !m_bIsStore && !m_bIsMarket)
+				if(!m_bInStorage && !m_bInLobby && !isCaveExit && !isCaveEnter && !isMarket)
 				{
 					// Junctions, the roof wall exit and cave sprites play no door sound. City
 					// gates play the gate sound instead.
-					if (!m_bIsJunction &&tempSprite.CurrentSprite.name != "RoofA_WallExit")
+					if (!isJunction &&tempSprite.CurrentSprite.name != "RoofA_WallExit")
 					{
 						if (tempSprite.CurrentSprite.name == "CityA_GateA_RightOpen" || tempSprite.CurrentSprite.name == "CityA_GateB_LeftOpen")
 						{
@@ -1069,9 +1069,9 @@ public class Player : MonoBehaviour
 					// RemakeLevel rebuilds within the current environment, passing whether the
 					// door was a junction. ReStartLevel reloads for a new Environment written
 					// above.
-					if (!m_bNewLevel)
+					if (!newLevel)
 					{
-						m_csSC.RemakeLevel(m_bIsJunction);
+						m_csSC.RemakeLevel(isJunction);
 					}
 					else
 					{
@@ -1080,7 +1080,7 @@ public class Player : MonoBehaviour
 					
 				}
 				// --- If door is Storage
-				else if(m_bInStorage && m_bIsStorage)
+				else if(m_bInStorage && isStorage)
 				{
 					// Go Out
 					Instantiate(m_goADoorOpen);
@@ -1088,54 +1088,54 @@ public class Player : MonoBehaviour
 					// during the exit still see the player as inside: items still pick up and
 					// locked doors are still ignored.
 					Invoke("InStorageFalse", 0.1f);
-					m_bIsStorage = false;
+					isStorage = false;
 					m_csSC.ExitStorage();
 				}
-				else if(m_bIsSewerIn)
+				else if(isSewerIn)
 				{
 					// The sewer exit clears m_bInStorage too, since OpenManhole set it on the way
 					// in.
 					Invoke("InStorageFalse", 0.1f);
 					m_csSC.ExitSewer();
-					m_bIsSewerIn = false;
+					isSewerIn = false;
 				}
 				// Lobby Handler
-				else if (m_bInLobby && m_bIsLobby)
+				else if (m_bInLobby && isLobby)
 				{
 					//Go Out
 					Instantiate(m_goADoorOpen);
 					Invoke("inLobbyFalse", 0.1f);
-					m_bIsLobby = false;
+					isLobby = false;
 					m_csSC.ExitLobby();
 				
 				}
-				else if (m_bInLobby && m_bIsRoom)
+				else if (m_bInLobby && isRoom)
 				{
 					//Go Out
 					Instantiate(m_goADoorOpen);
 					Invoke("inLobbyFalse", 0.1f);
-					m_bIsLobby = false;
+					isLobby = false;
 					m_csSC.ExitRoom();
 				
 				}
-				else if (m_bInStorage && m_bIsMarket)
+				else if (m_bInStorage && isMarket)
 				{
 					Instantiate(m_goADoorOpen);
 					Invoke("InStorageFalse", 0.1f);
 					// Resets the lobby flag while leaving a market. The market itself is tracked
 					// by m_bInStorage, cleared by the delayed InStorageFalse.
-					m_bIsLobby = false;
+					isLobby = false;
 					m_csSC.ExitMarket();
 				}
 				// Cave Handler
-				else if (m_bIsStore)
+				else if (isCaveEnter)
 				{
-					m_bIsStore = false;
+					isCaveEnter = false;
 					m_csSC.EnterCave();
 				}
-				else if (m_bIsBld)
+				else if (isCaveExit)
 				{
-					m_bIsBld = false;
+					isCaveExit = false;
 					m_csSC.ExitCave();
 				}
 				// End the Camp
@@ -2219,14 +2219,14 @@ public class Player : MonoBehaviour
 		//Bring up the camp log
 		if(PlayerPrefs.GetString("Environment") != "TheStart")
 		{
-			int m_iTempNotes = PlayerPrefs.GetInt("Notes");
-			m_iTempNotes ++;
+			int tempNotes = PlayerPrefs.GetInt("Notes");
+			tempNotes ++;
 			// Journal pages cycle through 0 to 6 and wrap back to 0 after 6.
-			if (m_iTempNotes > 6)
+			if (tempNotes > 6)
 			{
-				m_iTempNotes = 0;
+				tempNotes = 0;
 			}
-			PlayerPrefs.SetInt("Notes",m_iTempNotes);
+			PlayerPrefs.SetInt("Notes",tempNotes);
 			PlayerPrefs.Save();
 			m_csSC.Message("Journal");
 		}
@@ -2504,10 +2504,10 @@ public class Player : MonoBehaviour
 	/// Items are identified by instance name, so only spawned clones (the "(Clone)" suffix) match.
 	/// Each matched item is destroyed after it is counted.
 	/// </summary>
-	private void PickItem(GameObject collision)
+	private void PickItem(GameObject item)
 	{
 		// Keys
-		if (collision.name == "Key(Clone)")
+		if (item.name == "Key(Clone)")
 		{
 			// Play Pickup Sound
 			Instantiate(m_goKeysPickUp);
@@ -2521,9 +2521,9 @@ public class Player : MonoBehaviour
 			m_csSC.KeyLabel();
 			
 			// Destroy Collider
-			Destroy(collision.gameObject);
+			Destroy(item);
 		}
-		else if (collision.name == "LockPick(Clone)")
+		else if (item.name == "LockPick(Clone)")
 		{
 			// Play Pickup Sound
 			Instantiate(m_goKeysPickUp);
@@ -2538,9 +2538,9 @@ public class Player : MonoBehaviour
 			m_csSC.LockPickLabel();
 			
 			// Destroy Collider
-			Destroy(collision.gameObject);
+			Destroy(item);
 		}
-		else if (collision.name == "CrowBar(Clone)")
+		else if (item.name == "CrowBar(Clone)")
 		{
 			// Play Pickup Sound
 			Instantiate(m_goKeysPickUp);
@@ -2554,9 +2554,9 @@ public class Player : MonoBehaviour
 			m_csSC.CrowBarLabel(false);
 			
 			// Destroy Collider
-			Destroy(collision.gameObject);
+			Destroy(item);
 		}
-		else if (collision.name == "BoltCutter(Clone)")
+		else if (item.name == "BoltCutter(Clone)")
 		{
 			// Play Pickup Sound
 			Instantiate(m_goKeysPickUp);
@@ -2569,10 +2569,10 @@ public class Player : MonoBehaviour
 			m_csSC.Message("BoltCutter");
 			
 			// Destroy Collider
-			Destroy(collision.gameObject);
+			Destroy(item);
 		}
 		// Coins
-		else if (collision.name == "Wallet(Clone)")
+		else if (item.name == "Wallet(Clone)")
 		{
 			// Play Pickup Sound
 			Instantiate(m_goCoinsPickUp);
@@ -2586,9 +2586,9 @@ public class Player : MonoBehaviour
 			m_csSC.MoneyLabel(tempMoney);
 			
 			// Destroy Collider
-			Destroy(collision.gameObject);
+			Destroy(item);
 		}
-		else if (collision.name == "Coins(Clone)")
+		else if (item.name == "Coins(Clone)")
 		{
 			// Play Pickup Sound
 			Instantiate(m_goCoinsPickUp);
@@ -2602,9 +2602,9 @@ public class Player : MonoBehaviour
 			m_csSC.MoneyLabel(tempMoney);
 			
 			// Destroy Collider
-			Destroy(collision.gameObject);
+			Destroy(item);
 		}
-		else if (collision.name == "Cash(Clone)")
+		else if (item.name == "Cash(Clone)")
 		{
 			// Play Pickup Sound
 			Instantiate(m_goCoinsPickUp);
@@ -2618,9 +2618,9 @@ public class Player : MonoBehaviour
 			m_csSC.MoneyLabel(tempMoney);
 			
 			// Destroy Collider
-			Destroy(collision.gameObject);
+			Destroy(item);
 		}
-		else if (collision.name == "CashRoll(Clone)")
+		else if (item.name == "CashRoll(Clone)")
 		{
 			// Play Pickup Sound
 			Instantiate(m_goCoinsPickUp);
@@ -2634,10 +2634,10 @@ public class Player : MonoBehaviour
 			m_csSC.MoneyLabel(tempMoney);
 			
 			// Destroy Collider
-			Destroy(collision.gameObject);
+			Destroy(item);
 		}
 		// Weapons
-		else if (collision.name == "PistolClip(Clone)")
+		else if (item.name == "PistolClip(Clone)")
 		{
 			// Play Pickup Sound
 			Instantiate(m_goItemPickUp);
@@ -2653,9 +2653,9 @@ public class Player : MonoBehaviour
 			GotItem("Pistol");
 			
 			// Destroy Collider
-			Destroy(collision.gameObject);
+			Destroy(item);
 		}
-		else if (collision.name == "RifleClip(Clone)")
+		else if (item.name == "RifleClip(Clone)")
 		{
 			// Play Pickup Sound
 			Instantiate(m_goItemPickUp);
@@ -2669,9 +2669,9 @@ public class Player : MonoBehaviour
 			GotItem("Rifle");
 			
 			// Destroy Collider
-			Destroy(collision.gameObject);
+			Destroy(item);
 		}
-		else if (collision.name == "ShotgunClip(Clone)")
+		else if (item.name == "ShotgunClip(Clone)")
 		{
 			// Play Pickup Sound
 			Instantiate(m_goItemPickUp);
@@ -2685,9 +2685,9 @@ public class Player : MonoBehaviour
 			GotItem("Shotgun");
 			
 			// Destroy Collider
-			Destroy(collision.gameObject);
+			Destroy(item);
 		}
-		else if (collision.name == "AmmoBox(Clone)")
+		else if (item.name == "AmmoBox(Clone)")
 		{
 			// Play Pickup Sound
 			Instantiate(m_goItemPickUp);
@@ -2714,10 +2714,10 @@ public class Player : MonoBehaviour
 			GotItem("Shotgun");
 			
 			// Destroy Collider
-			Destroy(collision.gameObject);
+			Destroy(item);
 		}
 		// Camp Stuff
-		else if (collision.name == "Bottle(Clone)")
+		else if (item.name == "Bottle(Clone)")
 		{
 			// Play Pickup Sound
 			Instantiate(m_goItemPickUp);
@@ -2727,7 +2727,7 @@ public class Player : MonoBehaviour
 			PlayerPrefs.SetInt("Bottles", temp);
 			
 			// Destroy Collider
-			Destroy(collision.gameObject);
+			Destroy(item);
 			
 			// The crafting hint shows when the other two medikit parts are already held; the same
 			// pattern is used for camp and bomb parts.
@@ -2736,7 +2736,7 @@ public class Player : MonoBehaviour
 				m_csSC.Message("Medikit");
 			}
 		}
-		else if (collision.name == "CanGoods(Clone)")
+		else if (item.name == "CanGoods(Clone)")
 		{
 			// Play Pickup Sound
 			Instantiate(m_goItemPickUp);
@@ -2746,14 +2746,14 @@ public class Player : MonoBehaviour
 			PlayerPrefs.SetInt("Cans", temp);
 			
 			// Destroy Collider
-			Destroy(collision.gameObject);
+			Destroy(item);
 			
 			if ((PlayerPrefs.GetInt("Lighters") > 0) && (PlayerPrefs.GetInt("Wood") > 0) && (PlayerPrefs.GetInt("Ropes") > 0) && (PlayerPrefs.GetInt("Paper") > 0))
 			{
 				m_csSC.Message("Camp");
 			}
 		}
-		else if (collision.name == "Medicine(Clone)")
+		else if (item.name == "Medicine(Clone)")
 		{
 			// Play Pickup Sound
 			Instantiate(m_goItemPickUp);
@@ -2763,14 +2763,14 @@ public class Player : MonoBehaviour
 			PlayerPrefs.SetInt("Medicine", temp);
 			
 			// Destroy Collider
-			Destroy(collision.gameObject);
+			Destroy(item);
 			
 			if ((PlayerPrefs.GetInt("Needles") > 0) && (PlayerPrefs.GetInt("Bottles") > 0))
 			{
 				m_csSC.Message("Medikit");
 			}
 		}
-		else if (collision.name == "MediKit(Clone)")
+		else if (item.name == "MediKit(Clone)")
 		{
 			// Play Pickup Sound
 			Instantiate(m_goItemPickUp);
@@ -2783,9 +2783,9 @@ public class Player : MonoBehaviour
 			m_csSC.MediLabel();
 			
 			// Destroy Collider
-			Destroy(collision.gameObject);
+			Destroy(item);
 		}
-		else if (collision.name == "Paper(Clone)")
+		else if (item.name == "Paper(Clone)")
 		{
 			// Play Pickup Sound
 			Instantiate(m_goItemPickUp);
@@ -2795,14 +2795,14 @@ public class Player : MonoBehaviour
 			PlayerPrefs.SetInt("Paper", temp);
 			
 			// Destroy Collider
-			Destroy(collision.gameObject);
+			Destroy(item);
 			
 			if ((PlayerPrefs.GetInt("Lighters") > 0) && (PlayerPrefs.GetInt("Wood") > 0) && (PlayerPrefs.GetInt("Ropes") > 0) && (PlayerPrefs.GetInt("Cans") > 0))
 			{
 				m_csSC.Message("Camp");
 			}
 		}
-		else if (collision.name == "Pistol(Clone)")
+		else if (item.name == "Pistol(Clone)")
 		{
 			// Play Pickup Sound
 			Instantiate(m_goItemPickUp);
@@ -2821,9 +2821,9 @@ public class Player : MonoBehaviour
 			RepairPistol(repair);
 			
 			// Destroy Collider
-			Destroy(collision.gameObject);
+			Destroy(item);
 		}
-		else if (collision.name == "Rifle(Clone)")
+		else if (item.name == "Rifle(Clone)")
 		{
 			// Play Pickup Sound
 			Instantiate(m_goItemPickUp);
@@ -2840,9 +2840,9 @@ public class Player : MonoBehaviour
 			RepairRifle(repair);
 			
 			// Destroy Collider
-			Destroy(collision.gameObject);
+			Destroy(item);
 		}
-		else if (collision.name == "Shotgun(Clone)")
+		else if (item.name == "Shotgun(Clone)")
 		{
 			// Play Pickup Sound
 			Instantiate(m_goItemPickUp);
@@ -2859,9 +2859,9 @@ public class Player : MonoBehaviour
 			RepairShotgun(repair);
 			
 			// Destroy Collider
-			Destroy(collision.gameObject);
+			Destroy(item);
 		}
-		else if (collision.name == "Rope(Clone)")
+		else if (item.name == "Rope(Clone)")
 		{
 			// Play Pickup Sound
 			Instantiate(m_goItemPickUp);
@@ -2871,14 +2871,14 @@ public class Player : MonoBehaviour
 			PlayerPrefs.SetInt("Ropes", temp);
 			
 			// Destroy Collider
-			Destroy(collision.gameObject);
+			Destroy(item);
 			
 			if ((PlayerPrefs.GetInt("Lighters") > 0) && (PlayerPrefs.GetInt("Wood") > 0) && (PlayerPrefs.GetInt("Cans") > 0) && (PlayerPrefs.GetInt("Paper") > 0))
 			{
 				m_csSC.Message("Camp");
 			}
 		}
-		else if (collision.name == "Wood(Clone)")
+		else if (item.name == "Wood(Clone)")
 		{
 			// Play Pickup Sound
 			Instantiate(m_goItemPickUp);
@@ -2888,14 +2888,14 @@ public class Player : MonoBehaviour
 			PlayerPrefs.SetInt("Wood", temp);
 			
 			// Destroy Collider
-			Destroy(collision.gameObject);
+			Destroy(item);
 			
 			if ((PlayerPrefs.GetInt("Lighters") > 0) && (PlayerPrefs.GetInt("Ropes") > 0) && (PlayerPrefs.GetInt("Cans") > 0) && (PlayerPrefs.GetInt("Paper") > 0))
 			{
 				m_csSC.Message("Camp");
 			}
 		}
-		else if (collision.name == "Lighter(Clone)")
+		else if (item.name == "Lighter(Clone)")
 		{
 			// Play Pickup Sound
 			Instantiate(m_goItemPickUp);
@@ -2905,14 +2905,14 @@ public class Player : MonoBehaviour
 			PlayerPrefs.SetInt("Lighters", temp);
 			
 			// Destroy Collider
-			Destroy(collision.gameObject);
+			Destroy(item);
 			
 			if ((PlayerPrefs.GetInt("Wood") > 0) && (PlayerPrefs.GetInt("Ropes") > 0) && (PlayerPrefs.GetInt("Cans") > 0) && (PlayerPrefs.GetInt("Paper") > 0))
 			{
 				m_csSC.Message("Camp");
 			}
 		}
-		else if (collision.name == "Needle(Clone)")
+		else if (item.name == "Needle(Clone)")
 		{
 			// Play Pickup Sound
 			Instantiate(m_goItemPickUp);
@@ -2922,14 +2922,14 @@ public class Player : MonoBehaviour
 			PlayerPrefs.SetInt("Needles", temp);
 			
 			// Destroy Collider
-			Destroy(collision.gameObject);
+			Destroy(item);
 			
 			if ((PlayerPrefs.GetInt("Medicine") > 0) && (PlayerPrefs.GetInt("Bottles") > 0))
 			{
 				m_csSC.Message("Medikit");
 			}
 		}
-		else if (collision.name == "Apple(Clone)")
+		else if (item.name == "Apple(Clone)")
 		{
 			// Play Pickup Sound
 			Instantiate(m_goAMediUse);
@@ -2937,9 +2937,9 @@ public class Player : MonoBehaviour
 			Heal(3);
 			
 			// Destroy Collider
-			Destroy(collision.gameObject);
+			Destroy(item);
 		}
-		else if (collision.name == "Soda(Clone)")
+		else if (item.name == "Soda(Clone)")
 		{
 			// Play Pickup Sound
 			Instantiate(m_goAMediUse);
@@ -2947,9 +2947,9 @@ public class Player : MonoBehaviour
 			Heal(3);
 			
 			// Destroy Collider
-			Destroy(collision.gameObject);
+			Destroy(item);
 		}
-		else if (collision.name == "Pizza(Clone)")
+		else if (item.name == "Pizza(Clone)")
 		{
 			// Play Pickup Sound
 			Instantiate(m_goAMediUse);
@@ -2957,9 +2957,9 @@ public class Player : MonoBehaviour
 			Heal(3);
 			
 			// Destroy Collider
-			Destroy(collision.gameObject);
+			Destroy(item);
 		}
-		else if (collision.name == "SnackBar(Clone)")
+		else if (item.name == "SnackBar(Clone)")
 		{
 			// Play Pickup Sound
 			Instantiate(m_goAMediUse);
@@ -2967,10 +2967,10 @@ public class Player : MonoBehaviour
 			Heal(3);
 			
 			// Destroy Collider
-			Destroy(collision.gameObject);
+			Destroy(item);
 		}
 		// Bomb pick up
-		else if (collision.name == "Bomb(Clone)")
+		else if (item.name == "Bomb(Clone)")
 		{
 			// Play Pickup Sound
 			Instantiate(m_goItemPickUp);
@@ -2984,9 +2984,9 @@ public class Player : MonoBehaviour
 			GameObject.Find("SceneController").GetComponent<SceneController>().TrayItems();
 			
 			// Destroy Collider
-			Destroy(collision.gameObject);
+			Destroy(item);
 		}
-		else if (collision.name == "Chemicals(Clone)")
+		else if (item.name == "Chemicals(Clone)")
 		{
 			// Play Pickup Sound
 			Instantiate(m_goItemPickUp);
@@ -3001,9 +3001,9 @@ public class Player : MonoBehaviour
 			}
 			
 			// Destroy Collider
-			Destroy(collision.gameObject);
+			Destroy(item);
 		}
-		else if (collision.name == "Electronics(Clone)")
+		else if (item.name == "Electronics(Clone)")
 		{
 			// Play Pickup Sound
 			Instantiate(m_goItemPickUp);
@@ -3018,9 +3018,9 @@ public class Player : MonoBehaviour
 			}
 			
 			// Destroy Collider
-			Destroy(collision.gameObject);
+			Destroy(item);
 		}
-		else if (collision.name == "Tools(Clone)")
+		else if (item.name == "Tools(Clone)")
 		{
 			// Play Pickup Sound
 			Instantiate(m_goItemPickUp);
@@ -3031,7 +3031,7 @@ public class Player : MonoBehaviour
 			GameObject.Find("SceneController").GetComponent<SceneController>().TrayItems();
 			
 			// Destroy Collider
-			Destroy(collision.gameObject);
+			Destroy(item);
 		}
 		// A final save covering the branches above that do not save on their own.
 		PlayerPrefs.Save();
@@ -3255,9 +3255,9 @@ public class Player : MonoBehaviour
 	private void KeyPanel()
 	{
 		// Count the keys
-		int m_iKeys = PlayerPrefs.GetInt("Key");
-		int m_iLockPicks = PlayerPrefs.GetInt("LockPicks");
-		int m_iBoltCutter = PlayerPrefs.GetInt("BoltCutters");
+		int keys = PlayerPrefs.GetInt("Key");
+		int lockPicks = PlayerPrefs.GetInt("LockPicks");
+		int bolts = PlayerPrefs.GetInt("BoltCutters");
 		
 		tk2dSprite tempSprite = m_cTempDoor.gameObject.GetComponent<tk2dSprite>();
 		// Storage-type doors carry two locks. Two keys, two picks, or a key and a pick with bolt
@@ -3266,20 +3266,20 @@ public class Player : MonoBehaviour
 		if (tempSprite.CurrentSprite.name == "Hall_doorStorage" || tempSprite.CurrentSprite.name == "HallB_doorStorage" || tempSprite.CurrentSprite.name == "HallC_doorStorage" || tempSprite.CurrentSprite.name == "AlleyA_Bld_DoorClose" || tempSprite.CurrentSprite.name == "CityA_StoreDoor")
 		{
 			m_iDoorLocks = 2;
-			if((m_iKeys > 1 && m_iLockPicks > 1) || (m_iKeys > 0 && m_iLockPicks > 0 && m_iBoltCutter > 0))
+			if((keys > 1 && lockPicks > 1) || (keys > 0 && lockPicks > 0 && bolts > 0))
 			{
 				StopPlayer();
 				// Open Keypad and Disable Main Controls
 				Instantiate(m_goKeyPanel);
 			}
-			else if((m_iKeys < 2 && m_iLockPicks > 1) || (m_iKeys < 2 && m_iLockPicks > 0 && m_iBoltCutter > 0) || (m_iKeys > 0 && m_iLockPicks > 0))
+			else if((keys < 2 && lockPicks > 1) || (keys < 2 && lockPicks > 0 && bolts > 0) || (keys > 0 && lockPicks > 0))
 			{
 				StopPlayer();
 				// Run lockpick Game first
 				OpenWithLockPick();
 			}
 			// Open Closed Door
-			else if((m_iKeys > 1 && m_iLockPicks < 2) || (m_iKeys > 0 && m_iLockPicks < 2 && m_iBoltCutter > 0))
+			else if((keys > 1 && lockPicks < 2) || (keys > 0 && lockPicks < 2 && bolts > 0))
 			{
 				OpenClosedDoor();
 			}
@@ -3308,7 +3308,7 @@ public class Player : MonoBehaviour
 			// Try and Open with bolt cutters if open thoguh pad is closed
 			if (tempSprite.CurrentSprite.name == "AlleyA_GateAClosed" || tempSprite.CurrentSprite.name == "AlleyA_GateBClosed" || tempSprite.CurrentSprite.name == "CityA_GateA_Right" || tempSprite.CurrentSprite.name == "CityA_GateB_Left" || tempSprite.CurrentSprite.name == "TransRoadA_BldGateClosed")
 			{
-				if (m_iBoltCutter > 0)
+				if (bolts > 0)
 				{
 					OpenClosedDoor();
 					// Return so the key and pick checks below do not run a second open on the same
@@ -3317,7 +3317,7 @@ public class Player : MonoBehaviour
 				}
 			}
 			// Check we have a gaurentueed open
-			if ((m_iKeys > 0 && m_iLockPicks > 0))
+			if ((keys > 0 && lockPicks > 0))
 			{
 				StopPlayer();
 				// Open Keypad and Disable Main Controls
@@ -3326,13 +3326,13 @@ public class Player : MonoBehaviour
 				Instantiate(m_goItemPickUp);
 			}
 			// We have less lockpicks but more keys so we should lockpic
-			else if(m_iKeys < 1 && m_iLockPicks > 0)
+			else if(keys < 1 && lockPicks > 0)
 			{
 				StopPlayer();
 				OpenWithLockPick();
 			}
 			// We have more lockpicks but less keys so we should key
-			else if(m_iKeys > 0 && m_iLockPicks < 1)
+			else if(keys > 0 && lockPicks < 1)
 			{
 				OpenClosedDoor();
 			}
@@ -3399,14 +3399,14 @@ public class Player : MonoBehaviour
 			tempSprite.CurrentSprite.name == "AlleyA_Bld_DoorClose" ||
 			tempSprite.CurrentSprite.name == "CityA_StoreDoor")
 		{
-			int m_iBolts = PlayerPrefs.GetInt("BoltCutters");
-			int m_iKeys = PlayerPrefs.GetInt("Key");
-			int m_iLockPicks = PlayerPrefs.GetInt("LockPicks");
+			int bolts = PlayerPrefs.GetInt("BoltCutters");
+			int keys = PlayerPrefs.GetInt("Key");
+			int lockPicks = PlayerPrefs.GetInt("LockPicks");
 			// Determine case
 			if (m_iDoorLocks == 2)
 			{
 				// If dual, and full lockpicking
-				if((m_iLockPicks >= 2) || (m_iLockPicks >= 1 && m_iKeys >= 1) || (m_iLockPicks >= 1 && m_iBolts >= 1))
+				if((lockPicks >= 2) || (lockPicks >= 1 && keys >= 1) || (lockPicks >= 1 && bolts >= 1))
 				{
 					// Storage Double locked, and we have enough lockpicks to run game
 					// Open Lockpick game
@@ -3421,27 +3421,27 @@ public class Player : MonoBehaviour
 			else if(!(m_iDoorLocks == 2))
 			{
 				// Storage single locked, and we have bolt cutters
-				if (m_iDoorLocks == 1 && m_iBolts > 0)
+				if (m_iDoorLocks == 1 && bolts > 0)
 				{
 					// Spends a key here, but OpenWithLockPickSuccess adds two back and
 					// OpenClosedDoor then takes two. Bolt cutters are consumed in OpenClosedDoor.
-					m_iKeys--;
-					PlayerPrefs.SetInt("Key", m_iKeys);
+					keys--;
+					PlayerPrefs.SetInt("Key", keys);
 					m_csSC.BoltCutterLabel(true);
 					OpenWithLockPickSuccess();
 				}
 				// Storage single locked and we dont have bolt cutters but we have lockpicks
-				else if (m_iDoorLocks == 1 && m_iBolts <= 0 && m_iLockPicks > 0)
+				else if (m_iDoorLocks == 1 && bolts <= 0 && lockPicks > 0)
 				{
 					GameObject temp = Instantiate(m_goLockPickPanel) as GameObject;
 					// Dont set to blocking
 					temp.GetComponentInChildren<LockSceneController>().DontBlock();
 				}
 				// Storage single locked but we have a key
-				else if (m_iDoorLocks == 1 && m_iKeys > 0)
+				else if (m_iDoorLocks == 1 && keys > 0)
 				{
-					m_iKeys--;
-					PlayerPrefs.SetInt("Key", m_iKeys);
+					keys--;
+					PlayerPrefs.SetInt("Key", keys);
 					OpenWithLockPickSuccess();
 				}
 				// Last lockpick
@@ -3525,18 +3525,18 @@ public class Player : MonoBehaviour
 		// Remove player from Control
 		GameObject.Find("Handler").GetComponent<InputEventHandler>().SetData(GameObject.Find("Joy"), 0, 0, 0, false);
 		// Store Door boolean data
-		bool m_bIsStorage = false;
-		bool m_bIsLobby = false;
-		bool m_bIsRoom = false;
-		bool m_bIsMarket = false;
-		bool m_bNewLevel = false;
-		bool m_bIsMap = false;
+		bool isStorage = false;
+		bool isLobby = false;
+		bool isRoom = false;
+		bool isMarket = false;
+		bool newLevel = false;
+		bool isMap = false;
 		
 		tk2dSprite tempSprite = tempDoor.gameObject.GetComponent<tk2dSprite>();
 		// Marks the level as left through a locked door. OnTriggerEnter writes "Open" for the
 		// unlocked path.
 		PlayerPrefs.SetString("Door", "Close");
-		bool m_bCanExit = true;
+		bool canExit = true;
 		
 		// Check each door type
 		if(tempSprite.CurrentSprite.name == "Hall_doorExit")
@@ -3552,10 +3552,10 @@ public class Player : MonoBehaviour
 				tempHotelCount = 0;
 				PlayerPrefs.SetString("Environment", "RoofTop");
 				PlayerPrefs.SetInt("LastDoor",0);
-				int tempx = PlayerPrefs.GetInt("Level");
-				tempx ++;
-				PlayerPrefs.SetInt("Level", tempx);
-				m_bNewLevel = true;
+				int level = PlayerPrefs.GetInt("Level");
+				level ++;
+				PlayerPrefs.SetInt("Level", level);
+				newLevel = true;
 				if (this.m_bKnife)
 				{
 					PlayerPrefs.SetString("CurrentWeapon", "Knife");
@@ -3591,10 +3591,10 @@ public class Player : MonoBehaviour
 				tempHotelCount = 0;
 				PlayerPrefs.SetString("Environment", "RoofTop");
 				PlayerPrefs.SetInt("LastDoor",0);
-				int tempx = PlayerPrefs.GetInt("Level");
-				tempx ++;
-				PlayerPrefs.SetInt("Level", tempx);
-				m_bNewLevel = true;
+				int level = PlayerPrefs.GetInt("Level");
+				level ++;
+				PlayerPrefs.SetInt("Level", level);
+				newLevel = true;
 				if (this.m_bKnife)
 				{
 					PlayerPrefs.SetString("CurrentWeapon", "Knife");
@@ -3630,10 +3630,10 @@ public class Player : MonoBehaviour
 				tempHotelCount = 0;
 				PlayerPrefs.SetString("Environment", "RoofTop");
 				PlayerPrefs.SetInt("LastDoor",0);
-				int tempx = PlayerPrefs.GetInt("Level");
-				tempx ++;
-				PlayerPrefs.SetInt("Level", tempx);
-				m_bNewLevel = true;
+				int level = PlayerPrefs.GetInt("Level");
+				level ++;
+				PlayerPrefs.SetInt("Level", level);
+				newLevel = true;
 				if (this.m_bKnife)
 				{
 					PlayerPrefs.SetString("CurrentWeapon", "Knife");
@@ -3691,7 +3691,7 @@ public class Player : MonoBehaviour
 					// SetFirst on the BgImage marks the door as m_bFirstDoor, so later touches
 					// take the locked-sound path instead of opening it again.
 					tempSprite.SetSprite("AlleyA_Bld_DoorOpen");
-					m_bIsStorage = true;
+					isStorage = true;
 					// Evil Hack
 					tempDoor.GetComponent<BgImage>().SetFirst();
 				}
@@ -3701,7 +3701,7 @@ public class Player : MonoBehaviour
 			{
 				// Not enough gear: nothing is spent and the exit block below is skipped, so only
 				// the locked sound plays.
-				m_bCanExit = false;
+				canExit = false;
 				if(!m_bInStorage)
 				{
 					Instantiate(m_goADoorLocked);
@@ -3729,7 +3729,7 @@ public class Player : MonoBehaviour
 						m_csSC.BoltCutterLabel(true);
 					}
 					tempSprite.SetSprite("Hall_doorStorageOpen");
-					m_bIsStorage = true;
+					isStorage = true;
 					// Evil Hack
 					tempDoor.GetComponent<BgImage>().SetFirst();
 				}
@@ -3737,7 +3737,7 @@ public class Player : MonoBehaviour
 			// We are locked we need a key
 			else
 			{
-				m_bCanExit = false;
+				canExit = false;
 				if(!m_bInStorage)
 				{
 					Instantiate(m_goADoorLocked);
@@ -3764,7 +3764,7 @@ public class Player : MonoBehaviour
 						m_csSC.BoltCutterLabel(true);
 					}
 					tempSprite.SetSprite("HallB_doorStorageOpen");
-					m_bIsStorage = true;
+					isStorage = true;
 					// Evil Hack
 					tempDoor.GetComponent<BgImage>().SetFirst();
 				}
@@ -3772,7 +3772,7 @@ public class Player : MonoBehaviour
 			// We are locked we need a key
 			else
 			{
-				m_bCanExit = false;
+				canExit = false;
 				if(!m_bInStorage)
 				{
 					Instantiate(m_goADoorLocked);
@@ -3799,7 +3799,7 @@ public class Player : MonoBehaviour
 						m_csSC.BoltCutterLabel(true);
 					}
 					tempSprite.SetSprite("HallC_doorStorageOpen");
-					m_bIsStorage = true;
+					isStorage = true;
 					// Evil Hack
 					tempDoor.GetComponent<BgImage>().SetFirst();
 				}
@@ -3807,7 +3807,7 @@ public class Player : MonoBehaviour
 			// We are locked we need a key
 			else
 			{
-				m_bCanExit = false;
+				canExit = false;
 				if(!m_bInStorage)
 				{
 					Instantiate(m_goADoorLocked);
@@ -3820,7 +3820,7 @@ public class Player : MonoBehaviour
 			PlayerPrefs.SetInt("LastDoor",0);
 			// Evil Hack
 			tempDoor.GetComponent<BgImage>().SetFirst();
-			m_bIsRoom = true;
+			isRoom = true;
 		}
 		else if(tempSprite.CurrentSprite.name == "HallB_door")
 		{
@@ -3828,7 +3828,7 @@ public class Player : MonoBehaviour
 			PlayerPrefs.SetInt("LastDoor",0);
 			// Evil Hack
 			tempDoor.GetComponent<BgImage>().SetFirst();
-			m_bIsRoom = true;
+			isRoom = true;
 		}
 		else if(tempSprite.CurrentSprite.name == "HallC_door")
 		{
@@ -3836,11 +3836,11 @@ public class Player : MonoBehaviour
 			PlayerPrefs.SetInt("LastDoor",0);
 			// Evil Hack
 			tempDoor.GetComponent<BgImage>().SetFirst();
-			m_bIsRoom = true;
+			isRoom = true;
 		}
 		else if(tempSprite.CurrentSprite.name == "AlleyA_GateAClosed")
 		{
-			m_bIsMap = true;
+			isMap = true;
 			tempSprite.SetSprite("AlleyA_GateAOpen");
 			// Five alley gates lead on to CityA; before that each gate stays within the alley. The
 			// count is saved after the bolt cutter check.
@@ -3851,10 +3851,10 @@ public class Player : MonoBehaviour
 			{
 				temp = 0;
 				PlayerPrefs.SetString("Environment", "CityA");
-				int tempy = PlayerPrefs.GetInt("Level");
-				tempy ++;
-				PlayerPrefs.SetInt("Level", tempy);
-				m_bNewLevel = true;
+				int level = PlayerPrefs.GetInt("Level");
+				level ++;
+				PlayerPrefs.SetInt("Level", level);
+				newLevel = true;
 				if (this.m_bKnife)
 				{
 					PlayerPrefs.SetString("CurrentWeapon", "Knife");
@@ -3891,7 +3891,7 @@ public class Player : MonoBehaviour
 		}
 		else if(tempSprite.CurrentSprite.name == "AlleyA_GateBClosed")
 		{
-			m_bIsMap = true;
+			isMap = true;
 			tempSprite.SetSprite("AlleyA_GateBOpen");
 			int temp = PlayerPrefs.GetInt("AlleyKeyCount");
 			temp ++;
@@ -3900,10 +3900,10 @@ public class Player : MonoBehaviour
 				temp = 0;
 				PlayerPrefs.SetString("Environment", "CityA");
 				PlayerPrefs.SetInt("LastDoor",0);
-				int tempy = PlayerPrefs.GetInt("Level");
-				tempy ++;
-				PlayerPrefs.SetInt("Level", tempy);
-				m_bNewLevel = true;
+				int level = PlayerPrefs.GetInt("Level");
+				level ++;
+				PlayerPrefs.SetInt("Level", level);
+				newLevel = true;
 				if (this.m_bKnife)
 				{
 					PlayerPrefs.SetString("CurrentWeapon", "Knife");
@@ -3944,7 +3944,7 @@ public class Player : MonoBehaviour
 			tempSprite.SetSprite("CityA_HotelDoorOpen");
 			// Evil Hack
 			tempDoor.GetComponent<BgImage>().SetFirst();
-			m_bIsLobby = true;
+			isLobby = true;
 		}
 		else if (tempSprite.CurrentSprite.name == "CityA_StoreDoor")
 		{
@@ -3967,7 +3967,7 @@ public class Player : MonoBehaviour
 						m_csSC.BoltCutterLabel(true);
 					}
 					tempSprite.SetSprite("CityA_StoreDoorOpen");
-					m_bIsMarket = true;
+					isMarket = true;
 					// Evil Hack
 					tempDoor.GetComponent<BgImage>().SetFirst();
 				}
@@ -3975,7 +3975,7 @@ public class Player : MonoBehaviour
 			// We are locked we need a key
 			else
 			{
-				m_bCanExit = false;
+				canExit = false;
 				if(!m_bInStorage)
 				{
 					Instantiate(m_goADoorLocked);
@@ -3986,7 +3986,7 @@ public class Player : MonoBehaviour
 		{
 			tempSprite.SetSprite("CityA_GateA_RightOpen");
 			PlayerPrefs.SetInt("LastDoor",0);
-			m_bIsMap = true;
+			isMap = true;
 			// City gates count separately from alley gates; five of them lead to CityToRoads.
 			int temp = PlayerPrefs.GetInt("CityKeyCount");
 			temp ++;
@@ -3994,10 +3994,10 @@ public class Player : MonoBehaviour
 			{
 				temp = 0;
 				PlayerPrefs.SetString("Environment", "CityToRoads");
-				int tempy = PlayerPrefs.GetInt("Level");
-				tempy ++;
-				PlayerPrefs.SetInt("Level", tempy);
-				m_bNewLevel = true;
+				int level = PlayerPrefs.GetInt("Level");
+				level ++;
+				PlayerPrefs.SetInt("Level", level);
+				newLevel = true;
 				if (this.m_bKnife)
 				{
 					PlayerPrefs.SetString("CurrentWeapon", "Knife");
@@ -4032,17 +4032,17 @@ public class Player : MonoBehaviour
 		{
 			tempSprite.SetSprite("CityA_GateB_LeftOpen");
 			PlayerPrefs.SetInt("LastDoor",0);
-			m_bIsMap = true;
+			isMap = true;
 			int temp = PlayerPrefs.GetInt("CityKeyCount");
 			temp ++;
 			if (temp >= 5)
 			{
 				temp = 0;
 				PlayerPrefs.SetString("Environment", "CityToRoads");
-				int tempy = PlayerPrefs.GetInt("Level");
-				tempy ++;
-				PlayerPrefs.SetInt("Level", tempy);
-				m_bNewLevel = true;
+				int level = PlayerPrefs.GetInt("Level");
+				level ++;
+				PlayerPrefs.SetInt("Level", level);
+				newLevel = true;
 				if (this.m_bKnife)
 				{
 					PlayerPrefs.SetString("CurrentWeapon", "Knife");
@@ -4079,8 +4079,8 @@ public class Player : MonoBehaviour
 			PlayerPrefs.SetString("Environment", "CityA");
 			tempSprite.SetSprite("TransRoadA_BldGateOpen");
 			PlayerPrefs.SetInt("LastDoor",0);
-			m_bIsMap = true;
-			m_bNewLevel = true;
+			isMap = true;
+			newLevel = true;
 			if (this.m_bKnife)
 			{
 				PlayerPrefs.SetString("CurrentWeapon", "Knife");
@@ -4114,14 +4114,14 @@ public class Player : MonoBehaviour
 		}
 		
 		// Do the door open Coroutine etc
-		if(m_bCanExit)
+		if(canExit)
 		{
-			// m_bIsStorage and m_bIsMarket are only set when the player was outside, so the
+			// isStorage and isMarket are only set when the player was outside, so the
 			// !m_bInStorage checks here agree with those branches.
 			StartCoroutine("Invulnerable");
 			// MULTI DOOR CASES
 			// Storage
-			if(m_bIsStorage && !m_bInStorage)
+			if(isStorage && !m_bInStorage)
 			{
 				Instantiate(m_goADoorOpen);
 				
@@ -4134,12 +4134,12 @@ public class Player : MonoBehaviour
 				m_csSC.KeyLabel();
 				
 				// Make sure it is only fired once
-				m_bIsStorage = false;
+				isStorage = false;
 				m_bInStorage = true;
 				m_csSC.MakeStorage();
 			}
 			// Market
-			else if (m_bIsMarket && !m_bInStorage)
+			else if (isMarket && !m_bInStorage)
 			{
 				Instantiate(m_goADoorOpen);
 				
@@ -4150,12 +4150,12 @@ public class Player : MonoBehaviour
 				m_csSC.KeyLabel();
 				
 				// Make sure it is only fired once
-				m_bIsStorage = false;
+				isStorage = false;
 				m_bInStorage = true;
 				m_csSC.MakeMarket();
 			}
 			// Lobby
-			else if (m_bIsLobby && !m_bInLobby)
+			else if (isLobby && !m_bInLobby)
 			{
 				Instantiate(m_goADoorOpen);
 				
@@ -4166,12 +4166,12 @@ public class Player : MonoBehaviour
 				m_csSC.KeyLabel();
 				
 				// Make sure it is only fired once
-				m_bIsLobby = false;
+				isLobby = false;
 				m_bInLobby = true;
 				m_csSC.MakeLobby();
 			}
 			// Room
-			else if (m_bIsRoom && !m_bInLobby)
+			else if (isRoom && !m_bInLobby)
 			{
 				Instantiate(m_goADoorOpen);
 				
@@ -4182,16 +4182,16 @@ public class Player : MonoBehaviour
 				m_csSC.KeyLabel();
 				
 				// Make sure it is only fired once
-				m_bIsLobby = false;
+				isLobby = false;
 				m_bInLobby = true;
 				m_csSC.MakeRoom();
 			}
 			// Normal Level Change
 			else if (!m_bInStorage)
 			{
-				if (m_bIsMap)
+				if (isMap)
 				{
-					m_bIsMap = false;
+					isMap = false;
 					Instantiate(m_goAGateOpen);
 				}
 				else
@@ -4208,7 +4208,7 @@ public class Player : MonoBehaviour
 				// already.
 				m_bInStorage = false;
 				// Do the new scene split Coroutine
-				if (!m_bNewLevel)
+				if (!newLevel)
 				{
 					m_csSC.RemakeLevel(false);
 				}
