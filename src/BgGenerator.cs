@@ -2393,8 +2393,8 @@ public class BgGenerator : MonoBehaviour
         }
 
         // Reached only for index 15, the last alley tile, which always ends in a junction.
-        float file = Random.Range(0, 2);
-        if (file < 1)
+        float fRn = Random.Range(0, 2);
+        if (fRn < 1)
         {
             return s14;
         }

@@ -447,16 +447,16 @@ public class BgImage : MonoBehaviour
 	void FloorItem()
 	{
 		float _roll = Random.Range(0, 100);
-		int _floor;
+		int _chance;
 	
 		// The drop chance is 4% when PlayerPrefs "LastDoor" is 1 and 7% otherwise. A missing key
 		// reads as 0, which gives 7%.
 		if(PlayerPrefs.GetInt("LastDoor") == 1)
-			_floor = 4;
+			_chance = 4;
 		else
-			_floor = 7;
+			_chance = 7;
 		
-		if(_roll < _floor)
+		if(_roll < _chance)
 		{
 			float _which = Random.Range(0, 100);
 
@@ -484,34 +484,34 @@ public class BgImage : MonoBehaviour
 			else
 				_spawn = new Vector3(transform.position.x, -0.4f, 15.1f);
 			
-			float _normal = 0.0f;
+			float _bound = 0.0f;
 			
 			// Both Random.Range calls here take ints, so _roll and _which are whole numbers from 0
 			// to 99. Each band therefore holds the integers below its bound: 1.7 takes 0 and 1
 			// (2%), 2.7 takes only 2 (1%), and 11.0 takes 7 to 10 (4%).
-			float _limit = 7.4f;
+			float _step = 7.4f;
 			
-			// Each test assigns its bound to _normal as it is evaluated. By the time the += tests
-			// run, _normal holds 33.4, and each one adds 7.4 to give about 40.8, 48.2, 55.6, 63.0,
+			// Each test stores its bound in _bound as it is evaluated. By the time the += tests
+			// run, _bound holds 33.4, and each one adds 7.4 to give about 40.8, 48.2, 55.6, 63.0,
 			// 70.4, 77.8, 85.2 and 92.6, leaving the top values for the apple. Inserting or
 			// reordering a branch shifts every later band.
-			if(_which < (_normal = 1.7f))
+			if(_which < (_bound = 1.7f))
 			{
 				Instantiate(m_goTools, _spawn, Quaternion.identity);
 			}
-			else if(_which < (_normal = 2.7f))
+			else if(_which < (_bound = 2.7f))
 			{
 				Instantiate(m_goMedicineKit, _spawn, Quaternion.identity);
 			}
-			else if(_which < (_normal = 4.5f))
+			else if(_which < (_bound = 4.5f))
 			{
 				Instantiate(m_goCrowBar, _spawn, Quaternion.identity);
 			}
-			else if(_which < (_normal = 6.5f))
+			else if(_which < (_bound = 6.5f))
 			{
 				Instantiate(m_goBoltCutter, _spawn, Quaternion.identity);
 			}
-			else if(_which < (_normal = 11.0f))
+			else if(_which < (_bound = 11.0f))
 			{
 				// Score sets how many newspapers can drop: below 300 only News1, each further 300
 				// adds the next one, and from 2400 all nine. The lowest-numbered piece whose
@@ -735,60 +735,60 @@ public class BgImage : MonoBehaviour
 					}
 				}
 			}
-			else if(_which < (_normal = 13.8f))
+			else if(_which < (_bound = 13.8f))
 			{
 				Instantiate(m_goAmmoBox, _spawn, Quaternion.identity);
 			}
-			else if(_which < (_normal = 16.6f))
+			else if(_which < (_bound = 16.6f))
 			{
 				Instantiate(m_goLighter, _spawn, Quaternion.identity);			
 			}
-			else if(_which < (_normal = 21.2f))
+			else if(_which < (_bound = 21.2f))
 			{
 				Instantiate(m_goWood, _spawn, Quaternion.identity);
 			}
-			else if(_which < (_normal = 25.8f))
+			else if(_which < (_bound = 25.8f))
 			{
 				Instantiate(m_goPaper, _spawn, Quaternion.identity);			
 			}
-			else if(_which < (_normal = 30.4f))
+			else if(_which < (_bound = 30.4f))
 			{
 				Instantiate(m_goCanGoods, _spawn, Quaternion.identity);			
 			}
-			else if(_which < (_normal = 33.4f))
+			else if(_which < (_bound = 33.4f))
 			{
 				Instantiate(m_goNeedle, _spawn, Quaternion.identity);					
 			}			
 			
-			else if(_which < (_normal += _limit))
+			else if(_which < (_bound += _step))
 			{
 				Instantiate(m_goBottle, _spawn, Quaternion.identity);			
 			}
-			else if(_which < (_normal += _limit))
+			else if(_which < (_bound += _step))
 			{
 				Instantiate(m_goMedicine, _spawn, Quaternion.identity);
 			}			
-			else if(_which < (_normal += _limit))
+			else if(_which < (_bound += _step))
 			{
 				Instantiate(m_goRope, _spawn, Quaternion.identity);
 			}
-			else if(_which < (_normal += _limit))
+			else if(_which < (_bound += _step))
 			{
 				Instantiate(m_goSoda, _spawn, Quaternion.identity);					
 			}
-			else if(_which < (_normal += _limit))
+			else if(_which < (_bound += _step))
 			{
 				Instantiate(m_goPizza, _spawn, Quaternion.identity);					
 			}
-			else if(_which < (_normal += _limit))
+			else if(_which < (_bound += _step))
 			{
 				Instantiate(m_goElectronics, _spawn, Quaternion.identity);			
 			}
-			else if(_which < (_normal += _limit))
+			else if(_which < (_bound += _step))
 			{
 				Instantiate(m_goChemicals, _spawn, Quaternion.identity);					
 			}
-			else if(_which < (_normal += _limit))
+			else if(_which < (_bound += _step))
 			{
 				Instantiate(m_goSnackBar, _spawn, Quaternion.identity);					
 			}			
@@ -1088,11 +1088,11 @@ public class BgImage : MonoBehaviour
 	void SewerItems()
 	{
 		float _roll = Random.Range(0, 100);
-		int _floor = 15;
+		int _chance = 15;
 		
 		// Each side of the sewer rolls on its own at 15% (0 to 14), so a tile can get none, one or
 		// two items.
-		if(_roll < _floor)
+		if(_roll < _chance)
 		{
 			float _which = Random.Range(0, 100);
 		
@@ -1100,54 +1100,54 @@ public class BgImage : MonoBehaviour
 			// down.
 			Vector3 _spawn = new Vector3(transform.position.x - 0.55f, transform.position.y - 0.617f, 15.1f);
 			
-			float _normal = 0.0f;
+			float _bound = 0.0f;
 			
-			float _limit = 6.8f;
+			float _step = 6.8f;
 			
 			// Same integer rolls as FloorItem: 1.0 takes only 0 (1%), 3.0 takes 1 and 2, and 6.0
 			// takes 3 to 5. Each money band spans 15 points, so 15%. From 66 the += tests run to
 			// about 72.8, 79.6, 86.4 and 93.2, and rope takes the rest.
-			if(_which < (_normal = 1.0f))		
+			if(_which < (_bound = 1.0f))		
 			{
 				Instantiate(m_goTools, _spawn, Quaternion.identity);
 			}
-			else if(_which < (_normal = 3.0f))
+			else if(_which < (_bound = 3.0f))
 			{
 				Instantiate(m_goCrowBar, _spawn, Quaternion.identity);
 			}
-			else if(_which < (_normal = 6.0f))
+			else if(_which < (_bound = 6.0f))
 			{
 				Instantiate(m_goBoltCutter, _spawn, Quaternion.identity);
 			}
-			else if(_which < (_normal = 21.0f))
+			else if(_which < (_bound = 21.0f))
 			{
 				Instantiate(m_goCash, _spawn, Quaternion.identity);
 			}
-			else if(_which < (_normal = 36.0f))
+			else if(_which < (_bound = 36.0f))
 			{
 				Instantiate(m_goCashRoll, _spawn, Quaternion.identity);
 			}
-			else if(_which < (_normal = 51.0f))
+			else if(_which < (_bound = 51.0f))
 			{
 				Instantiate(m_goWallet, _spawn, Quaternion.identity);
 			}
-			else if(_which < (_normal = 66.0f))
+			else if(_which < (_bound = 66.0f))
 			{
 				Instantiate(m_goCoins, _spawn, Quaternion.identity);
 			}
-			else if(_which < (_normal += _limit))
+			else if(_which < (_bound += _step))
 			{
 				Instantiate(m_goBottle, _spawn, Quaternion.identity);
 			}
-			else if(_which < (_normal += _limit))
+			else if(_which < (_bound += _step))
 			{
 				Instantiate(m_goCanGoods, _spawn, Quaternion.identity);
 			}			
-			else if(_which < (_normal += _limit))
+			else if(_which < (_bound += _step))
 			{
 				Instantiate(m_goMedicine, _spawn, Quaternion.identity);
 			}
-			else if(_which < (_normal += _limit))
+			else if(_which < (_bound += _step))
 			{
 				Instantiate(m_goPaper, _spawn, Quaternion.identity);
 			}
@@ -1159,59 +1159,59 @@ public class BgImage : MonoBehaviour
 		
 		_roll = Random.Range(0, 100);
 		
-		if(_roll < _floor)
+		if(_roll < _chance)
 		{
 			float _which = Random.Range(0, 100);
 		
 			Vector3 _spawn = new Vector3(transform.position.x + 0.55f, transform.position.y - 0.443f, 15.1f);
 			
-			float _normal = 0.0f;
+			float _bound = 0.0f;
 			
-			float _limit = 6.8f;
+			float _step = 6.8f;
 			
 			// On this side tools, crowbar and bolt cutter get 2% each (0-1, 2-3, 4-5). The money
 			// bands match the left side.
-			if(_which < (_normal = 2.0f))		
+			if(_which < (_bound = 2.0f))		
 			{
 				Instantiate(m_goTools, _spawn, Quaternion.identity);
 			}
-			else if(_which < (_normal = 4.0f))
+			else if(_which < (_bound = 4.0f))
 			{
 				Instantiate(m_goCrowBar, _spawn, Quaternion.identity);
 			}
-			else if(_which < (_normal = 6.0f))
+			else if(_which < (_bound = 6.0f))
 			{
 				Instantiate(m_goBoltCutter, _spawn, Quaternion.identity);
 			}
-			else if(_which < (_normal = 21.0f))
+			else if(_which < (_bound = 21.0f))
 			{
 				Instantiate(m_goCash, _spawn, Quaternion.identity);
 			}
-			else if(_which < (_normal = 36.0f))
+			else if(_which < (_bound = 36.0f))
 			{
 				Instantiate(m_goCashRoll, _spawn, Quaternion.identity);
 			}
-			else if(_which < (_normal = 51.0f))
+			else if(_which < (_bound = 51.0f))
 			{
 				Instantiate(m_goWallet, _spawn, Quaternion.identity);
 			}
-			else if(_which < (_normal = 66.0f))
+			else if(_which < (_bound = 66.0f))
 			{
 				Instantiate(m_goCoins, _spawn, Quaternion.identity);
 			}
-			else if(_which < (_normal += _limit))
+			else if(_which < (_bound += _step))
 			{
 				Instantiate(m_goWood, _spawn, Quaternion.identity);
 			}
-			else if(_which < (_normal += _limit))
+			else if(_which < (_bound += _step))
 			{
 				Instantiate(m_goLighter, _spawn, Quaternion.identity);
 			}
-			else if(_which < (_normal += _limit))
+			else if(_which < (_bound += _step))
 			{
 				Instantiate(m_goNeedle, _spawn, Quaternion.identity);
 			}
-			else if(_which < (_normal += _limit))
+			else if(_which < (_bound += _step))
 			{
 				Instantiate(m_goElectronics, _spawn, Quaternion.identity);			
 			}

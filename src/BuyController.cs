@@ -83,9 +83,9 @@ public class BuyController : MonoBehaviour
 
     public void DestroyClick()
     {
-        GameObject goCoin = GameObject.Find("Audio_ClickSelect(Clone)");
-        if (goCoin != null)
-            Destroy(goCoin);
+        GameObject goClick = GameObject.Find("Audio_ClickSelect(Clone)");
+        if (goClick != null)
+            Destroy(goClick);
     }
 
     public void Exit(GameObject obj)

@@ -14,8 +14,8 @@ public class Crows : MonoBehaviour {
 	void Start () {
 		anim = gameObject.GetComponent<tk2dSpriteAnimator>();
 		// The int overload returns 0 to 99, so the crow faces right half the time.
-		float randomXPos = Random.Range(0,100);
-		if(randomXPos<50f)
+		float randomSide = Random.Range(0,100);
+		if(randomSide<50f)
 		{
 			m_bLeft = false;
 			anim.Play("CrowStandRight");

@@ -1886,34 +1886,34 @@ public class EquipSceneController : MonoBehaviour
 	private void Notes()
 	{
 		int iNote = PlayerPrefs.GetInt("Notes");
-		tk2dSprite K = m_goNotes.GetComponent<tk2dSprite>();
+		tk2dSprite sprite = m_goNotes.GetComponent<tk2dSprite>();
 		if(iNote == 1)
 		{
-			K.SetSprite("Notes2");
+			sprite.SetSprite("Notes2");
 		}
 		else if(iNote == 2)
 		{
-			K.SetSprite("Notes3");
+			sprite.SetSprite("Notes3");
 		}
 		else if(iNote == 3)
 		{
-			K.SetSprite("Notes4");
+			sprite.SetSprite("Notes4");
 		}
 		else if(iNote == 4)
 		{
-			K.SetSprite("Notes5");
+			sprite.SetSprite("Notes5");
 		}
 		else if(iNote == 5)
 		{
-			K.SetSprite("Notes6");
+			sprite.SetSprite("Notes6");
 		}
 		else if(iNote == 6)
 		{
-			K.SetSprite("Notes7");
+			sprite.SetSprite("Notes7");
 		}
 		else
 		{
-			K.SetSprite("Notes1");
+			sprite.SetSprite("Notes1");
 		}
 	}
 	

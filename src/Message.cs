@@ -31,44 +31,44 @@ public class Message : MonoBehaviour {
 
 	public void LaunchMessage(string msg){
 
-		tk2dSprite temp = this.gameObject.GetComponent<tk2dSprite>();
+		tk2dSprite sprite = this.gameObject.GetComponent<tk2dSprite>();
 
 		// An unknown key leaves the current sprite unchanged, but the banner still launches.
 		if(msg == "BoltCutter"){
-			temp.SetSprite("Msg_BoltCutters");
+			sprite.SetSprite("Msg_BoltCutters");
 		}
 		else if(msg == "Bomb"){
-			temp.SetSprite("Msg_BuildBomb");
+			sprite.SetSprite("Msg_BuildBomb");
 		}
 		else if(msg == "Manhole"){
-			temp.SetSprite("Msg_Manhole");
+			sprite.SetSprite("Msg_Manhole");
 		}
 		else if(msg == "Medikit"){
-			temp.SetSprite("Msg_BuildMedkit");
+			sprite.SetSprite("Msg_BuildMedkit");
 		}
 		else if(msg == "Camp"){
-			temp.SetSprite("Msg_Camp");
+			sprite.SetSprite("Msg_Camp");
 		}
 		else if(msg == "Reload"){
-			temp.SetSprite("Msg_OutOfAmmo");
+			sprite.SetSprite("Msg_OutOfAmmo");
 		}
 		else if(msg == "Health"){
-			temp.SetSprite("Msg_HealYourself");
+			sprite.SetSprite("Msg_HealYourself");
 		}
 		else if(msg == "LockedDoor"){
-			temp.SetSprite("Msg_LockedDoors");
+			sprite.SetSprite("Msg_LockedDoors");
 		}
 		else if(msg == "Repair"){
-			temp.SetSprite("Msg_RepairWeapon");
+			sprite.SetSprite("Msg_RepairWeapon");
 		}
 		else if(msg == "Rank"){
-			temp.SetSprite("Msg_RankIncrease");
+			sprite.SetSprite("Msg_RankIncrease");
 		}
 		else if(msg == "Journal"){
-			temp.SetSprite("Msg_JournalUpdated");
+			sprite.SetSprite("Msg_JournalUpdated");
 		}
 		else if(msg == "News"){
-			temp.SetSprite("Msg_Info");
+			sprite.SetSprite("Msg_Info");
 		}
 
 		m_vFinalPosition = new Vector3(0f,3.84f,10f);

@@ -261,42 +261,42 @@ public class NPC : MonoBehaviour {
 	private void WalkToDoor(){
 		// Generators are checked in this order. If none of the first five exists, a CaveGenerator
 		// is assumed to be present.
-		GameObject temp = GameObject.Find("StorageGenerator");
-		GameObject aux = null;
-		if(temp == null){
-			temp = GameObject.Find("LobbyGenerator");
-			if(temp == null){
-				temp = GameObject.Find("SewerGenerator");
-				if(temp == null){
-					temp = GameObject.Find("RoomGenerator");
-					if(temp == null){
-						temp = GameObject.Find("MarketGenerator");
-						if(temp == null){
-							temp = GameObject.Find("CaveGenerator");
-							aux = temp.GetComponent<CaveGenerator>().GetDoor();
+		GameObject goGenerator = GameObject.Find("StorageGenerator");
+		GameObject goDoor = null;
+		if(goGenerator == null){
+			goGenerator = GameObject.Find("LobbyGenerator");
+			if(goGenerator == null){
+				goGenerator = GameObject.Find("SewerGenerator");
+				if(goGenerator == null){
+					goGenerator = GameObject.Find("RoomGenerator");
+					if(goGenerator == null){
+						goGenerator = GameObject.Find("MarketGenerator");
+						if(goGenerator == null){
+							goGenerator = GameObject.Find("CaveGenerator");
+							goDoor = goGenerator.GetComponent<CaveGenerator>().GetDoor();
 						}
 						else{
-							aux = temp.GetComponent<MarketGenerator>().GetDoor();
+							goDoor = goGenerator.GetComponent<MarketGenerator>().GetDoor();
 						}
 					}
 					else{
-						aux = temp.GetComponent<RoomGenerator>().GetDoor();
+						goDoor = goGenerator.GetComponent<RoomGenerator>().GetDoor();
 					}
 				}
 				else{
-					aux = temp.GetComponent<SewerGenerator>().GetEnter();
+					goDoor = goGenerator.GetComponent<SewerGenerator>().GetEnter();
 				}
 			}
 			else{
-				aux = temp.GetComponent<LobbyGenerator>().GetDoor();
+				goDoor = goGenerator.GetComponent<LobbyGenerator>().GetDoor();
 			}
 		}
 		else{
-			aux = temp.GetComponent<StorageGenerator>().GetDoor();
+			goDoor = goGenerator.GetComponent<StorageGenerator>().GetDoor();
 		}
 
 		//MOVER AL INDIVIDUO
-		m_vFinalPosition = new Vector3(aux.transform.position.x,this.transform.position.y,this.transform.position.z);
+		m_vFinalPosition = new Vector3(goDoor.transform.position.x,this.transform.position.y,this.transform.position.z);
 
 		m_bMove = true;
 
@@ -323,14 +323,14 @@ public class NPC : MonoBehaviour {
 		m_bOutSide = true;
 
 		float temp = Random.Range(0,100);
-		float temp2 = Random.Range(-0.26f,-0.03f);
+		float randY = Random.Range(-0.26f,-0.03f);
 		if(temp < 50f){
 
-			this.transform.position = new Vector3(m_goPlayer.transform.position.x - 3.35f,temp2,this.transform.position.z);
+			this.transform.position = new Vector3(m_goPlayer.transform.position.x - 3.35f,randY,this.transform.position.z);
 		}
 		else{
 
-			this.transform.position = new Vector3(m_goPlayer.transform.position.x + 3.35f,temp2,this.transform.position.z);
+			this.transform.position = new Vector3(m_goPlayer.transform.position.x + 3.35f,randY,this.transform.position.z);
 		}
 
 		if(m_bMike){

@@ -15,41 +15,41 @@ public class Number : MonoBehaviour {
 	
 	private void ChangeNumber(){
 		// The saved key count picks the floor label: count 0 shows Floor1.
-		int temp = PlayerPrefs.GetInt("HotelKeyCount");
+		int keyCount = PlayerPrefs.GetInt("HotelKeyCount");
 
 		tk2dSprite sp = this.gameObject.GetComponent<tk2dSprite>();
 		
-		if(temp == 0 ){
+		if(keyCount == 0 ){
 			sp.SetSprite ("Floor1");
 		}
-		else if(temp == 1 ){
+		else if(keyCount == 1 ){
 			sp.SetSprite ("Floor2");
 		}
-		else if(temp == 2 ){
+		else if(keyCount == 2 ){
 			sp.SetSprite ("Floor3");
 		}
-		else if(temp == 3 ){
+		else if(keyCount == 3 ){
 			sp.SetSprite ("Floor4");
 		}
-		else if(temp == 4 ){
+		else if(keyCount == 4 ){
 			sp.SetSprite ("Floor5");
 		}
-		else if(temp == 5 ){
+		else if(keyCount == 5 ){
 			sp.SetSprite ("Floor6");
 		}
-		else if(temp == 6 ){
+		else if(keyCount == 6 ){
 			sp.SetSprite ("Floor7");
 		}
-		else if(temp == 7 ){
+		else if(keyCount == 7 ){
 			sp.SetSprite ("Floor8");
 		}
-		else if(temp == 8 ){
+		else if(keyCount == 8 ){
 			sp.SetSprite ("Floor9");
 		}
-		else if(temp == 9 ){
+		else if(keyCount == 9 ){
 			sp.SetSprite ("Floor10");
 		}
-		else if(temp == 10 ){
+		else if(keyCount == 10 ){
 			sp.SetSprite ("Floor10");
 		}
 	}

@@ -39,12 +39,12 @@ public class Pick : MonoBehaviour {
 
 	private IEnumerator BrokenIE(){
 		
-		tk2dSprite temp = this.gameObject.GetComponent<tk2dSprite>();
-		temp.SetSprite("Lock_PickBroken");
+		tk2dSprite sprite = this.gameObject.GetComponent<tk2dSprite>();
+		sprite.SetSprite("Lock_PickBroken");
 
-		GameObject tempA = GameObject.Find("Audio_KeysDrop(Clone)");
-		if(tempA != null){
-			Destroy(tempA);
+		GameObject goKeysDrop = GameObject.Find("Audio_KeysDrop(Clone)");
+		if(goKeysDrop != null){
+			Destroy(goKeysDrop);
 		}
 		Instantiate(m_goABroken);
 		
@@ -52,25 +52,25 @@ public class Pick : MonoBehaviour {
 		GameObject.Find("LockPickController").GetComponent<LockSceneController>().m_bBlock = true;
 
 		// -1 LOCK PICK
-		int temp2 = PlayerPrefs.GetInt("LockPicks");
+		int lockPicks = PlayerPrefs.GetInt("LockPicks");
 		// The count is clamped at 0, so breaking a pick never stores a negative number.
-		temp2--;
-		if(temp2 < 0){
-			temp2 = 0;
+		lockPicks--;
+		if(lockPicks < 0){
+			lockPicks = 0;
 		}
-		PlayerPrefs.SetInt("LockPicks",temp2);
+		PlayerPrefs.SetInt("LockPicks",lockPicks);
 		PlayerPrefs.Save ();
 		
 		GameObject.Find ("LockPickController").GetComponent<LockSceneController>().LockPickLabel();
 		
 		yield return new WaitForSeconds(0.0001f);
-		temp.SetSprite("Lock_Pick");
+		sprite.SetSprite("Lock_Pick");
 		
 		int doorsToPick = GameObject.Find("Player").GetComponent<Player>().getDoorsToPick();
 		
 		// The lock scene resets while the remaining picks still cover the doors left to pick.
 		// Otherwise it exits, and on the last door the player's lock check runs first.
-		if( temp2 >= doorsToPick){
+		if( lockPicks >= doorsToPick){
 			
 			// TOOK SOME LOCKS
 			GameObject.Find("LockPickController").GetComponent<LockSceneController>().Reset();

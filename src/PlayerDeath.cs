@@ -15,7 +15,7 @@ public class PlayerDeath : MonoBehaviour {
 	/// Picks one of two death animations for the named weapon with even odds; an unknown weapon
 	/// name plays nothing.
 	/// </summary>
-	public void anim( string anim )
+	public void anim( string weapon )
 	{
 		// Integer overload of Random.Range, so the value is 0 to 99 and below 50 is exactly half
 		// the outcomes.
@@ -23,24 +23,24 @@ public class PlayerDeath : MonoBehaviour {
 
 		if ( random < 50f )
 		{
-			if ( anim == "Pistol" )
+			if ( weapon == "Pistol" )
 				gameObject.GetComponent<tk2dSpriteAnimator>().Play( "PlayerDeath" );
-			else if ( anim == "Rifle" )
+			else if ( weapon == "Rifle" )
 				gameObject.GetComponent<tk2dSpriteAnimator>().Play( "PlayerDeathRifle" );
-			else if ( anim == "Shotgun" )
+			else if ( weapon == "Shotgun" )
 				gameObject.GetComponent<tk2dSpriteAnimator>().Play( "PlayerDeathShotgun" );
-			else if ( anim == "Knife" )
+			else if ( weapon == "Knife" )
 				gameObject.GetComponent<tk2dSpriteAnimator>().Play( "PlayerDeathKnife" );
 		}
 		else
 		{
-			if ( anim == "Pistol" )
+			if ( weapon == "Pistol" )
 				gameObject.GetComponent<tk2dSpriteAnimator>().Play( "PlayerDeathA" );
-			else if ( anim == "Rifle" )
+			else if ( weapon == "Rifle" )
 				gameObject.GetComponent<tk2dSpriteAnimator>().Play( "PlayerDeathARifle" );
-			else if ( anim == "Shotgun" )
+			else if ( weapon == "Shotgun" )
 				gameObject.GetComponent<tk2dSpriteAnimator>().Play( "PlayerDeathAShotgun" );
-			else if ( anim == "Knife" )
+			else if ( weapon == "Knife" )
 				gameObject.GetComponent<tk2dSpriteAnimator>().Play( "PlayerDeathAKnife" );
 		}
 	}

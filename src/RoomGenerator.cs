@@ -45,16 +45,16 @@ public class RoomGenerator : MonoBehaviour {
 		if(m_bSpawnZombie){
 			float spawn = Random.Range(0,2);
 			if(spawn < 1){
-				Vector3 v3Braiser = new Vector3(m_goLeft.transform.position.x,-.09f,15.05f);
+				Vector3 v3Position = new Vector3(m_goLeft.transform.position.x,-.09f,15.05f);
 				GameObject goZom = (GameObject)Instantiate (m_goZombie);
-				goZom.GetComponent<Zombie>().m_v3RoomPos = v3Braiser;
+				goZom.GetComponent<Zombie>().m_v3RoomPos = v3Position;
 				// The zombie gets its room position instead of a spawn position and is told to
 				// wait.
 				goZom.GetComponent<Zombie>().m_bWaitToMove = true;
 			}else{
-				Vector3 v3Braiser = new Vector3(m_goRight.transform.position.x,-.09f,15.05f);
+				Vector3 v3Position = new Vector3(m_goRight.transform.position.x,-.09f,15.05f);
 				GameObject goZom = (GameObject)Instantiate (m_goZombie);
-				goZom.GetComponent<Zombie>().m_v3RoomPos = v3Braiser;
+				goZom.GetComponent<Zombie>().m_v3RoomPos = v3Position;
 				goZom.GetComponent<Zombie>().m_bWaitToMove = true;
 			}
 		}
@@ -63,11 +63,11 @@ public class RoomGenerator : MonoBehaviour {
 			// than a separate roll.
 			if(chance < 1){
 					
-				Vector3 v3Braiser = new Vector3(m_goLeft.transform.position.x,.09f,15.05f);
-				Instantiate(m_goNPC,v3Braiser, Quaternion.identity);
+				Vector3 v3Position = new Vector3(m_goLeft.transform.position.x,.09f,15.05f);
+				Instantiate(m_goNPC,v3Position, Quaternion.identity);
 			}else{
-				Vector3 v3Braiser = new Vector3(m_goRight.transform.position.x,.09f,15.05f);
-				Instantiate(m_goNPC,v3Braiser, Quaternion.identity);
+				Vector3 v3Position = new Vector3(m_goRight.transform.position.x,.09f,15.05f);
+				Instantiate(m_goNPC,v3Position, Quaternion.identity);
 			}	
 				
 				

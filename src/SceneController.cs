@@ -619,12 +619,12 @@ public class SceneController : MonoBehaviour
 
         Vector3 pos = GameObject.Find("Player").transform.position;
         GameObject.Find("Player").transform.position = new Vector3(pos.x, -0.03136481f, pos.z);
-        Vector3 storagePos = new Vector3(pos.x, 0.1f, 18);
+        Vector3 marketPos = new Vector3(pos.x, 0.1f, 18);
 
         m_goBorderL.SetActive(false);
         m_goBorderR.SetActive(false);
 
-        Instantiate(m_goMarket, storagePos, Quaternion.identity);
+        Instantiate(m_goMarket, marketPos, Quaternion.identity);
         GameObject.Find("Main Camera").GetComponent<MainCameraScript>().ResetCamera();
 
         yield return new WaitForSeconds(0.5f);
@@ -685,12 +685,12 @@ public class SceneController : MonoBehaviour
 
         Vector3 pos = GameObject.Find("Player").transform.position;
         GameObject.Find("Player").transform.position = new Vector3(pos.x, -0.03136481f, pos.z);
-        Vector3 storagePos = new Vector3(pos.x, 0.1f, 18);
+        Vector3 cavePos = new Vector3(pos.x, 0.1f, 18);
 
         m_goBorderL.SetActive(false);
         m_goBorderR.SetActive(false);
 
-        Instantiate(m_goCave, storagePos, Quaternion.identity);
+        Instantiate(m_goCave, cavePos, Quaternion.identity);
         GameObject.Find("Main Camera").GetComponent<MainCameraScript>().ResetCamera();
 
         yield return new WaitForSeconds(0.5f);
@@ -758,12 +758,12 @@ public class SceneController : MonoBehaviour
 
         Vector3 pos = GameObject.Find("Player").transform.position;
         GameObject.Find("Player").transform.position = new Vector3(pos.x, -0.03136481f, pos.z);
-        Vector3 storagePos = new Vector3(pos.x, 0.1f, 18);
+        Vector3 lobbyPos = new Vector3(pos.x, 0.1f, 18);
 
         m_goBorderL.SetActive(false);
         m_goBorderR.SetActive(false);
 
-        Instantiate(m_goLobbySet, storagePos, Quaternion.identity);
+        Instantiate(m_goLobbySet, lobbyPos, Quaternion.identity);
         GameObject.Find("Main Camera").GetComponent<MainCameraScript>().ResetCamera();
 
         yield return new WaitForSeconds(0.5f);
@@ -825,12 +825,12 @@ public class SceneController : MonoBehaviour
 
         Vector3 pos = GameObject.Find("Player").transform.position;
         GameObject.Find("Player").transform.position = new Vector3(pos.x, -0.03136481f, pos.z);
-        Vector3 storagePos = new Vector3(pos.x, 0.1f, 18);
+        Vector3 roomPos = new Vector3(pos.x, 0.1f, 18);
 
         m_goBorderL.SetActive(false);
         m_goBorderR.SetActive(false);
 
-        Instantiate(m_goHotelRoomASet, storagePos, Quaternion.identity);
+        Instantiate(m_goHotelRoomASet, roomPos, Quaternion.identity);
         GameObject.Find("Main Camera").GetComponent<MainCameraScript>().ResetCamera();
 
         yield return new WaitForSeconds(0.5f);
@@ -1505,8 +1505,8 @@ public class SceneController : MonoBehaviour
     {
         if (PlayerPrefs.GetInt("LastDoor") == 0 || PlayerPrefs.GetInt("LastDoor") == 2)
         {
-            GameObject[] ImageName = GameObject.FindGameObjectsWithTag("BG");
-            foreach (GameObject g in ImageName)
+            GameObject[] bgs = GameObject.FindGameObjectsWithTag("BG");
+            foreach (GameObject g in bgs)
             {
                 if (g.GetComponent<BgImage>().m_bFirstDoor)
                 {
@@ -1627,8 +1627,8 @@ public class SceneController : MonoBehaviour
     /// </summary>
     private void CloseSewer()
     {
-        GameObject[] ImageName = GameObject.FindGameObjectsWithTag("Manhole");
-        foreach (GameObject g in ImageName)
+        GameObject[] manholes = GameObject.FindGameObjectsWithTag("Manhole");
+        foreach (GameObject g in manholes)
         {
             if (g.GetComponent<Manhole>().m_bLast)
             {

@@ -32,11 +32,11 @@ public class ScrollingText : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if(m_bStartScroll){
-			float distCovered = Vector3.Distance(transform.position, m_vFinalPosition);
+			float dist = Vector3.Distance(transform.position, m_vFinalPosition);
 			
 			// The lerp fraction is scaled by the remaining distance, so the step is close to a
 			// fixed 0.14 units per second and not an ease-out.
-			gameObject.transform.position = Vector3.Lerp(transform.position, m_vFinalPosition, ((Time.deltaTime/distCovered))*0.14f);
+			gameObject.transform.position = Vector3.Lerp(transform.position, m_vFinalPosition, ((Time.deltaTime/dist))*0.14f);
 			
 			// Exact vector equality; the scroll and fade begin only once the lerp lands on the
 			// target.

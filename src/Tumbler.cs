@@ -35,11 +35,11 @@ public class Tumbler : MonoBehaviour {
 				
 				m_vFinalPosition = new Vector3(transform.localPosition.x, transform.localPosition.y + 0.085f, transform.localPosition.z);
 				
-				float distCovered = Vector3.Distance(transform.localPosition, m_vFinalPosition);
+				float dist = Vector3.Distance(transform.localPosition, m_vFinalPosition);
 
 				// The lock-pick panel runs at a timeScale of 0.0001, so deltaTime times 10000 is the
 				// real frame time: the tumbler rises about 0.1 a second.
-				gameObject.transform.localPosition = Vector3.Lerp(transform.localPosition, m_vFinalPosition, (((Time.deltaTime*10000)/distCovered))*0.1f);
+				gameObject.transform.localPosition = Vector3.Lerp(transform.localPosition, m_vFinalPosition, (((Time.deltaTime*10000)/dist))*0.1f);
 				
 			}
 		}

@@ -32,11 +32,11 @@ public class Vomit : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if(m_bMove){
-			float distCovered = Vector3.Distance(transform.position, m_vFinalPosition);
+			float dist = Vector3.Distance(transform.position, m_vFinalPosition);
 
 			// Remaining distance scales the fraction, so the speed is close to m_fBulletSpeed
 			// units per second.
-			gameObject.transform.position = Vector3.Lerp(transform.position, m_vFinalPosition, (Time.deltaTime/distCovered) * m_fBulletSpeed);
+			gameObject.transform.position = Vector3.Lerp(transform.position, m_vFinalPosition, (Time.deltaTime/dist) * m_fBulletSpeed);
 		}
 		
 		if(transform.position == m_vFinalPosition){

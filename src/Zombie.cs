@@ -859,15 +859,13 @@ public class Zombie : MonoBehaviour
 		// Projectile spawns 0.16 in front and 0.255 up, toward the facing side.
 		if(!m_bFacingLeft)
 		{
-			GameObject goBulletIns = null;
-            goBulletIns = Instantiate(m_goVomit, new Vector3(gameObject.transform.position.x+0.16f, gameObject.transform.position.y + 0.255f, 14.9f), gameObject.transform.rotation) as GameObject;
-			goBulletIns.GetComponent<Vomit>().m_bMoveR = true;
+			GameObject goVomitIns = Instantiate(m_goVomit, new Vector3(gameObject.transform.position.x+0.16f, gameObject.transform.position.y + 0.255f, 14.9f), gameObject.transform.rotation) as GameObject;
+			goVomitIns.GetComponent<Vomit>().m_bMoveR = true;
 		}
 		else
 		{
-			GameObject goBulletIns = null;
-            goBulletIns = Instantiate(m_goVomit, new Vector3(gameObject.transform.position.x-0.16f, gameObject.transform.position.y + 0.255f, 14.9f), gameObject.transform.rotation) as GameObject;
-			goBulletIns.GetComponent<Vomit>().m_bMoveL = true;
+			GameObject goVomitIns = Instantiate(m_goVomit, new Vector3(gameObject.transform.position.x-0.16f, gameObject.transform.position.y + 0.255f, 14.9f), gameObject.transform.rotation) as GameObject;
+			goVomitIns.GetComponent<Vomit>().m_bMoveL = true;
 		}
 		
 		yield return new WaitForSeconds(0.45f);
