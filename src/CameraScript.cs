@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class CameraScript : MonoBehaviour
 {
-    public CameraScript()
-    {
-    }
-
     void Start() 
     {
         if (Screen.width * 9 == Screen.height * 16)

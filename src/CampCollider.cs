@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class CampCollider : MonoBehaviour
 {
-    public CampCollider()
-    {
-    }
-
 	// Use this for initialization
 	void Start ()
     {

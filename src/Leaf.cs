@@ -19,7 +19,7 @@ public class Leaf : MonoBehaviour {
 	void Start () 
 	{
 		speed = Random.Range(0.3f, 0.5f);
-		anim = (tk2dSpriteAnimator)gameObject.GetComponent<tk2dSpriteAnimator>();
+		anim = gameObject.GetComponent<tk2dSpriteAnimator>();
 		m_vFinalPosition = new Vector3(transform.position.x, -0.9f, transform.position.z);
 		// Integer Random.Range excludes the max, so the delay is 0, 1 or 2 seconds.
 		Invoke("ReStartLeaf", (float)Random.Range(0, 3));

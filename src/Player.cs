@@ -1561,7 +1561,6 @@ public class Player : MonoBehaviour
 		// Stops the reload sound, which would otherwise keep playing after the reload is
 		// cancelled.
 		Destroy(GameObject.Find("Audio_ShotgunReload(Clone)"));
-		m_bReloading = false;
 		Walk();
 	}
 	
@@ -1939,7 +1938,7 @@ public class Player : MonoBehaviour
 					{
 						bulletsToReload = m_iShotgunBullets - m_iLoadedShotgun;
 					}
-					float time = 2.2f/(float)bulletsToReload;
+					float time = 2.2f/bulletsToReload;
 					
 					for (int i=1; i<= bulletsToReload; i++)
 					{
@@ -3418,7 +3417,7 @@ public class Player : MonoBehaviour
 					}
 				}
 			}
-			else if(!(m_iDoorLocks == 2))
+			else if(m_iDoorLocks != 2)
 			{
 				// Storage single locked, and we have bolt cutters
 				if (m_iDoorLocks == 1 && bolts > 0)

@@ -67,7 +67,7 @@ public class PlayerFeet : MonoBehaviour {
 			Instantiate( m_goKeysPickUp );
 			int nLockPick = PlayerPrefs.GetInt("LockPicks");
 			// Integer Random.Range excludes the upper bound, so this adds 4 or 5 lock picks.
-			nLockPick += (int)Mathf.RoundToInt( Random.Range( 4, 6 ) );
+			nLockPick += Mathf.RoundToInt( Random.Range( 4, 6 ) );
 			PlayerPrefs.SetInt("LockPicks", nLockPick);
 			PlayerPrefs.Save();
 			m_csSC.LockPickLabel();

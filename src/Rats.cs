@@ -60,7 +60,7 @@ public class Rats : MonoBehaviour {
 	void StartRunning(Vector3 playerPos){
 		float randomR = Random.Range(-.2f,.2f);
 		// Every scatter spawns one extra m_goARat instance, so repeated triggers add more objects.
-		GameObject goRats = (GameObject)Instantiate (m_goARat);
+		Instantiate (m_goARat);
 		if(playerPos.x < transform.position.x){
 			// The target y is the current y plus jitter of up to 0.2, clamped to the band
 			// -0.67..-0.26.

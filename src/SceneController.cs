@@ -150,9 +150,7 @@ public class SceneController : MonoBehaviour
         }
         else if (environment == "Roads" || environment == "CityToRoads" || environment == "RoadsToCity")
         {
-            // Leaf is loaded into m_goCave only to get five copies spawned. m_goCave is then
-            // reassigned to the cave set below.
-            GameObject go = m_goCave = Resources.Load("Leaf", typeof(GameObject)) as GameObject;
+            GameObject go = Resources.Load("Leaf", typeof(GameObject)) as GameObject;
             for (int i = 0; i < 5; ++i)
             {
                 Instantiate(go);

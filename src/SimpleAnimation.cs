@@ -28,7 +28,7 @@ public class SimpleAnimation : MonoBehaviour {
 			
 			if(rand > 50f){
 				// play alternative animation
-				anim.GetComponent<tk2dSpriteAnimator>().Play("ZombieDeathB");
+				anim.Play("ZombieDeathB");
 			}
 			
 			m_goPlayer = GameObject.Find("PlayerFeet");

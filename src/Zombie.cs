@@ -458,8 +458,7 @@ public class Zombie : MonoBehaviour
 					
 					if( GameObject.FindGameObjectsWithTag("ZAttack").Length < 3)
 					{
-						GameObject zAtack;
-						zAtack = Instantiate(m_goAZombieAttack) as GameObject;
+						Instantiate(m_goAZombieAttack);
 					}
 					
 					yield return new WaitForSeconds(0.4f);
