@@ -1701,7 +1701,7 @@ public class BgGenerator : MonoBehaviour
             }
             else
             {
-                // Reached for alleyNum 3 and 7, since GetCityA has no separate case for either.
+                // Reached only for alleyNum 7, which has no separate case.
                 if (num == 1 || num == 6 || num == 10)
                 {
                     float ri = Random.Range(0, 5);
@@ -2405,7 +2405,7 @@ public class BgGenerator : MonoBehaviour
     }
 
     /// <summary>
-    /// Picks path images. Junctions go at midJunc, midJunc + 3 and index 15; those checks run
+    /// Picks path images. Junctions go at midJunc, midJunc + 3 and index 15; the midJunc checks run
     /// before the pending cave piece so a junction is never replaced.
     /// </summary>
     private string GetPathA(int num)

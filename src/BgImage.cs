@@ -1226,7 +1226,7 @@ public class BgImage : MonoBehaviour
 	{
 		float _roll = Random.Range(0, 100);
 		
-		// The roll gives 0 to 3, so 4% per call, and only when no other manhole is near.
+		// Only rolls 0 to 3 of 0 to 99 pass, so 4% per call, and only when no other manhole is near.
 		if(_roll < 4.0f && CheckCloseManholes() == true)
 		{
 			// The manhole goes 0.65 below the tile and 0.01 lower on z.

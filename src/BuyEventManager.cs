@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class BuyEventManager : MonoBehaviour
 {
-    //Reference to the InputEventHandler we will use to centralise out input to one place
+    //Reference to the BuyEventHandler we will use to centralise out input to one place
     public BuyEventHandler IEH;
     
     //Bool to keep track if the mouse button is down to allow drag events on the controllable object

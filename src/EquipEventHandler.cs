@@ -28,8 +28,7 @@ public class EquipEventHandler : MonoBehaviour {
 	/// </summary>
 	public void SetData(GameObject goHit, float x,float y,float z,bool bButtonPressed){
 		if(bButtonPressed){
-			// Press only enlarges the button; no action runs here, so holding or dragging off a
-			// button never buys anything.
+			// Press only enlarges the button; no action runs here, only on release.
 			switch(goHit.name){
 				//pistol
 				case "PistolBuy":
@@ -217,9 +216,9 @@ public class EquipEventHandler : MonoBehaviour {
 		}
 		
 		else{  //on button Release
-			// Release restores the scale and runs the action. On touch devices this is reached
-			// only when the ending touch still hits this object, so lifting off elsewhere leaves
-			// it enlarged and nothing runs.
+			// Release restores the scale and runs the action. It goes to the object under the
+			// lifted touch, or else to the last one pressed, so a press dragged onto another
+			// button leaves the first one enlarged and runs the other's action.
 			switch(goHit.name){
 				//buttons
 				case "PistolBuy":

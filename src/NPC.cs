@@ -113,8 +113,8 @@ public class NPC : MonoBehaviour {
 				this.gameObject.transform.position = Vector3.Lerp(this.transform.position, m_vFinalPosition, (Time.deltaTime / dist) *m_fNPCSpeed);
 			}
 
-			// Exact vector equality ends the walk. The fade runs only once because m_bOnce blocks
-			// repeats.
+			// Vector3 equality, which allows a tiny tolerance, ends the walk. The fade runs only
+			// once because m_bOnce blocks repeats.
 			if(this.transform.position == m_vFinalPosition && m_bOnce){
 				m_bOnce = false;
 
@@ -233,7 +233,7 @@ public class NPC : MonoBehaviour {
 			
 			// GO AWAY FROM THE PLAYER
 			if(this.transform.position.x < m_goPlayer.transform.position.x){
-				// The target lies 10 units away from the player, on the NPC's own side.
+				// The target lies 10 units beyond the NPC, on the side away from the player.
 				m_vFinalPosition = new Vector3(this.transform.position.x - 10f,this.transform.position.y,this.transform.position.z);
 			}
 			else if(this.transform.position.x >= m_goPlayer.transform.position.x){

@@ -82,8 +82,8 @@ public class NPCDialog : MonoBehaviour {
 
 		float temp = Random.Range(0,100);
 
-		// Fourteen items at about 7.14% each. Anything from 92.82 to under 100 yields Tools, a
-		// slightly larger share.
+		// Fourteen items on an integer roll of 0 to 99: the bolt cutter (0-7) and the bomb (50-57)
+		// take 8 values each, the others, Tools (93-99) among them, 7 each.
 		if(temp < 7.14f){
 			// BOLT
 			m_Bolt = true;

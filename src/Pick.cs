@@ -17,7 +17,8 @@ public class Pick : MonoBehaviour {
 	void Update () {
 	
 		if(m_bMove){
-			// The pick rises in 0.085 steps only while below -0.21, so it stops near the lock.
+			// The panel runs at a timeScale of 0.0001, so the pick rises about 0.1 a second of real
+			// time, and only while below -0.21, so it stops near the lock.
 			if(this.transform.localPosition.y < -0.21f){
 
 				m_vFinalPosition = new Vector3(this.transform.localPosition.x, this.transform.localPosition.y +0.085f ,this.transform.localPosition.z);

@@ -1590,8 +1590,8 @@ public class Player : MonoBehaviour
 			// Update radiation Levels
 			m_csSC.Lives(m_iLives);
 			
-			// A hit also cancels a shotgun reload. Other weapons' reloads keep running and hold
-			// m_bMove false until they finish.
+			// A hit also cancels a shotgun reload. Other weapons' reloads keep running until they
+			// finish.
 			if (m_bReloading && m_bShotgun)
 			{
 				InterruptReload();
@@ -3259,8 +3259,8 @@ public class Player : MonoBehaviour
 		int bolts = PlayerPrefs.GetInt("BoltCutters");
 		
 		tk2dSprite tempSprite = m_cTempDoor.gameObject.GetComponent<tk2dSprite>();
-		// Storage-type doors carry two locks. Two keys, two picks, or a key and a pick with bolt
-		// cutters open the key panel; weaker combinations go to the lock pick game; keys alone
+		// Storage-type doors carry two locks. Two keys and two picks, or a key and a pick with bolt
+		// cutters, open the key panel; weaker combinations go to the lock pick game; keys alone
 		// open the door outright.
 		if (tempSprite.CurrentSprite.name == "Hall_doorStorage" || tempSprite.CurrentSprite.name == "HallB_doorStorage" || tempSprite.CurrentSprite.name == "HallC_doorStorage" || tempSprite.CurrentSprite.name == "AlleyA_Bld_DoorClose" || tempSprite.CurrentSprite.name == "CityA_StoreDoor")
 		{
@@ -3324,13 +3324,13 @@ public class Player : MonoBehaviour
 				// The extra pickup sound plays only on this single-lock key panel path.
 				Instantiate(m_goItemPickUp);
 			}
-			// We have less lockpicks but more keys so we should lockpic
+			// We have no keys but lockpicks so we should lockpick
 			else if(keys < 1 && lockPicks > 0)
 			{
 				StopPlayer();
 				OpenWithLockPick();
 			}
-			// We have more lockpicks but less keys so we should key
+			// We have keys but no lockpicks so we should key
 			else if(keys > 0 && lockPicks < 1)
 			{
 				OpenClosedDoor();
@@ -3422,8 +3422,8 @@ public class Player : MonoBehaviour
 				// Storage single locked, and we have bolt cutters
 				if (m_iDoorLocks == 1 && bolts > 0)
 				{
-					// Spends a key here, but OpenWithLockPickSuccess adds two back and
-					// OpenClosedDoor then takes two. Bolt cutters are consumed in OpenClosedDoor.
+					// Spends a key here, but OpenWithLockPickSuccess adds two back; OpenClosedDoor
+					// then spends a bolt cutter and takes one key on entry.
 					keys--;
 					PlayerPrefs.SetInt("Key", keys);
 					m_csSC.BoltCutterLabel(true);
@@ -3518,8 +3518,6 @@ public class Player : MonoBehaviour
 	
 	public void OpenClosedDoor()
 	{
-		// Copied first because EndCamp and later triggers may change m_cTempDoor while this method
-		// runs.
 		Collider tempDoor = m_cTempDoor;
 		// Remove player from Control
 		GameObject.Find("Handler").GetComponent<InputEventHandler>().SetData(GameObject.Find("Joy"), 0, 0, 0, false);

@@ -175,8 +175,9 @@ public class SceneController : MonoBehaviour
 
     /// <summary>
     /// Spawner loop. Each pass spawns one zombie and sometimes a second, then starts a fresh copy
-    /// of itself instead of looping. The wave ends once m_iWaveCount passes m_iWaveTotal. No more
-    /// than 10 zombies are counted alive at once; at the cap it polls every 2 seconds.
+    /// of itself instead of looping. The wave ends once m_iWaveCount passes m_iWaveTotal. A pass
+    /// spawns only while fewer than 10 zombies are counted alive, so a second zombie can bring the
+    /// count to 11; at the cap it polls every 2 seconds.
     /// </summary>
     private IEnumerator ZombieCreator()
     {
@@ -303,7 +304,7 @@ public class SceneController : MonoBehaviour
         PlayerPrefs.SetInt("Score", m_iScore);
         PlayerPrefs.Save();
 
-        // Shows the rank hint once for each threshold the score crosses in this call (100, 300,
+        // Shows the rank hint once when the score crosses any threshold in this call (100, 300,
         // 1000, 3000). m_fPrevScore holds the score before the kill. A single kill that jumps past
         // two thresholds shows one message.
         if ((m_fPrevScore < 100 && m_iScore >= 100)||(m_fPrevScore < 300 && m_iScore >= 300)||(m_fPrevScore < 1000 && m_iScore >= 1000)||(m_fPrevScore < 3000 && m_iScore >= 3000))
@@ -311,7 +312,7 @@ public class SceneController : MonoBehaviour
             Message("Rank");
         }
 
-        // Must be updated after the check, or later crossings would compare against a stale score.
+        // Updated after the check, so the check compares against the score before this kill.
         m_fPrevScore = m_iScore;
     }
     #endregion Zombies
@@ -430,7 +431,8 @@ public class SceneController : MonoBehaviour
     }//ReStartLevelIE
 
     /// <summary>
-    /// Clean up level by removing all active zombies, items, title backgrounds, etc.
+    /// Clean up level by removing items, tile backgrounds, etc., and the zombies unless junction
+    /// is true.
     /// Next trigger the BgGenerator singleton CreateLevel() method.
     /// </summary> 
     public void RemakeLevel(bool junction)
@@ -1719,7 +1721,8 @@ public class SceneController : MonoBehaviour
     }
 
     /// <summary>
-    /// Refreshes every inventory label and the tray, for use after bulk inventory changes.
+    /// Refreshes the key, lock pick, crowbar, bolt cutter and medikit labels and the tray, for use
+    /// after bulk inventory changes.
     /// </summary>
     public void CheckAllUI()
     {

@@ -38,8 +38,8 @@ public class ScrollingText : MonoBehaviour {
 			// fixed 0.14 units per second and not an ease-out.
 			gameObject.transform.position = Vector3.Lerp(transform.position, m_vFinalPosition, ((Time.deltaTime/dist))*0.14f);
 			
-			// Exact vector equality; the scroll and fade begin only once the lerp lands on the
-			// target.
+			// Vector3 equality, within a tiny tolerance; the scroll ends and the fade begins once
+			// the lerp lands on the target.
 			if(transform.position == m_vFinalPosition){
 				m_bStartScroll = false;
 					

@@ -45,8 +45,8 @@ public class Zombie : MonoBehaviour
 		m_goPlayer = GameObject.Find ("Player");
 		anim = gameObject.GetComponent<tk2dSpriteAnimator>();
 
-		// Caps simultaneous scream sounds at three; the same tag check guards every scream, hit
-		// splat and attack sound in this class.
+		// Caps simultaneous scream sounds at three. Hit splats and attack sounds are capped the same
+		// way by their own tags; only the room zombie's scream in InRoom is not checked.
 		if(GameObject.FindGameObjectsWithTag("Scream").Length < 3)
 		{
 			Instantiate(m_goAZombieScream, new Vector3(transform.position.x, transform.position.y, 0f), Quaternion.identity);
@@ -60,7 +60,7 @@ public class Zombie : MonoBehaviour
 			m_bFacingLeft = false;
 		}
 		
-		// Spawn side: 0-49 places the zombie on the side the player faces away from (getRotateLeft
+		// Spawn side: 0-49 places the zombie on the side the player faces (getRotateLeft
 		// false gives +3.5), 50-74 always right, 75-99 always left.
 		var chance = Random.Range(0, 100);
 		var randY = Random.Range(-0.26f, -0.03f);
