@@ -263,13 +263,13 @@ public class BgGenerator : MonoBehaviour
                 if (m_fSide == 1)
                 {
                     float fBorSize = 0.9114585f;
-                    Vector3 vecBorder = new Vector3(go.transform.position.x - fBorSize, 0.1f, (15));
+                    Vector3 vecBorder = new Vector3(go.transform.position.x - fBorSize, 0.1f, 15);
                     m_goBorderLeft.transform.position = vecBorder;
                 }
                 else
                 {
                     float fBorSize = 0.9114585f;
-                    Vector3 vecBorder = new Vector3(go.transform.position.x + fBorSize, 0.1f, (15));
+                    Vector3 vecBorder = new Vector3(go.transform.position.x + fBorSize, 0.1f, 15);
                     m_BorderRight.transform.position = vecBorder;
                 }
             }
@@ -278,7 +278,7 @@ public class BgGenerator : MonoBehaviour
                 // One tile width is 1.822917, twice the wall offset. For example, a first tile at
                 // x 0 facing right puts tile 3 at x 5.47.
                 fx = go.transform.position.x + 1.822917f * m_fSide;
-                Vector3 vecImg = new Vector3(fx, 0.1f, (19));
+                Vector3 vecImg = new Vector3(fx, 0.1f, 19);
 
                 if (PlayerPrefs.GetString("Environment") == "CityA")
                 {
@@ -322,13 +322,13 @@ public class BgGenerator : MonoBehaviour
                 if (m_fSide == 1)
                 {
                     float fBorSize = 0.9114585f;
-                    Vector3 vecBorder = new Vector3(go.transform.position.x + fBorSize, 0.1f, (15));
+                    Vector3 vecBorder = new Vector3(go.transform.position.x + fBorSize, 0.1f, 15);
                     m_BorderRight.transform.position = vecBorder;
                 }
                 else
                 {
                     float fBorSize = 0.9114585f;
-                    Vector3 vecBorder = new Vector3(go.transform.position.x - fBorSize, 0.1f, (15));
+                    Vector3 vecBorder = new Vector3(go.transform.position.x - fBorSize, 0.1f, 15);
                     m_goBorderLeft.transform.position = vecBorder;
                 }
             }
@@ -338,7 +338,7 @@ public class BgGenerator : MonoBehaviour
                 // last one rather than from the origin.
                 fx = go.transform.position.x + 1.822917f * m_fSide;
 
-                Vector3 vecImg = new Vector3(fx, 0.1f, (19));
+                Vector3 vecImg = new Vector3(fx, 0.1f, 19);
 
                 if (PlayerPrefs.GetString("Environment") == "CityA")
                 {
@@ -476,16 +476,16 @@ public class BgGenerator : MonoBehaviour
     /// </summary>
     private string GetHotel(int num)
     {
-        string s1 = "Hall_doorboardsA";
-        string s2 = "Hall_door";
-        string s3 = "Hall_doorExit";
-        string s4 = "Hall_exit";
-        string s5 = "Hall_vent";
-        string s6 = "Hall_table";
-        string s7 = "Hall_light";
-        string s8 = "Hall_HallJunctionA";
-        string s9 = "Hall_HallJunctionB";
-        string s10 = "Hall_doorStorage";
+        string hallDoorboardsA = "Hall_doorboardsA";
+        string hallDoor = "Hall_door";
+        string hallDoorExit = "Hall_doorExit";
+        string hallExit = "Hall_exit";
+        string hallVent = "Hall_vent";
+        string hallTable = "Hall_table";
+        string hallLight = "Hall_light";
+        string hallHallJunctionA = "Hall_HallJunctionA";
+        string hallHallJunctionB = "Hall_HallJunctionB";
+        string hallDoorStorage = "Hall_doorStorage";
 
         if (num == 0)
         {
@@ -495,11 +495,11 @@ public class BgGenerator : MonoBehaviour
             {
                 if (Random.Range(0, 100) < 50)
                 {
-                    return s8;
+                    return hallHallJunctionA;
                 }
                 else
                 {
-                    return s9;
+                    return hallHallJunctionB;
                 }
             }
             else if (PlayerPrefs.GetInt("LastDoor") == 2)
@@ -508,7 +508,7 @@ public class BgGenerator : MonoBehaviour
             }
             else
             {
-                return s4;
+                return hallExit;
             }
         }
         else if (num == boxes)
@@ -520,11 +520,11 @@ public class BgGenerator : MonoBehaviour
             float fRn = Random.Range(0, 2);
             if (fRn < 1)
             {
-                return s8;
+                return hallHallJunctionA;
             }
             else
             {
-                return s9;
+                return hallHallJunctionB;
             }
         }
         else if (num == boxes - 1)
@@ -532,15 +532,15 @@ public class BgGenerator : MonoBehaviour
             float fRn = Random.Range(0, 3);
             if (fRn < 1)
             {
-                return s5;
+                return hallVent;
             }
             else if (fRn < 2)
             {
-                return s6;
+                return hallTable;
             }
             else
             {
-                return s7;
+                return hallLight;
             }
         }
 
@@ -560,27 +560,27 @@ public class BgGenerator : MonoBehaviour
 
                 if (fRan < 3)
                 {
-                    return s2;
+                    return hallDoor;
                 }
                 else if (fRan < 5)
                 {
-                    return s3;
+                    return hallDoorExit;
                 }
                 else if (fRan < 6)
                 {
-                    return s8;
+                    return hallHallJunctionA;
                 }
                 else if (fRan < 7)
                 {
-                    return s9;
+                    return hallHallJunctionB;
                 }
                 else if (fRan < 8)
                 {
-                    return s10;
+                    return hallDoorStorage;
                 }
                 else
                 {
-                    return s1;
+                    return hallDoorboardsA;
                 }
             }
             else
@@ -591,19 +591,19 @@ public class BgGenerator : MonoBehaviour
                 float fRnd = Random.Range(0, 4);
                 if (fRnd < 1)
                 {
-                    return s1;
+                    return hallDoorboardsA;
                 }
                 else if (fRnd < 2)
                 {
-                    return s2;
+                    return hallDoor;
                 }
                 else if (fRnd < 3)
                 {
-                    return s8;
+                    return hallHallJunctionA;
                 }
                 else
                 {
-                    return s9;
+                    return hallHallJunctionB;
                 }
             }
         }
@@ -613,15 +613,15 @@ public class BgGenerator : MonoBehaviour
             float fRn = Random.Range(0, 3);
             if (fRn < 1)
             {
-                return s5;
+                return hallVent;
             }
             else if (fRn < 2)
             {
-                return s6;
+                return hallTable;
             }
             else
             {
-                return s7;
+                return hallLight;
             }
         }
     }
@@ -633,16 +633,16 @@ public class BgGenerator : MonoBehaviour
     /// </summary>
     private string GetHotelB(int num)
     {
-        string s1 = "HallB_doorboardsA";
-        string s2 = "HallB_door";
-        string s3 = "HallB_doorExit";
-        string s4 = "HallB_exit";
-        string s5 = "HallB_vent";
-        string s6 = "HallB_table";
-        string s7 = "HallB_light";
-        string s8 = "HallB_HallJunctionA";
-        string s9 = "HallB_HallJunctionB";
-        string s10 = "HallB_doorStorage";
+        string hallBDoorboardsA = "HallB_doorboardsA";
+        string hallBDoor = "HallB_door";
+        string hallBDoorExit = "HallB_doorExit";
+        string hallBExit = "HallB_exit";
+        string hallBVent = "HallB_vent";
+        string hallBTable = "HallB_table";
+        string hallBLight = "HallB_light";
+        string hallBHallJunctionA = "HallB_HallJunctionA";
+        string hallBHallJunctionB = "HallB_HallJunctionB";
+        string hallBDoorStorage = "HallB_doorStorage";
 
         if (num == 0)
         {
@@ -650,11 +650,11 @@ public class BgGenerator : MonoBehaviour
             {
                 if (Random.Range(0, 100) < 50)
                 {
-                    return s8;
+                    return hallBHallJunctionA;
                 }
                 else
                 {
-                    return s9;
+                    return hallBHallJunctionB;
                 }
             }
             else if (PlayerPrefs.GetInt("LastDoor") == 2)
@@ -663,7 +663,7 @@ public class BgGenerator : MonoBehaviour
             }
             else
             {
-                return s4;
+                return hallBExit;
             }
         }
         else if (num == boxes)
@@ -673,11 +673,11 @@ public class BgGenerator : MonoBehaviour
             float fRn = Random.Range(0, 2);
             if (fRn < 1)
             {
-                return s8;
+                return hallBHallJunctionA;
             }
             else
             {
-                return s9;
+                return hallBHallJunctionB;
             }
         }
         else if (num == boxes - 1)
@@ -685,15 +685,15 @@ public class BgGenerator : MonoBehaviour
             float fRn = Random.Range(0, 3);
             if (fRn < 1)
             {
-                return s5;
+                return hallBVent;
             }
             else if (fRn < 2)
             {
-                return s6;
+                return hallBTable;
             }
             else
             {
-                return s7;
+                return hallBLight;
             }
         }
 
@@ -708,27 +708,27 @@ public class BgGenerator : MonoBehaviour
 
                 if (fRan < 3)
                 {
-                    return s2;
+                    return hallBDoor;
                 }
                 else if (fRan < 5)
                 {
-                    return s3;
+                    return hallBDoorExit;
                 }
                 else if (fRan < 6)
                 {
-                    return s8;
+                    return hallBHallJunctionA;
                 }
                 else if (fRan < 7)
                 {
-                    return s9;
+                    return hallBHallJunctionB;
                 }
                 else if (fRan < 8)
                 {
-                    return s10;
+                    return hallBDoorStorage;
                 }
                 else
                 {
-                    return s1;
+                    return hallBDoorboardsA;
                 }
             }
             else
@@ -738,19 +738,19 @@ public class BgGenerator : MonoBehaviour
                 float fRnd = Random.Range(0, 4);
                 if (fRnd < 1)
                 {
-                    return s1;
+                    return hallBDoorboardsA;
                 }
                 else if (fRnd < 2)
                 {
-                    return s2;
+                    return hallBDoor;
                 }
                 else if (fRnd < 3)
                 {
-                    return s8;
+                    return hallBHallJunctionA;
                 }
                 else
                 {
-                    return s9;
+                    return hallBHallJunctionB;
                 }
             }
         }
@@ -759,15 +759,15 @@ public class BgGenerator : MonoBehaviour
             float fRn = Random.Range(0, 3);
             if (fRn < 1)
             {
-                return s5;
+                return hallBVent;
             }
             else if (fRn < 2)
             {
-                return s6;
+                return hallBTable;
             }
             else
             {
-                return s7;
+                return hallBLight;
             }
         }
 
@@ -780,16 +780,16 @@ public class BgGenerator : MonoBehaviour
     /// </summary>
     private string GetHotelC(int num)
     {
-        string s1 = "HallC_doorboardsA";
-        string s2 = "HallC_door";
-        string s3 = "HallC_doorExit";
-        string s4 = "HallC_exit";
-        string s5 = "HallC_vent";
-        string s6 = "HallC_table";
-        string s7 = "HallC_light";
-        string s8 = "HallC_HallJunctionA";
-        string s9 = "HallC_HallJunctionB";
-        string s10 = "HallC_doorStorage";
+        string hallCDoorboardsA = "HallC_doorboardsA";
+        string hallCDoor = "HallC_door";
+        string hallCDoorExit = "HallC_doorExit";
+        string hallCExit = "HallC_exit";
+        string hallCVent = "HallC_vent";
+        string hallCTable = "HallC_table";
+        string hallCLight = "HallC_light";
+        string hallCHallJunctionA = "HallC_HallJunctionA";
+        string hallCHallJunctionB = "HallC_HallJunctionB";
+        string hallCDoorStorage = "HallC_doorStorage";
 
         if (num == 0)
         {
@@ -797,11 +797,11 @@ public class BgGenerator : MonoBehaviour
             {
                 if (Random.Range(0, 100) < 50)
                 {
-                    return s8;
+                    return hallCHallJunctionA;
                 }
                 else
                 {
-                    return s9;
+                    return hallCHallJunctionB;
                 }
             }
             else if (PlayerPrefs.GetInt("LastDoor") == 2)
@@ -810,7 +810,7 @@ public class BgGenerator : MonoBehaviour
             }
             else
             {
-                return s4;
+                return hallCExit;
             }
         }
         else if (num == boxes)
@@ -820,11 +820,11 @@ public class BgGenerator : MonoBehaviour
             float fRn = Random.Range(0, 2);
             if (fRn < 1)
             {
-                return s8;
+                return hallCHallJunctionA;
             }
             else
             {
-                return s9;
+                return hallCHallJunctionB;
             }
         }
         else if (num == boxes - 1)
@@ -832,15 +832,15 @@ public class BgGenerator : MonoBehaviour
             float fRn = Random.Range(0, 3);
             if (fRn < 1)
             {
-                return s5;
+                return hallCVent;
             }
             else if (fRn < 2)
             {
-                return s6;
+                return hallCTable;
             }
             else
             {
-                return s7;
+                return hallCLight;
             }
         }
 
@@ -855,27 +855,27 @@ public class BgGenerator : MonoBehaviour
 
                 if (fRan < 3)
                 {
-                    return s2;
+                    return hallCDoor;
                 }
                 else if (fRan < 5)
                 {
-                    return s3;
+                    return hallCDoorExit;
                 }
                 else if (fRan < 6)
                 {
-                    return s8;
+                    return hallCHallJunctionA;
                 }
                 else if (fRan < 7)
                 {
-                    return s9;
+                    return hallCHallJunctionB;
                 }
                 else if (fRan < 8)
                 {
-                    return s10;
+                    return hallCDoorStorage;
                 }
                 else
                 {
-                    return s1;
+                    return hallCDoorboardsA;
                 }
             }
             else
@@ -885,19 +885,19 @@ public class BgGenerator : MonoBehaviour
                 float fRnd = Random.Range(0, 4);
                 if (fRnd < 1)
                 {
-                    return s1;
+                    return hallCDoorboardsA;
                 }
                 else if (fRnd < 2)
                 {
-                    return s2;
+                    return hallCDoor;
                 }
                 else if (fRnd < 3)
                 {
-                    return s8;
+                    return hallCHallJunctionA;
                 }
                 else
                 {
-                    return s9;
+                    return hallCHallJunctionB;
                 }
             }
         }
@@ -906,15 +906,15 @@ public class BgGenerator : MonoBehaviour
             float fRn = Random.Range(0, 3);
             if (fRn < 1)
             {
-                return s5;
+                return hallCVent;
             }
             else if (fRn < 2)
             {
-                return s6;
+                return hallCTable;
             }
             else
             {
-                return s7;
+                return hallCLight;
             }
         }
     }
@@ -925,55 +925,55 @@ public class BgGenerator : MonoBehaviour
     /// </summary>
     private string GetRoofTop(int num)
     {
-        string s1 = "RoofA_DoorOpen";
-        string s2 = "RoofA_WallDrain";
-        string s3 = "RoofA_WallExit";
-        string s4 = "RoofA_WallPipes";
+        string roofADoorOpen = "RoofA_DoorOpen";
+        string roofAWallDrain = "RoofA_WallDrain";
+        string roofAWallExit = "RoofA_WallExit";
+        string roofAWallPipes = "RoofA_WallPipes";
 
 
         if (num == 0)
         {
-            return s3;
+            return roofAWallExit;
         }
         else if (num == 1)
         {
-            return s2;
+            return roofAWallDrain;
         }
         else if (num == 2)
         {
-            return s4;
+            return roofAWallPipes;
         }
         else if (num == 3)
         {
-            return s2;
+            return roofAWallDrain;
         }
         else if (num == 4)
         {
-            return s4;
+            return roofAWallPipes;
         }
         else if (num == 5)
         {
-            return s1;
+            return roofADoorOpen;
         }
         else if (num == 6)
         {
-            return s2;
+            return roofAWallDrain;
         }
         else if (num == 7)
         {
-            return s4;
+            return roofAWallPipes;
         }
         else if (num == 8)
         {
-            return s2;
+            return roofAWallDrain;
         }
         else if (num == 9)
         {
-            return s4;
+            return roofAWallPipes;
         }
         else
         {
-            return s3;
+            return roofAWallExit;
         }
     }
 
@@ -982,21 +982,21 @@ public class BgGenerator : MonoBehaviour
     /// </summary>
     private string GetLobby(int num)
     {
-        string s1 = "LobbyA_Elevator";
-        string s2 = "LobbyA_DoorOpen";
-        string s3 = "LobbyA_InnerDoorOpen";
+        string lobbyAElevator = "LobbyA_Elevator";
+        string lobbyADoorOpen = "LobbyA_DoorOpen";
+        string lobbyAInnerDoorOpen = "LobbyA_InnerDoorOpen";
 
         if (num == 0)
         {
-            return s1;
+            return lobbyAElevator;
         }
         else if (num == 1)
         {
-            return s2;
+            return lobbyADoorOpen;
         }
         else
         {
-            return s3;
+            return lobbyAInnerDoorOpen;
         }
         
     }
@@ -1008,23 +1008,23 @@ public class BgGenerator : MonoBehaviour
     /// </summary>
     private string GetCityA(int num)
     {
-        string s1 = "CityA_BuildingLeft";
-        string s2 = "CityA_BuildingRight";
-        string s3 = "CityA_Cafe";
-        string s4 = "CityA_Cleaners";
-        string s5 = "CityA_DoubleDoors";
-        string s6 = "CityA_GateA_Center";
-        string s7 = "CityA_GateA_Left";
-        string s8 = "CityA_GateA_Right";
-        string s9 = "CityA_GateA_RightOpen";
-        string s10 = "CityA_GateB_Center";
-        string s11 = "CityA_GateB_Right";
-        string s12 = "CityA_GateB_Left";
-        string s13 = "CityA_GateB_LeftOpen";
-        string s14 = "CityA_HotelDoor";
-        string s15 = "CityA_Market";
-        string s16 = "CityA_StoreDoor";
-        string s17 = "CityA_TeaCoffee";
+        string cityABuildingLeft = "CityA_BuildingLeft";
+        string cityABuildingRight = "CityA_BuildingRight";
+        string cityACafe = "CityA_Cafe";
+        string cityACleaners = "CityA_Cleaners";
+        string cityADoubleDoors = "CityA_DoubleDoors";
+        string cityAGateACenter = "CityA_GateA_Center";
+        string cityAGateALeft = "CityA_GateA_Left";
+        string cityAGateARight = "CityA_GateA_Right";
+        string cityAGateARightOpen = "CityA_GateA_RightOpen";
+        string cityAGateBCenter = "CityA_GateB_Center";
+        string cityAGateBRight = "CityA_GateB_Right";
+        string cityAGateBLeft = "CityA_GateB_Left";
+        string cityAGateBLeftOpen = "CityA_GateB_LeftOpen";
+        string cityAHotelDoor = "CityA_HotelDoor";
+        string cityAMarket = "CityA_Market";
+        string cityAStoreDoor = "CityA_StoreDoor";
+        string cityATeaCoffee = "CityA_TeaCoffee";
 
 
         if (num == 0)
@@ -1035,22 +1035,22 @@ public class BgGenerator : MonoBehaviour
             {
                 if (m_fSide == 1)
                 {
-                    return s9;
+                    return cityAGateARightOpen;
                 }
                 else
                 {
-                    return s13;
+                    return cityAGateBLeftOpen;
                 }
             }
             else
             {
                 if (m_fSide == -1)
                 {
-                    return s9;
+                    return cityAGateARightOpen;
                 }
                 else
                 {
-                    return s13;
+                    return cityAGateBLeftOpen;
                 }
             }
         }
@@ -1064,45 +1064,45 @@ public class BgGenerator : MonoBehaviour
                     float ri = Random.Range(0, 5);
                     if (ri < 1)
                     {
-                        return s3;
+                        return cityACafe;
                     }
                     else if (ri < 2)
                     {
-                        return s4;
+                        return cityACleaners;
                     }
                     else if (ri < 3)
                     {
-                        return s5;
+                        return cityADoubleDoors;
                     }
                     else if (ri < 4)
                     {
-                        return s15;
+                        return cityAMarket;
                     }
                     else
                     {
-                        return s17;
+                        return cityATeaCoffee;
                     }
                 }
                 else if (num == 2)
                 {
                     if (m_fSide == 1)
                     {
-                        return s2;
+                        return cityABuildingRight;
                     }
                     else
                     {
-                        return s1;
+                        return cityABuildingLeft;
                     }
                 }
                 else if (num == 3)
                 {
                     if (m_fSide == -1)
                     {
-                        return s2;
+                        return cityABuildingRight;
                     }
                     else
                     {
-                        return s1;
+                        return cityABuildingLeft;
                     }
                 }
                 else if (num == 5 || num == 7)
@@ -1112,33 +1112,33 @@ public class BgGenerator : MonoBehaviour
                     // half the time.
                     if (ri < 0.2)
                     {
-                        return s14;
+                        return cityAHotelDoor;
                     }
                     else
                     {
-                        return s16;
+                        return cityAStoreDoor;
                     }
                 }
                 else if (num == 9)
                 {
                     if (m_fSide == -1)
                     {
-                        return s7;
+                        return cityAGateALeft;
                     }
                     else
                     {
-                        return s11;
+                        return cityAGateBRight;
                     }
                 }
                 else if (num == 10)
                 {
                     if (m_fSide == -1)
                     {
-                        return s6;
+                        return cityAGateACenter;
                     }
                     else
                     {
-                        return s10;
+                        return cityAGateBCenter;
                     }
                 }
                 else
@@ -1147,11 +1147,11 @@ public class BgGenerator : MonoBehaviour
                     // closes the row with an open gate.
                     if (m_fSide == -1)
                     {
-                        return s9;
+                        return cityAGateARightOpen;
                     }
                     else
                     {
-                        return s13;
+                        return cityAGateBLeftOpen;
                     }
                 }
             }
@@ -1161,22 +1161,22 @@ public class BgGenerator : MonoBehaviour
                 {
                     if (m_fSide == 1)
                     {
-                        return s6;
+                        return cityAGateACenter;
                     }
                     else
                     {
-                        return s10;
+                        return cityAGateBCenter;
                     }
                 }
                 else if (num == 2)
                 {
                     if (m_fSide == 1)
                     {
-                        return s7;
+                        return cityAGateALeft;
                     }
                     else
                     {
-                        return s11;
+                        return cityAGateBRight;
                     }
                 }
                 else if (num == 3 || num == 4 || num == 6 || num == 10)
@@ -1184,23 +1184,23 @@ public class BgGenerator : MonoBehaviour
                     float ri = Random.Range(0, 5);
                     if (ri < 1)
                     {
-                        return s3;
+                        return cityACafe;
                     }
                     else if (ri < 2)
                     {
-                        return s4;
+                        return cityACleaners;
                     }
                     else if (ri < 3)
                     {
-                        return s5;
+                        return cityADoubleDoors;
                     }
                     else if (ri < 4)
                     {
-                        return s15;
+                        return cityAMarket;
                     }
                     else
                     {
-                        return s17;
+                        return cityATeaCoffee;
                     }
                 }
                 else if (num == 5 || num == 9)
@@ -1208,44 +1208,44 @@ public class BgGenerator : MonoBehaviour
                     float ri = Random.Range(0, 2);
                     if (ri < 0.2)
                     {
-                        return s14;
+                        return cityAHotelDoor;
                     }
                     else
                     {
-                        return s16;
+                        return cityAStoreDoor;
                     }
                 }
                 else if (num == 7)
                 {
                     if (m_fSide == 1)
                     {
-                        return s2;
+                        return cityABuildingRight;
                     }
                     else
                     {
-                        return s1;
+                        return cityABuildingLeft;
                     }
                 }
                 else if (num == 8)
                 {
                     if (m_fSide == -1)
                     {
-                        return s2;
+                        return cityABuildingRight;
                     }
                     else
                     {
-                        return s1;
+                        return cityABuildingLeft;
                     }
                 }
                 else
                 {
                     if (m_fSide == 1)
                     {
-                        return s9;
+                        return cityAGateARightOpen;
                     }
                     else
                     {
-                        return s13;
+                        return cityAGateBLeftOpen;
                     }
                 }
             }
@@ -1255,22 +1255,22 @@ public class BgGenerator : MonoBehaviour
                 {
                     if (m_fSide == 1)
                     {
-                        return s2;
+                        return cityABuildingRight;
                     }
                     else
                     {
-                        return s1;
+                        return cityABuildingLeft;
                     }
                 }
                 else if (num == 3)
                 {
                     if (m_fSide == -1)
                     {
-                        return s2;
+                        return cityABuildingRight;
                     }
                     else
                     {
-                        return s1;
+                        return cityABuildingLeft;
                     }
                 }
                 else if (num == 4 || num == 9)
@@ -1278,11 +1278,11 @@ public class BgGenerator : MonoBehaviour
                     float ri = Random.Range(0, 2);
                     if (ri < 0.2)
                     {
-                        return s14;
+                        return cityAHotelDoor;
                     }
                     else
                     {
-                        return s16;
+                        return cityAStoreDoor;
                     }
                 }
                 else if (num == 1 || num == 5 || num == 10)
@@ -1290,67 +1290,67 @@ public class BgGenerator : MonoBehaviour
                     float ri = Random.Range(0, 5);
                     if (ri < 1)
                     {
-                        return s3;
+                        return cityACafe;
                     }
                     else if (ri < 2)
                     {
-                        return s4;
+                        return cityACleaners;
                     }
                     else if (ri < 3)
                     {
-                        return s5;
+                        return cityADoubleDoors;
                     }
                     else if (ri < 4)
                     {
-                        return s15;
+                        return cityAMarket;
                     }
                     else
                     {
-                        return s17;
+                        return cityATeaCoffee;
                     }
                 }
                 else if (num == 6)
                 {
                     if (m_fSide == -1)
                     {
-                        return s7;
+                        return cityAGateALeft;
                     }
                     else
                     {
-                        return s11;
+                        return cityAGateBRight;
                     }
                 }
                 else if (num == 7)
                 {
                     if (m_fSide == -1)
                     {
-                        return s6;
+                        return cityAGateACenter;
                     }
                     else
                     {
-                        return s10;
+                        return cityAGateBCenter;
                     }
                 }
                 else if (num == 8)
                 {
                     if (m_fSide == -1)
                     {
-                        return s8;
+                        return cityAGateARight;
                     }
                     else
                     {
-                        return s12;
+                        return cityAGateBLeft;
                     }
                 }
                 else
                 {
                     if (m_fSide == 1)
                     {
-                        return s9;
+                        return cityAGateARightOpen;
                     }
                     else
                     {
-                        return s13;
+                        return cityAGateBLeftOpen;
                     }
                 }
             }
@@ -1360,22 +1360,22 @@ public class BgGenerator : MonoBehaviour
                 {
                     if (m_fSide == 1)
                     {
-                        return s2;
+                        return cityABuildingRight;
                     }
                     else
                     {
-                        return s1;
+                        return cityABuildingLeft;
                     }
                 }
                 else if (num == 3 || num == 6)
                 {
                     if (m_fSide == -1)
                     {
-                        return s2;
+                        return cityABuildingRight;
                     }
                     else
                     {
-                        return s1;
+                        return cityABuildingLeft;
                     }
                 }
                 else if (num == 4 || num == 1 || num == 7 || num == 9 || num == 10)
@@ -1383,23 +1383,23 @@ public class BgGenerator : MonoBehaviour
                     float ri = Random.Range(0, 5);
                     if (ri < 1)
                     {
-                        return s3;
+                        return cityACafe;
                     }
                     else if (ri < 2)
                     {
-                        return s4;
+                        return cityACleaners;
                     }
                     else if (ri < 3)
                     {
-                        return s5;
+                        return cityADoubleDoors;
                     }
                     else if (ri < 4)
                     {
-                        return s15;
+                        return cityAMarket;
                     }
                     else
                     {
-                        return s17;
+                        return cityATeaCoffee;
                     }
                 }
                 else if (num == 8)
@@ -1407,22 +1407,22 @@ public class BgGenerator : MonoBehaviour
                     float ri = Random.Range(0, 2);
                     if (ri < 0.2)
                     {
-                        return s14;
+                        return cityAHotelDoor;
                     }
                     else
                     {
-                        return s16;
+                        return cityAStoreDoor;
                     }
                 }
                 else
                 {
                     if (m_fSide == 1)
                     {
-                        return s9;
+                        return cityAGateARightOpen;
                     }
                     else
                     {
-                        return s13;
+                        return cityAGateBLeftOpen;
                     }
                 }
             }
@@ -1433,78 +1433,78 @@ public class BgGenerator : MonoBehaviour
                     float ri = Random.Range(0, 5);
                     if (ri < 1)
                     {
-                        return s3;
+                        return cityACafe;
                     }
                     else if (ri < 2)
                     {
-                        return s4;
+                        return cityACleaners;
                     }
                     else if (ri < 3)
                     {
-                        return s5;
+                        return cityADoubleDoors;
                     }
                     else if (ri < 4)
                     {
-                        return s15;
+                        return cityAMarket;
                     }
                     else
                     {
-                        return s17;
+                        return cityATeaCoffee;
                     }
                 }
                 else if (num == 7 || num == 2)
                 {
                     if (m_fSide == -1)
                     {
-                        return s11;
+                        return cityAGateBRight;
                     }
                     else
                     {
-                        return s7;
+                        return cityAGateALeft;
                     }
                 }
                 else if (num == 10)
                 {
                     if (m_fSide == -1)
                     {
-                        return s7;
+                        return cityAGateALeft;
                     }
                     else
                     {
-                        return s11;
+                        return cityAGateBRight;
                     }
                 }
                 else if (num == 6 || num == 1)
                 {
                     if (m_fSide == -1)
                     {
-                        return s6;
+                        return cityAGateACenter;
                     }
                     else
                     {
-                        return s10;
+                        return cityAGateBCenter;
                     }
                 }
                 else if (num == 5)
                 {
                     if (m_fSide == -1)
                     {
-                        return s12;
+                        return cityAGateBLeft;
                     }
                     else
                     {
-                        return s8;
+                        return cityAGateARight;
                     }
                 }
                 else
                 {
                     if (m_fSide == 1)
                     {
-                        return s13;
+                        return cityAGateBLeftOpen;
                     }
                     else
                     {
-                        return s9;
+                        return cityAGateARightOpen;
                     }
                 }
             }
@@ -1515,78 +1515,78 @@ public class BgGenerator : MonoBehaviour
                     float ri = Random.Range(0, 5);
                     if (ri < 1)
                     {
-                        return s3;
+                        return cityACafe;
                     }
                     else if (ri < 2)
                     {
-                        return s4;
+                        return cityACleaners;
                     }
                     else if (ri < 3)
                     {
-                        return s5;
+                        return cityADoubleDoors;
                     }
                     else if (ri < 4)
                     {
-                        return s15;
+                        return cityAMarket;
                     }
                     else
                     {
-                        return s17;
+                        return cityATeaCoffee;
                     }
                 }
                 else if (num == 7)
                 {
                     if (m_fSide == -1)
                     {
-                        return s11;
+                        return cityAGateBRight;
                     }
                     else
                     {
-                        return s7;
+                        return cityAGateALeft;
                     }
                 }
                 else if (num == 6 || num == 1 || num == 5)
                 {
                     if (m_fSide == -1)
                     {
-                        return s6;
+                        return cityAGateACenter;
                     }
                     else
                     {
-                        return s10;
+                        return cityAGateBCenter;
                     }
                 }
                 else if (num == 4)
                 {
                     if (m_fSide == -1)
                     {
-                        return s12;
+                        return cityAGateBLeft;
                     }
                     else
                     {
-                        return s8;
+                        return cityAGateARight;
                     }
                 }
                 else if (num == 10)
                 {
                     if (m_fSide == -1)
                     {
-                        return s7;
+                        return cityAGateALeft;
                     }
                     else
                     {
-                        return s11;
+                        return cityAGateBRight;
                     }
                 }
                 else if (num == 2)
                 {
                     if (m_fSide == -1)
                     {
-                        return s11;
+                        return cityAGateBRight;
                     }
                     else
                     {
-                        return s7;
+                        return cityAGateALeft;
                     }
                 }
                 else if (num == 3)
@@ -1594,22 +1594,22 @@ public class BgGenerator : MonoBehaviour
                     float ri = Random.Range(0, 2);
                     if (ri < 0.2)
                     {
-                        return s14;
+                        return cityAHotelDoor;
                     }
                     else
                     {
-                        return s16;
+                        return cityAStoreDoor;
                     }
                 }
                 else
                 {
                     if (m_fSide == 1)
                     {
-                        return s13;
+                        return cityAGateBLeftOpen;
                     }
                     else
                     {
-                        return s9;
+                        return cityAGateARightOpen;
                     }
                 }
             }
@@ -1620,45 +1620,45 @@ public class BgGenerator : MonoBehaviour
                     float ri = Random.Range(0, 5);
                     if (ri < 1)
                     {
-                        return s3;
+                        return cityACafe;
                     }
                     else if (ri < 2)
                     {
-                        return s4;
+                        return cityACleaners;
                     }
                     else if (ri < 3)
                     {
-                        return s5;
+                        return cityADoubleDoors;
                     }
                     else if (ri < 4)
                     {
-                        return s15;
+                        return cityAMarket;
                     }
                     else
                     {
-                        return s17;
+                        return cityATeaCoffee;
                     }
                 }
                 else if (num == 3 || num == 6)
                 {
                     if (m_fSide == -1)
                     {
-                        return s11;
+                        return cityAGateBRight;
                     }
                     else
                     {
-                        return s7;
+                        return cityAGateALeft;
                     }
                 }
                 else if (num == 5 || num == 9)
                 {
                     if (m_fSide == -1)
                     {
-                        return s7;
+                        return cityAGateALeft;
                     }
                     else
                     {
-                        return s11;
+                        return cityAGateBRight;
                     }
                 }
                 else if (num == 1 || num == 2 || num == 10)
@@ -1668,11 +1668,11 @@ public class BgGenerator : MonoBehaviour
                     // odds.
                     if (ri < 1)
                     {
-                        return s6;
+                        return cityAGateACenter;
                     }
                     else
                     {
-                        return s10;
+                        return cityAGateBCenter;
                     }
                 }
                 else if (num == 7)
@@ -1680,22 +1680,22 @@ public class BgGenerator : MonoBehaviour
                     float ri = Random.Range(0, 2);
                     if (ri < 0.2)
                     {
-                        return s14;
+                        return cityAHotelDoor;
                     }
                     else
                     {
-                        return s16;
+                        return cityAStoreDoor;
                     }
                 }
                 else
                 {
                     if (m_fSide == 1)
                     {
-                        return s13;
+                        return cityAGateBLeftOpen;
                     }
                     else
                     {
-                        return s9;
+                        return cityAGateARightOpen;
                     }
                 }
             }
@@ -1707,56 +1707,56 @@ public class BgGenerator : MonoBehaviour
                     float ri = Random.Range(0, 5);
                     if (ri < 1)
                     {
-                        return s3;
+                        return cityACafe;
                     }
                     else if (ri < 2)
                     {
-                        return s4;
+                        return cityACleaners;
                     }
                     else if (ri < 3)
                     {
-                        return s5;
+                        return cityADoubleDoors;
                     }
                     else if (ri < 4)
                     {
-                        return s15;
+                        return cityAMarket;
                     }
                     else
                     {
-                        return s17;
+                        return cityATeaCoffee;
                     }
                 }
                 else if (num == 2)
                 {
                     if (m_fSide == -1)
                     {
-                        return s7;
+                        return cityAGateALeft;
                     }
                     else
                     {
-                        return s11;
+                        return cityAGateBRight;
                     }
                 }
                 else if (num == 3)
                 {
                     if (m_fSide == -1)
                     {
-                        return s6;
+                        return cityAGateACenter;
                     }
                     else
                     {
-                        return s10;
+                        return cityAGateBCenter;
                     }
                 }
                 else if (num == 4)
                 {
                     if (m_fSide == -1)
                     {
-                        return s8;
+                        return cityAGateARight;
                     }
                     else
                     {
-                        return s12;
+                        return cityAGateBLeft;
                     }
                 }
                 else if (num == 5 || num == 9)
@@ -1764,44 +1764,44 @@ public class BgGenerator : MonoBehaviour
                     float ri = Random.Range(0, 2);
                     if (ri < 0.2)
                     {
-                        return s14;
+                        return cityAHotelDoor;
                     }
                     else
                     {
-                        return s16;
+                        return cityAStoreDoor;
                     }
                 }
                 else if (num == 7)
                 {
                     if (m_fSide == 1)
                     {
-                        return s2;
+                        return cityABuildingRight;
                     }
                     else
                     {
-                        return s1;
+                        return cityABuildingLeft;
                     }
                 }
                 else if (num == 8)
                 {
                     if (m_fSide == -1)
                     {
-                        return s2;
+                        return cityABuildingRight;
                     }
                     else
                     {
-                        return s1;
+                        return cityABuildingLeft;
                     }
                 }
                 else
                 {
                     if (m_fSide == 1)
                     {
-                        return s9;
+                        return cityAGateARightOpen;
                     }
                     else
                     {
-                        return s13;
+                        return cityAGateBLeftOpen;
                     }
                 }
             }
@@ -1816,21 +1816,21 @@ public class BgGenerator : MonoBehaviour
     /// </summary>
     private string GetAlley(int num)
     {
-        string s1 = "AlleyA_Bld_Ladder";
-        string s2 = "AlleyA_Bld_EdgeL";
-        string s3 = "AlleyA_Bld_EdgeR";
-        string s4 = "AlleyA_Bld_DoorClose";
-        string s5 = "AlleyA_WallChipped";
-        string s6 = "AlleyA_WallClean";
-        string s7 = "AlleyA_WallCracked";
-        string s8 = "AlleyA_WallDoorBoards";
-        string s9 = "AlleyA_WallDumpster";
-        string s10 = "AlleyA_GateAClosed";
-        string s11 = "AlleyA_GateAOpen";
-        string s12 = "AlleyA_GateBClosed";
-        string s13 = "AlleyA_GateBOpen";
-        string s14 = "AlleyA_JunctionA";
-        string s15 = "AlleyA_JunctionB";
+        string alleyABldLadder = "AlleyA_Bld_Ladder";
+        string alleyABldEdgeL = "AlleyA_Bld_EdgeL";
+        string alleyABldEdgeR = "AlleyA_Bld_EdgeR";
+        string alleyABldDoorClose = "AlleyA_Bld_DoorClose";
+        string alleyAWallChipped = "AlleyA_WallChipped";
+        string alleyAWallClean = "AlleyA_WallClean";
+        string alleyAWallCracked = "AlleyA_WallCracked";
+        string alleyAWallDoorBoards = "AlleyA_WallDoorBoards";
+        string alleyAWallDumpster = "AlleyA_WallDumpster";
+        string alleyAGateAClosed = "AlleyA_GateAClosed";
+        string alleyAGateAOpen = "AlleyA_GateAOpen";
+        string alleyAGateBClosed = "AlleyA_GateBClosed";
+        string alleyAGateBOpen = "AlleyA_GateBOpen";
+        string alleyAJunctionA = "AlleyA_JunctionA";
+        string alleyAJunctionB = "AlleyA_JunctionB";
 
 
         if (num == 0)
@@ -1839,38 +1839,38 @@ public class BgGenerator : MonoBehaviour
             // other value by gate A shown open.
             if (PlayerPrefs.GetInt("LastDoor") == 5)
             {
-                return s1;
+                return alleyABldLadder;
             }
             else if (PlayerPrefs.GetInt("LastDoor") == 2)
             {
-                return s13;
+                return alleyAGateBOpen;
             }
             else if (PlayerPrefs.GetInt("LastDoor") == 1)
             {
                 float fRan = Random.Range(0, 2);
                 if (fRan < 1)
                 {
-                    return s14;
+                    return alleyAJunctionA;
                 }
                 else
                 {
-                    return s15;
+                    return alleyAJunctionB;
                 }
             }
             else
             {
-                return s11;
+                return alleyAGateAOpen;
             }
         }
         else if (num == 1)
         {
             if (m_fSide == 1)
             {
-                return s3;
+                return alleyABldEdgeR;
             }
             else
             {
-                return s2;
+                return alleyABldEdgeL;
             }
         }
         else if (num == 2)
@@ -1881,30 +1881,30 @@ public class BgGenerator : MonoBehaviour
                 float fRan = Random.Range(0, 4);
                 if (fRan < 1)
                 {
-                    return s7;
+                    return alleyAWallCracked;
                 }
                 else if (fRan < 2)
                 {
-                    return s6;
+                    return alleyAWallClean;
                 }
                 else if (fRan < 3)
                 {
-                    return s9;
+                    return alleyAWallDumpster;
                 }
                 else
                 {
-                    return s5;
+                    return alleyAWallChipped;
                 }
             }
             else
             {
                 if (m_fSide == 1)
                 {
-                    return s2;
+                    return alleyABldEdgeL;
                 }
                 else
                 {
-                    return s3;
+                    return alleyABldEdgeR;
                 }
             }
         }
@@ -1914,11 +1914,11 @@ public class BgGenerator : MonoBehaviour
             {
                 if (m_fSide == 1)
                 {
-                    return s2;
+                    return alleyABldEdgeL;
                 }
                 else
                 {
-                    return s3;
+                    return alleyABldEdgeR;
                 }
             }
             else
@@ -1926,11 +1926,11 @@ public class BgGenerator : MonoBehaviour
                 float fRan = Random.Range(0, 2);
                 if (fRan < 1)
                 {
-                    return s10;
+                    return alleyAGateAClosed;
                 }
                 else
                 {
-                    return s12;
+                    return alleyAGateBClosed;
                 }
             }
         }
@@ -1943,23 +1943,23 @@ public class BgGenerator : MonoBehaviour
                 // gate B 3, ladder 4.
                 if (fRan < 0.75f)
                 {
-                    return s4;
+                    return alleyABldDoorClose;
                 }
                 else if (fRan < 2)
                 {
-                    return s8;
+                    return alleyAWallDoorBoards;
                 }
                 else if (fRan < 3)
                 {
-                    return s10;
+                    return alleyAGateAClosed;
                 }
                 else if (fRan < 4)
                 {
-                    return s12;
+                    return alleyAGateBClosed;
                 }
                 else
                 {
-                    return s1;
+                    return alleyABldLadder;
                 }
 
             }
@@ -1967,11 +1967,11 @@ public class BgGenerator : MonoBehaviour
             {
                 if (m_fSide == 1)
                 {
-                    return s3;
+                    return alleyABldEdgeR;
                 }
                 else
                 {
-                    return s2;
+                    return alleyABldEdgeL;
                 }
             }
         }
@@ -1984,45 +1984,45 @@ public class BgGenerator : MonoBehaviour
                 // a value of 2 falls into the junction B test.
                 if (fRan < 0.75f)
                 {
-                    return s4;
+                    return alleyABldDoorClose;
                 }
                 else if (fRan < 2)
                 {
-                    return s8;
+                    return alleyAWallDoorBoards;
                 }
                 else if (fRan < 2.5)
                 {
-                    return s15;
+                    return alleyAJunctionB;
                 }
                 else if (fRan < 3)
                 {
-                    return s14;
+                    return alleyAJunctionA;
                 }
                 else
                 {
-                    return s1;
+                    return alleyABldLadder;
                 }
             }
             else if (alleyNum < 3)
             {
                 if (m_fSide == 1)
                 {
-                    return s3;
+                    return alleyABldEdgeR;
                 }
                 else
                 {
-                    return s2;
+                    return alleyABldEdgeL;
                 }
             }
             else
             {
                 if (m_fSide == 1)
                 {
-                    return s2;
+                    return alleyABldEdgeL;
                 }
                 else
                 {
-                    return s3;
+                    return alleyABldEdgeR;
                 }
             }
         }
@@ -2032,11 +2032,11 @@ public class BgGenerator : MonoBehaviour
             {
                 if (m_fSide == 1)
                 {
-                    return s3;
+                    return alleyABldEdgeR;
                 }
                 else
                 {
-                    return s2;
+                    return alleyABldEdgeL;
                 }
             }
             else if (alleyNum < 3)
@@ -2044,19 +2044,19 @@ public class BgGenerator : MonoBehaviour
                 float fRan = Random.Range(0, 4);
                 if (fRan < 1)
                 {
-                    return s7;
+                    return alleyAWallCracked;
                 }
                 else if (fRan < 2)
                 {
-                    return s6;
+                    return alleyAWallClean;
                 }
                 else if (fRan < 3)
                 {
-                    return s9;
+                    return alleyAWallDumpster;
                 }
                 else
                 {
-                    return s5;
+                    return alleyAWallChipped;
                 }
             }
             else
@@ -2064,15 +2064,15 @@ public class BgGenerator : MonoBehaviour
                 float fRan = Random.Range(0, 3);
                 if (fRan < 0.75f)
                 {
-                    return s4;
+                    return alleyABldDoorClose;
                 }
                 else if (fRan < 2)
                 {
-                    return s8;
+                    return alleyAWallDoorBoards;
                 }
                 else
                 {
-                    return s1;
+                    return alleyABldLadder;
                 }
             }
         }
@@ -2083,19 +2083,19 @@ public class BgGenerator : MonoBehaviour
                 float fRan = Random.Range(0, 4);
                 if (fRan < 1)
                 {
-                    return s7;
+                    return alleyAWallCracked;
                 }
                 else if (fRan < 2)
                 {
-                    return s6;
+                    return alleyAWallClean;
                 }
                 else if (fRan < 3)
                 {
-                    return s9;
+                    return alleyAWallDumpster;
                 }
                 else
                 {
-                    return s5;
+                    return alleyAWallChipped;
                 }
             }
             else
@@ -2103,11 +2103,11 @@ public class BgGenerator : MonoBehaviour
                 float fRan = Random.Range(0, 2);
                 if (fRan < 1)
                 {
-                    return s10;
+                    return alleyAGateAClosed;
                 }
                 else
                 {
-                    return s12;
+                    return alleyAGateBClosed;
                 }
             }
         }
@@ -2118,19 +2118,19 @@ public class BgGenerator : MonoBehaviour
                 float fRan = Random.Range(0, 4);
                 if (fRan < 1)
                 {
-                    return s7;
+                    return alleyAWallCracked;
                 }
                 else if (fRan < 2)
                 {
-                    return s6;
+                    return alleyAWallClean;
                 }
                 else if (fRan < 3)
                 {
-                    return s9;
+                    return alleyAWallDumpster;
                 }
                 else
                 {
-                    return s5;
+                    return alleyAWallChipped;
                 }
             }
             else
@@ -2138,15 +2138,15 @@ public class BgGenerator : MonoBehaviour
                 float fRan = Random.Range(0, 3);
                 if (fRan < 0.75f)
                 {
-                    return s4;
+                    return alleyABldDoorClose;
                 }
                 else if (fRan < 2)
                 {
-                    return s8;
+                    return alleyAWallDoorBoards;
                 }
                 else 
                 {
-                    return s1;
+                    return alleyABldLadder;
                 }
             }
         }
@@ -2156,22 +2156,22 @@ public class BgGenerator : MonoBehaviour
             {
                 if (m_fSide == 1)
                 {
-                    return s2;
+                    return alleyABldEdgeL;
                 }
                 else
                 {
-                    return s3;
+                    return alleyABldEdgeR;
                 }
             }
             else
             {
                 if (m_fSide == 1)
                 {
-                    return s3;
+                    return alleyABldEdgeR;
                 }
                 else
                 {
-                    return s2;
+                    return alleyABldEdgeL;
                 }
             }
         }
@@ -2182,23 +2182,23 @@ public class BgGenerator : MonoBehaviour
                 float fRan = Random.Range(0, 5);
                 if (fRan < 0.75f)
                 {
-                    return s4;
+                    return alleyABldDoorClose;
                 }
                 else if (fRan < 2)
                 {
-                    return s8;
+                    return alleyAWallDoorBoards;
                 }
                 else if (fRan < 3)
                 {
-                    return s10;
+                    return alleyAGateAClosed;
                 }
                 else if (fRan < 4)
                 {
-                    return s12;
+                    return alleyAGateBClosed;
                 }
                 else
                 {
-                    return s1;
+                    return alleyABldLadder;
                 }
             }
             else
@@ -2206,19 +2206,19 @@ public class BgGenerator : MonoBehaviour
                 float fRan = Random.Range(0, 4);
                 if (fRan < 1)
                 {
-                    return s7;
+                    return alleyAWallCracked;
                 }
                 else if (fRan < 2)
                 {
-                    return s6;
+                    return alleyAWallClean;
                 }
                 else if (fRan < 3)
                 {
-                    return s9;
+                    return alleyAWallDumpster;
                 }
                 else
                 {
-                    return s5;
+                    return alleyAWallChipped;
                 }
             }
         }
@@ -2228,11 +2228,11 @@ public class BgGenerator : MonoBehaviour
             {
                 if (m_fSide == 1)
                 {
-                    return s3;
+                    return alleyABldEdgeR;
                 }
                 else
                 {
-                    return s2;
+                    return alleyABldEdgeL;
                 }
             }
             else if (alleyNum < 3)
@@ -2240,23 +2240,23 @@ public class BgGenerator : MonoBehaviour
                 float fRan = Random.Range(0, 4);
                 if (fRan < 0.75f)
                 {
-                    return s4;
+                    return alleyABldDoorClose;
                 }
                 else if (fRan < 2)
                 {
-                    return s8;
+                    return alleyAWallDoorBoards;
                 }
                 else if (fRan < 2.5)
                 {
-                    return s14;
+                    return alleyAJunctionA;
                 }
                 else if (fRan < 3)
                 {
-                    return s15;
+                    return alleyAJunctionB;
                 }
                 else
                 {
-                    return s1;
+                    return alleyABldLadder;
                 }
             }
             else
@@ -2264,19 +2264,19 @@ public class BgGenerator : MonoBehaviour
                 float fRan = Random.Range(0, 4);
                 if (fRan < 1)
                 {
-                    return s7;
+                    return alleyAWallCracked;
                 }
                 else if (fRan < 2)
                 {
-                    return s6;
+                    return alleyAWallClean;
                 }
                 else if (fRan < 3)
                 {
-                    return s9;
+                    return alleyAWallDumpster;
                 }
                 else
                 {
-                    return s5;
+                    return alleyAWallChipped;
                 }
             }
         }
@@ -2286,22 +2286,22 @@ public class BgGenerator : MonoBehaviour
             {
                 if (m_fSide == 1)
                 {
-                    return s2;
+                    return alleyABldEdgeL;
                 }
                 else
                 {
-                    return s3;
+                    return alleyABldEdgeR;
                 }
             }
             else if (alleyNum < 3)
             {
                 if (m_fSide == 1)
                 {
-                    return s3;
+                    return alleyABldEdgeR;
                 }
                 else
                 {
-                    return s2;
+                    return alleyABldEdgeL;
                 }
             }
             else
@@ -2309,19 +2309,19 @@ public class BgGenerator : MonoBehaviour
                 float fRan = Random.Range(0, 4);
                 if (fRan < 1)
                 {
-                    return s7;
+                    return alleyAWallCracked;
                 }
                 else if (fRan < 2)
                 {
-                    return s6;
+                    return alleyAWallClean;
                 }
                 else if (fRan < 3)
                 {
-                    return s9;
+                    return alleyAWallDumpster;
                 }
                 else
                 {
-                    return s5;
+                    return alleyAWallChipped;
                 }
             }
         }
@@ -2332,45 +2332,45 @@ public class BgGenerator : MonoBehaviour
                 float fRan = Random.Range(0, 5);
                 if (fRan < 0.75f)
                 {
-                    return s4;
+                    return alleyABldDoorClose;
                 }
                 else if (fRan < 2)
                 {
-                    return s8;
+                    return alleyAWallDoorBoards;
                 }
                 else if (fRan < 3)
                 {
-                    return s10;
+                    return alleyAGateAClosed;
                 }
                 else if (fRan < 4)
                 {
-                    return s12;
+                    return alleyAGateBClosed;
                 }
                 else
                 {
-                    return s1;
+                    return alleyABldLadder;
                 }
             }
             else if (alleyNum < 3)
             {
                 if (m_fSide == 1)
                 {
-                    return s2;
+                    return alleyABldEdgeL;
                 }
                 else
                 {
-                    return s3;
+                    return alleyABldEdgeR;
                 }
             }
             else
             {
                 if (m_fSide == 1)
                 {
-                    return s2;
+                    return alleyABldEdgeL;
                 }
                 else
                 {
-                    return s3;
+                    return alleyABldEdgeR;
                 }
             }
         }
@@ -2380,15 +2380,15 @@ public class BgGenerator : MonoBehaviour
             float fRan = Random.Range(0, 3);
             if (fRan < 0.75f)
             {
-                return s4;
+                return alleyABldDoorClose;
             }
             else if (fRan < 2)
             {
-                return s8;
+                return alleyAWallDoorBoards;
             }
             else
             {
-                return s1;
+                return alleyABldLadder;
             }
         }
 
@@ -2396,11 +2396,11 @@ public class BgGenerator : MonoBehaviour
         float fRn = Random.Range(0, 2);
         if (fRn < 1)
         {
-            return s14;
+            return alleyAJunctionA;
         }
         else
         {
-            return s15;
+            return alleyAJunctionB;
         }
     }
 
@@ -2410,17 +2410,17 @@ public class BgGenerator : MonoBehaviour
     /// </summary>
     private string GetPathA(int num)
     {
-        string s1 = "PathA_01";
-        string s2 = "PathA_02";
-        string s3 = "PathA_03";
-        string s4 = "PathA_04";
-        string s5 = "PathA_CaveLeft";
-        string s6 = "PathA_CaveRight";
-        string s7 = "PathA_JuncLeft";
-        string s8 = "PathA_JuncRight";
-        string s9 = "PathA_JuncRailLeft";
-        string s10 = "PathA_JuncRailRight";
-        string s11 = "PathA_RoadJuncRight";
+        string pathA01 = "PathA_01";
+        string pathA02 = "PathA_02";
+        string pathA03 = "PathA_03";
+        string pathA04 = "PathA_04";
+        string pathACaveLeft = "PathA_CaveLeft";
+        string pathACaveRight = "PathA_CaveRight";
+        string pathAJuncLeft = "PathA_JuncLeft";
+        string pathAJuncRight = "PathA_JuncRight";
+        string pathAJuncRailLeft = "PathA_JuncRailLeft";
+        string pathAJuncRailRight = "PathA_JuncRailRight";
+        string pathARoadJuncRight = "PathA_RoadJuncRight";
 
         // midJunc is 4 to 6, so the two junctions land between indexes 4 and 9.
         if (num == midJunc)
@@ -2430,23 +2430,23 @@ public class BgGenerator : MonoBehaviour
 
             if (fRan < 1)
             {
-                return s7;
+                return pathAJuncLeft;
             }
             else if (fRan < 2)
             {
-                return s8;
+                return pathAJuncRight;
             }
             else if (fRan < 3)
             {
-                return s9;
+                return pathAJuncRailLeft;
             }
             else if (fRan < 4)
             {
-                return s10;
+                return pathAJuncRailRight;
             }
             else
             {
-                return s11;
+                return pathARoadJuncRight;
             }
         }
         else if (num == (midJunc + 3))
@@ -2456,23 +2456,23 @@ public class BgGenerator : MonoBehaviour
 
             if (fRan < 1)
             {
-                return s7;
+                return pathAJuncLeft;
             }
             else if (fRan < 2)
             {
-                return s8;
+                return pathAJuncRight;
             }
             else if (fRan < 3)
             {
-                return s9;
+                return pathAJuncRailLeft;
             }
             else if (fRan < 4)
             {
-                return s10;
+                return pathAJuncRailRight;
             }
             else
             {
-                return s11;
+                return pathARoadJuncRight;
             }
         }
 
@@ -2480,7 +2480,7 @@ public class BgGenerator : MonoBehaviour
         if (nextTile == "caveRight")
         {
             nextTile = "none";
-            return s6;
+            return pathACaveRight;
         }
 
 
@@ -2489,11 +2489,11 @@ public class BgGenerator : MonoBehaviour
             float fRan = Random.Range(0, 2);
             if (fRan < 1)
             {
-                return s1;
+                return pathA01;
             }
             else
             {
-                return s2;
+                return pathA02;
             }
         }
         else if (num == 1)
@@ -2503,16 +2503,16 @@ public class BgGenerator : MonoBehaviour
 
             if (fRan < 1)
             {
-                return s3;
+                return pathA03;
             }
             else if (fRan < 2)
             {
-                return s4;
+                return pathA04;
             }
             else
             {
                 nextTile = "caveRight";
-                return s5;
+                return pathACaveLeft;
             }
         }
         else if (num == 2)
@@ -2521,16 +2521,16 @@ public class BgGenerator : MonoBehaviour
 
             if (fRan < 1)
             {
-                return s2;
+                return pathA02;
             }
             else if (fRan < 2)
             {
-                return s1;
+                return pathA01;
             }
             else
             {
                 nextTile = "caveRight";
-                return s5;
+                return pathACaveLeft;
             }
         }
         else if (num == 3)
@@ -2539,11 +2539,11 @@ public class BgGenerator : MonoBehaviour
 
             if (fRan < 1)
             {
-                return s2;
+                return pathA02;
             }
             else
             {
-                return s3;
+                return pathA03;
             }
         }
         else if (num == 4)
@@ -2552,11 +2552,11 @@ public class BgGenerator : MonoBehaviour
 
             if (fRan < 1)
             {
-                return s4;
+                return pathA04;
             }
             else
             {
-                return s3;
+                return pathA03;
             }
         }
         else if (num == 5)
@@ -2565,11 +2565,11 @@ public class BgGenerator : MonoBehaviour
 
             if (fRan < 1)
             {
-                return s1;
+                return pathA01;
             }
             else
             {
-                return s2;
+                return pathA02;
             }
         }
         else if (num == 6)
@@ -2578,11 +2578,11 @@ public class BgGenerator : MonoBehaviour
 
             if (fRan < 1)
             {
-                return s3;
+                return pathA03;
             }
             else
             {
-                return s4;
+                return pathA04;
             }
         }
         else if (num == 7)
@@ -2591,11 +2591,11 @@ public class BgGenerator : MonoBehaviour
 
             if (fRan < 1)
             {
-                return s4;
+                return pathA04;
             }
             else
             {
-                return s1;
+                return pathA01;
             }
         }
         else if (num == 8)
@@ -2604,11 +2604,11 @@ public class BgGenerator : MonoBehaviour
 
             if (fRan < 1)
             {
-                return s2;
+                return pathA02;
             }
             else
             {
-                return s3;
+                return pathA03;
             }
         }
         else if (num == 9)
@@ -2617,11 +2617,11 @@ public class BgGenerator : MonoBehaviour
 
             if (fRan < 1)
             {
-                return s4;
+                return pathA04;
             }
             else
             {
-                return s1;
+                return pathA01;
             }
         }
         else if (num == 10)
@@ -2630,11 +2630,11 @@ public class BgGenerator : MonoBehaviour
 
             if (fRan < 1)
             {
-                return s1;
+                return pathA01;
             }
             else
             {
-                return s2;
+                return pathA02;
             }
         }
         else if (num == 11)
@@ -2645,16 +2645,16 @@ public class BgGenerator : MonoBehaviour
 
             if (fRan < 1)
             {
-                return s3;
+                return pathA03;
             }
             else if (fRan < 2)
             {
-                return s4;
+                return pathA04;
             }
             else
             {
                 nextTile = "caveRight";
-                return s5;
+                return pathACaveLeft;
             }
         }
         else if (num == 12)
@@ -2663,16 +2663,16 @@ public class BgGenerator : MonoBehaviour
 
             if (fRan < 1)
             {
-                return s2;
+                return pathA02;
             }
             else if (fRan < 2)
             {
-                return s1;
+                return pathA01;
             }
             else
             {
                 nextTile = "caveRight";
-                return s5;
+                return pathACaveLeft;
             }
         }
         else if (num == 13)
@@ -2681,11 +2681,11 @@ public class BgGenerator : MonoBehaviour
 
             if (fRan < 1)
             {
-                return s2;
+                return pathA02;
             }
             else
             {
-                return s3;
+                return pathA03;
             }
         }
         else if (num == 14)
@@ -2694,11 +2694,11 @@ public class BgGenerator : MonoBehaviour
 
             if (fRan < 1)
             {
-                return s4;
+                return pathA04;
             }
             else
             {
-                return s3;
+                return pathA03;
             }
         }
         else if (num == 15)
@@ -2708,23 +2708,23 @@ public class BgGenerator : MonoBehaviour
 
             if (fRan < 1)
             {
-                return s7;
+                return pathAJuncLeft;
             }
             else if (fRan < 2)
             {
-                return s8;
+                return pathAJuncRight;
             }
             else if (fRan < 3)
             {
-                return s9;
+                return pathAJuncRailLeft;
             }
             else if (fRan < 4)
             {
-                return s10;
+                return pathAJuncRailRight;
             }
             else
             {
-                return s11;
+                return pathARoadJuncRight;
             }
         }
         else
@@ -2734,19 +2734,19 @@ public class BgGenerator : MonoBehaviour
 
             if (fRan < 1)
             {
-                return s1;
+                return pathA01;
             }
             else if (fRan < 2)
             {
-                return s2;
+                return pathA02;
             }
             else if (fRan < 3)
             {
-                return s3;
+                return pathA03;
             }
             else
             {
-                return s4;
+                return pathA04;
             }
         }
 
@@ -2758,14 +2758,14 @@ public class BgGenerator : MonoBehaviour
     /// </summary>
     private string GetRailRoad(int num)
     {
-        string s1 = "RailA_01";
-        string s2 = "RailA_02";
-        string s3 = "RailA_03";
-        string s4 = "RailA_04";
-        string s5 = "RailA_JuncPathA";
-        string s6 = "RailA_JuncPathB";
-        string s7 = "RailA_JuncXLeft";
-        string s8 = "RailA_JuncXRight";
+        string railA01 = "RailA_01";
+        string railA02 = "RailA_02";
+        string railA03 = "RailA_03";
+        string railA04 = "RailA_04";
+        string railAJuncPathA = "RailA_JuncPathA";
+        string railAJuncPathB = "RailA_JuncPathB";
+        string railAJuncXLeft = "RailA_JuncXLeft";
+        string railAJuncXRight = "RailA_JuncXRight";
 
 
         // midJunc is 4 or 5, so the junctions fall at 4 and 9 or at 5 and 10, always inside the
@@ -2777,19 +2777,19 @@ public class BgGenerator : MonoBehaviour
 
             if (fRan < 1)
             {
-                return s5;
+                return railAJuncPathA;
             }
             else if (fRan < 2)
             {
-                return s6;
+                return railAJuncPathB;
             }
             else if (fRan < 3)
             {
-                return s7;
+                return railAJuncXLeft;
             }
             else
             {
-                return s8;
+                return railAJuncXRight;
             }
         }
 
@@ -2800,11 +2800,11 @@ public class BgGenerator : MonoBehaviour
 
             if (fRan < 1)
             {
-                return s1;
+                return railA01;
             }
             else
             {
-                return s2;
+                return railA02;
             }
         }
         else if (num == 1)
@@ -2813,11 +2813,11 @@ public class BgGenerator : MonoBehaviour
 
             if (fRan < 1)
             {
-                return s3;
+                return railA03;
             }
             else
             {
-                return s4;
+                return railA04;
             }
         }
         else if (num == 2)
@@ -2826,11 +2826,11 @@ public class BgGenerator : MonoBehaviour
 
             if (fRan < 1)
             {
-                return s1;
+                return railA01;
             }
             else
             {
-                return s4;
+                return railA04;
             }
         }
         else if (num == 3)
@@ -2839,11 +2839,11 @@ public class BgGenerator : MonoBehaviour
 
             if (fRan < 1)
             {
-                return s3;
+                return railA03;
             }
             else
             {
-                return s2;
+                return railA02;
             }
         }
         else if (num == 4)
@@ -2852,11 +2852,11 @@ public class BgGenerator : MonoBehaviour
 
             if (fRan < 1)
             {
-                return s2;
+                return railA02;
             }
             else
             {
-                return s4;
+                return railA04;
             }
         }
         else if (num == 5)
@@ -2865,11 +2865,11 @@ public class BgGenerator : MonoBehaviour
 
             if (fRan < 1)
             {
-                return s1;
+                return railA01;
             }
             else
             {
-                return s3;
+                return railA03;
             }
         }
         else if (num == 6)
@@ -2878,11 +2878,11 @@ public class BgGenerator : MonoBehaviour
 
             if (fRan < 1)
             {
-                return s1;
+                return railA01;
             }
             else
             {
-                return s2;
+                return railA02;
             }
         }
         else if (num == 7)
@@ -2891,11 +2891,11 @@ public class BgGenerator : MonoBehaviour
 
             if (fRan < 1)
             {
-                return s3;
+                return railA03;
             }
             else
             {
-                return s4;
+                return railA04;
             }
         }
         else if (num == 8)
@@ -2904,11 +2904,11 @@ public class BgGenerator : MonoBehaviour
 
             if (fRan < 1)
             {
-                return s2;
+                return railA02;
             }
             else
             {
-                return s4;
+                return railA04;
             }
         }
         else if (num == 9)
@@ -2917,11 +2917,11 @@ public class BgGenerator : MonoBehaviour
 
             if (fRan < 1)
             {
-                return s1;
+                return railA01;
             }
             else
             {
-                return s3;
+                return railA03;
             }
         }
         else if (num == 10)
@@ -2930,11 +2930,11 @@ public class BgGenerator : MonoBehaviour
 
             if (fRan < 1)
             {
-                return s1;
+                return railA01;
             }
             else
             {
-                return s2;
+                return railA02;
             }
         }
         else if (num == 11)
@@ -2943,11 +2943,11 @@ public class BgGenerator : MonoBehaviour
 
             if (fRan < 1)
             {
-                return s3;
+                return railA03;
             }
             else
             {
-                return s4;
+                return railA04;
             }
         }
         else if (num == 12)
@@ -2956,11 +2956,11 @@ public class BgGenerator : MonoBehaviour
 
             if (fRan < 1)
             {
-                return s2;
+                return railA02;
             }
             else
             {
-                return s4;
+                return railA04;
             }
         }
         else if (num == 13)
@@ -2969,11 +2969,11 @@ public class BgGenerator : MonoBehaviour
 
             if (fRan < 1)
             {
-                return s1;
+                return railA01;
             }
             else
             {
-                return s3;
+                return railA03;
             }
         }
         else if (num == 14)
@@ -2982,11 +2982,11 @@ public class BgGenerator : MonoBehaviour
 
             if (fRan < 1)
             {
-                return s2;
+                return railA02;
             }
             else
             {
-                return s4;
+                return railA04;
             }
         }
         else if (num == 15)
@@ -2996,19 +2996,19 @@ public class BgGenerator : MonoBehaviour
 
             if (fRan < 1)
             {
-                return s5;
+                return railAJuncPathA;
             }
             else if (fRan < 2)
             {
-                return s6;
+                return railAJuncPathB;
             }
             else if (fRan < 3)
             {
-                return s7;
+                return railAJuncXLeft;
             }
             else
             {
-                return s8;
+                return railAJuncXRight;
             }
         }
         else
@@ -3018,19 +3018,19 @@ public class BgGenerator : MonoBehaviour
 
             if (fRan < 1)
             {
-                return s1;
+                return railA01;
             }
             else if (fRan < 2)
             {
-                return s2;
+                return railA02;
             }
             else if (fRan < 3)
             {
-                return s3;
+                return railA03;
             }
             else
             {
-                return s4;
+                return railA04;
             }
         }
     }
@@ -3041,15 +3041,15 @@ public class BgGenerator : MonoBehaviour
     /// </summary>
     private string GetRoadA(int num)
     {
-        string s1 = "RoadA_01";
-        string s2 = "RoadA_02";
-        string s3 = "RoadA_03";
-        string s4 = "RoadA_04";
-        string s5 = "RoadA_JuncALeft";
-        string s6 = "RoadA_JuncARight";
-        string s7 = "RoadA_JuncBLeft";
-        string s8 = "RoadA_JuncBRight";
-        string s9 = "RoadA_JuncPathA";
+        string roadA01 = "RoadA_01";
+        string roadA02 = "RoadA_02";
+        string roadA03 = "RoadA_03";
+        string roadA04 = "RoadA_04";
+        string roadAJuncALeft = "RoadA_JuncALeft";
+        string roadAJuncARight = "RoadA_JuncARight";
+        string roadAJuncBLeft = "RoadA_JuncBLeft";
+        string roadAJuncBRight = "RoadA_JuncBRight";
+        string roadAJuncPathA = "RoadA_JuncPathA";
 
 
         if (num == midJunc || num == 14)
@@ -3058,19 +3058,19 @@ public class BgGenerator : MonoBehaviour
             float fRan = Random.Range(0, 6);
             if (fRan < 1)
             {
-                return s1;
+                return roadA01;
             }
             else if (fRan < 2)
             {
-                return s2;
+                return roadA02;
             }
             else if (fRan < 3)
             {
-                return s3;
+                return roadA03;
             }
             else if (fRan < 4)
             {
-                return s4;
+                return roadA04;
             }
             else
             {
@@ -3081,12 +3081,12 @@ public class BgGenerator : MonoBehaviour
                 if (fRn < 1)
                 {
                     nextTile = "juncAright";
-                    return s5;
+                    return roadAJuncALeft;
                 }
                 else
                 {
                     nextTile = "juncBright";
-                    return s7;
+                    return roadAJuncBLeft;
                 }
             }
         }
@@ -3095,17 +3095,17 @@ public class BgGenerator : MonoBehaviour
             if (nextTile == "juncAright")
             {
                 nextTile = "none";
-                return s6;
+                return roadAJuncARight;
             }
             else if (nextTile == "juncBright")
             {
                 nextTile = "none";
-                return s8;
+                return roadAJuncBRight;
             }
             else
             {
                 // No left half was placed, so the tile after it is a path junction.
-                return s9;
+                return roadAJuncPathA;
             }
         }
 
@@ -3116,11 +3116,11 @@ public class BgGenerator : MonoBehaviour
 
             if (fRan < 1)
             {
-                return s1;
+                return roadA01;
             }
             else
             {
-                return s2;
+                return roadA02;
             }
         }
         else if (num == 1)
@@ -3129,11 +3129,11 @@ public class BgGenerator : MonoBehaviour
 
             if (fRan < 1)
             {
-                return s3;
+                return roadA03;
             }
             else
             {
-                return s4;
+                return roadA04;
             }
         }
         else if (num == 2)
@@ -3142,11 +3142,11 @@ public class BgGenerator : MonoBehaviour
 
             if (fRan < 1)
             {
-                return s1;
+                return roadA01;
             }
             else
             {
-                return s3;
+                return roadA03;
             }
         }
         else if (num == 3)
@@ -3155,11 +3155,11 @@ public class BgGenerator : MonoBehaviour
 
             if (fRan < 1)
             {
-                return s4;
+                return roadA04;
             }
             else
             {
-                return s2;
+                return roadA02;
             }
         }
         else if (num == 4)
@@ -3168,11 +3168,11 @@ public class BgGenerator : MonoBehaviour
 
             if (fRan < 1)
             {
-                return s3;
+                return roadA03;
             }
             else
             {
-                return s2;
+                return roadA02;
             }
         }
         else if (num == 5)
@@ -3181,11 +3181,11 @@ public class BgGenerator : MonoBehaviour
 
             if (fRan < 1)
             {
-                return s1;
+                return roadA01;
             }
             else
             {
-                return s4;
+                return roadA04;
             }
         }
         else if (num == 6)
@@ -3194,11 +3194,11 @@ public class BgGenerator : MonoBehaviour
 
             if (fRan < 1)
             {
-                return s1;
+                return roadA01;
             }
             else
             {
-                return s2;
+                return roadA02;
             }
         }
         else if (num == 7)
@@ -3207,11 +3207,11 @@ public class BgGenerator : MonoBehaviour
 
             if (fRan < 1)
             {
-                return s3;
+                return roadA03;
             }
             else
             {
-                return s4;
+                return roadA04;
             }
         }
         else if (num == 8)
@@ -3220,11 +3220,11 @@ public class BgGenerator : MonoBehaviour
 
             if (fRan < 1)
             {
-                return s1;
+                return roadA01;
             }
             else
             {
-                return s2;
+                return roadA02;
             }
         }
         else if (num == 9)
@@ -3233,11 +3233,11 @@ public class BgGenerator : MonoBehaviour
 
             if (fRan < 1)
             {
-                return s3;
+                return roadA03;
             }
             else
             {
-                return s1;
+                return roadA01;
             }
         }
         else if (num == 10)
@@ -3246,11 +3246,11 @@ public class BgGenerator : MonoBehaviour
 
             if (fRan < 1)
             {
-                return s4;
+                return roadA04;
             }
             else
             {
-                return s1;
+                return roadA01;
             }
         }
         else if (num == 11)
@@ -3259,11 +3259,11 @@ public class BgGenerator : MonoBehaviour
 
             if (fRan < 1)
             {
-                return s3;
+                return roadA03;
             }
             else
             {
-                return s2;
+                return roadA02;
             }
         }
         else if (num == 12)
@@ -3272,11 +3272,11 @@ public class BgGenerator : MonoBehaviour
 
             if (fRan < 1)
             {
-                return s1;
+                return roadA01;
             }
             else
             {
-                return s4;
+                return roadA04;
             }
         }
         else if (num == 13)
@@ -3285,11 +3285,11 @@ public class BgGenerator : MonoBehaviour
 
             if (fRan < 1)
             {
-                return s3;
+                return roadA03;
             }
             else
             {
-                return s2;
+                return roadA02;
             }
         }
 
@@ -3301,19 +3301,19 @@ public class BgGenerator : MonoBehaviour
 
             if (fRan < 1)
             {
-                return s1;
+                return roadA01;
             }
             else if (fRan < 2)
             {
-                return s2;
+                return roadA02;
             }
             else if (fRan < 3)
             {
-                return s3;
+                return roadA03;
             }
             else
             {
-                return s4;
+                return roadA04;
             }
         }
     }
@@ -3325,56 +3325,56 @@ public class BgGenerator : MonoBehaviour
     /// </summary>
     private string GetRtoC(int num)
     {
-        string s1 = "TransRoadA_01";
-        string s2 = "TransRoadA_02";
-        string s3 = "TransRoadA_03";
-        string s4 = "TransRoadA_BldEdge";
-        string s5 = "TransRoadA_BldGateClosed";
-        string s6 = "TransRoadA_BldMid";
-        string s7 = "TransRoadA_CurbEnd";
+        string transRoadA01 = "TransRoadA_01";
+        string transRoadA02 = "TransRoadA_02";
+        string transRoadA03 = "TransRoadA_03";
+        string transRoadABldEdge = "TransRoadA_BldEdge";
+        string transRoadABldGateClosed = "TransRoadA_BldGateClosed";
+        string transRoadABldMid = "TransRoadA_BldMid";
+        string transRoadACurbEnd = "TransRoadA_CurbEnd";
 
         if (num == 0)
         {
-            return s7;
+            return transRoadACurbEnd;
         }
         else if (num == 1)
         {
-            return s3;
+            return transRoadA03;
         }
         else if (num == 2)
         {
-            return s1;
+            return transRoadA01;
         }
         else if (num == 3)
         {
-            return s2;
+            return transRoadA02;
         }
         else if (num == boxes - 2)
         {
-            return s4;
+            return transRoadABldEdge;
         }
         else if (num == boxes - 1)
         {
-            return s6;
+            return transRoadABldMid;
         }
         else if (num == boxes)
         {
-            return s5;
+            return transRoadABldGateClosed;
         }
         else
         {
             float fRan = Random.Range(0, 3);
             if (fRan < 1)
             {
-                return s1;
+                return transRoadA01;
             }
             else if (fRan < 2)
             {
-                return s2;
+                return transRoadA02;
             }
             else
             {
-                return s3;
+                return transRoadA03;
             }
         }
     }
@@ -3387,45 +3387,45 @@ public class BgGenerator : MonoBehaviour
     /// </summary>
     private string GetCtoR(int num)
     {
-        string s1 = "TransRoadA_01";
-        string s2 = "TransRoadA_02";
-        string s3 = "TransRoadA_03";
-        string s4 = "TransRoadA_BldEdge";
-        string s5 = "TransRoadA_BldGateOpen";
-        string s6 = "TransRoadA_BldMid";
-        string s7 = "TransRoadA_CurbEnd";
-        string s8 = "TransRoadA_JncBLeft";
-        string s9 = "TransRoadA_JncBRight";
-        string s10 = "TransRoadA_JncALeft";
-        string s11 = "TransRoadA_JncARight";
+        string transRoadA01 = "TransRoadA_01";
+        string transRoadA02 = "TransRoadA_02";
+        string transRoadA03 = "TransRoadA_03";
+        string transRoadABldEdge = "TransRoadA_BldEdge";
+        string transRoadABldGateOpen = "TransRoadA_BldGateOpen";
+        string transRoadABldMid = "TransRoadA_BldMid";
+        string transRoadACurbEnd = "TransRoadA_CurbEnd";
+        string transRoadAJncBLeft = "TransRoadA_JncBLeft";
+        string transRoadAJncBRight = "TransRoadA_JncBRight";
+        string transRoadAJncALeft = "TransRoadA_JncALeft";
+        string transRoadAJncARight = "TransRoadA_JncARight";
 
         if (num == 0)
         {
-            return s5;
+            return transRoadABldGateOpen;
         }
         else if (num == 1)
         {
-            return s6;
+            return transRoadABldMid;
         }
         else if (num == 2)
         {
-            return s4;
+            return transRoadABldEdge;
         }
         else if (num == 3)
         {
-            return s2;
+            return transRoadA02;
         }
         else if (num == 4)
         {
-            return s1;
+            return transRoadA01;
         }
         else if (num == 5)
         {
-            return s3;
+            return transRoadA03;
         }
         else if (num == boxes - 2)
         {
-            return s7;
+            return transRoadACurbEnd;
         }
         else if (num == boxes - 1)
         {
@@ -3433,12 +3433,12 @@ public class BgGenerator : MonoBehaviour
             if (fRan < 1)
             {
                 nextTile = "stop";
-                return s8;
+                return transRoadAJncBLeft;
             }
             else
             {
                 nextTile = "lights";
-                return s10;
+                return transRoadAJncALeft;
             }
 
         }
@@ -3449,12 +3449,12 @@ public class BgGenerator : MonoBehaviour
             if (nextTile == "stop")
             {
                 nextTile = "none";
-                return s9;
+                return transRoadAJncBRight;
             }
             else
             {
                 nextTile = "none";
-                return s11;
+                return transRoadAJncARight;
             }
         }
         else
@@ -3462,15 +3462,15 @@ public class BgGenerator : MonoBehaviour
             float fRan = Random.Range(0, 3);
             if (fRan < 1)
             {
-                return s1;
+                return transRoadA01;
             }
             else if (fRan < 2)
             {
-                return s2;
+                return transRoadA02;
             }
             else
             {
-                return s3;
+                return transRoadA03;
             }
         }
     }
@@ -3481,24 +3481,24 @@ public class BgGenerator : MonoBehaviour
     /// </summary>
     private string GetStorage(int num)
     {
-        string s1 = "StorageA_RackLarge";
-        string s2 = "StorageA_RackSmall";
-        string s3 = "StorageA_DoorExit";
+        string storageARackLarge = "StorageA_RackLarge";
+        string storageARackSmall = "StorageA_RackSmall";
+        string storageADoorExit = "StorageA_DoorExit";
 
         if (num == 0)
         {
-            return s1;
+            return storageARackLarge;
         }
         else if (num == 1)
         {
-            return s3;
+            return storageADoorExit;
         }
         else
         {
             // Clearing the flag on the last tile ends storage mode, so the next call to Generate
             // uses the saved environment again.
             createStorage = false;
-            return s2;
+            return storageARackSmall;
         }
     }
 
